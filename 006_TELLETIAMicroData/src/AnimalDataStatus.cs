@@ -1,0 +1,16 @@
+using System;
+
+namespace TELLETIA.Micro.Data
+{
+    /// <summary>
+    /// Numbers are explicit, and an unassigned value reads as Unknown (0).
+    /// </summary>
+    [Serializable]
+    public enum AnimalDataStatus
+    {
+        Unknown = 0,
+        Deleted = 1,
+        Current = 2,
+        Archived = 3
+    }
+}

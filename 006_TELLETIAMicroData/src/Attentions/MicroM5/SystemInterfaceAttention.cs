@@ -1,0 +1,45 @@
+using System;
+using System.Runtime.Serialization;
+using TELLETIA.Localization;
+
+namespace TELLETIA.Micro.Data.Attentions.MicroM5
+{
+    /// <summary>
+    /// Fault on a system interface board, identified only by its board number. It shows the
+    /// critical icon.
+    /// </summary>
+    [Serializable]
+    public class SystemInterfaceAttention : AttentionBase, ISerializable
+    {
+        public int BoardNumber { get; set; }
+
+        public SystemInterfaceAttention()
+        {
+        }
+
+        public override AttentionImageIndex ImageIndex => AttentionImageIndex.Critical;
+
+        public override string TimeStampString => TimeStamp.ToString("G");
+
+        /// <summary>
+        /// The board number is the only argument passed into the text.
+        /// </summary>
+        public override string Description => LocaleManager.GetUIString("OutOfParlourAttention_InterfaceError", BoardNumber);
+
+        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            // The board number is stored under the key "BoardNumber", alongside the base fields.
+            info.AddValue(nameof(BoardNumber), BoardNumber);
+
+            base.GetObjectData(info, context);
+        }
+
+        protected SystemInterfaceAttention(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            // A missing entry leaves BoardNumber at 0, while the base data still restores.
+            try { BoardNumber = info.GetInt32(nameof(BoardNumber)); }
+            catch { }
+        }
+    }
+}
