@@ -101,6 +101,18 @@ namespace TELLETIA.Localization
         }
 
         /// <summary>
+        /// Get the names of all enum values with the given locale prefix, ignoring the values
+        /// specified to ignore
+        /// </summary>
+        /// <param name="prefix">Prefix for locale lookup</param>
+        /// <param name="ignore">Values to ignore when returning names</param>
+        /// <returns>Array of the enum value names</returns>
+        public static string[] GetNamesArray(string prefix, params T[] ignore)
+        {
+            return GetNamesKeyValuePairList(prefix, ignore).ConvertAll(p => p.Value).ToArray();
+        }
+
+        /// <summary>
         /// Get KeyValuePair of the given value with its name
         /// </summary>
         /// <param name="s">Value to get name of</param>

@@ -69,7 +69,7 @@ namespace TELLETIA.Micro.Settings
             return entries.Count;
         }
 
-        public static void WriteEntry(string s, EventLogEntryType type, EventLogWriterSources source)
+        public static void WriteEntry(string s, EventLogEntryType type, EventLogWriterSources source = EventLogWriterSources.Default)
         {
             WriteEntry(s, type, source, 0);
         }

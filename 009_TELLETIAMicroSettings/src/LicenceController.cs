@@ -1,4 +1,3 @@
-using TELLETIA.Micro.Serialization;
 using System.IO;
 using System.Security.Cryptography;
 
@@ -70,7 +69,7 @@ namespace TELLETIA.Micro.Settings
 
                 #region key validation
 
-                // break the codes up into 4 sets of 4 and 1 set of 8
+                // break the codes up into 5 sets of 4
                 string[] codes = code.Split('-');
                 string a = codes[0] + codes[1];
                 string b = codes[2] + codes[3];
@@ -227,6 +226,7 @@ namespace TELLETIA.Micro.Settings
                 // get the key from the stored product key and invert it
                 string[] codes = iProductKey.Split('-');
                 iKey = ~int.Parse(codes[1], NumberStyles.AllowHexSpecifier);
+                iKeyCalculated = true;
             }
 
             // key already calculated
@@ -290,7 +290,7 @@ namespace TELLETIA.Micro.Settings
 
                     try
                     {
-                        if (DateTime.TryParse(Encoding.ASCII.GetString(Convert.FromBase64CharArray(charBase64Date, 0, charBase64Date.Length)), out pai.TimeStamp))
+                        if (DateTime.TryParse(Encoding.ASCII.GetString(Convert.FromBase64CharArray(charBase64Date, 0, charBase64Date.Length)), CultureInfo.InvariantCulture, DateTimeStyles.None, out pai.TimeStamp))
                         {
                             pai.Key = Encoding.ASCII.GetString(Convert.FromBase64CharArray(charBase64Key, 0, charBase64Key.Length));
                             pai.Valid = true;
@@ -317,7 +317,7 @@ namespace TELLETIA.Micro.Settings
         public bool CreateActivationFile(string key)
         {
             byte[] plainBytes = Encoding.ASCII.GetBytes(key);
-            byte[] plainDateBytes = Encoding.ASCII.GetBytes(DateTime.Now.ToShortDateString());
+            byte[] plainDateBytes = Encoding.ASCII.GetBytes(DateTime.Now.ToString("d", CultureInfo.InvariantCulture));
             string plainBase64, plainDateBase64;
 
             try
@@ -387,13 +387,13 @@ namespace TELLETIA.Micro.Settings
         /// </summary>
         public bool CheckProductActivation()
         {
-            if (iProductKey == string.Empty)
-            {
-                iProductKey = LoadProductKey();
-            }
-
             try
             {
+                if (iProductKey == string.Empty)
+                {
+                    iProductKey = LoadProductKey();
+                }
+
                 iActivationKey = GetProductActivationKey();
             }
             catch
@@ -416,7 +416,7 @@ namespace TELLETIA.Micro.Settings
         {
             if (iProductKey == string.Empty)
             {
-                throw new ArgumentException("GetProductKey method must be called before calling CheckProductActivation method");
+                throw new ArgumentException("GetProductKey method must be called before calling CheckActivationKey method");
             }
 
             return VerifyMd5Hash(iProductKey + ":" + GetSystemID(), key);

@@ -55,8 +55,7 @@ namespace TELLETIA.Micro.Settings
 		#region Serialization
 
 		/// <summary>
-		/// Writes every field except iOutOfParlourNumberOfStalls, so that field always returns to 4
-		/// after a save and load. Key names must match the strings read in the deserializing
+		/// Writes every field. Key names must match the strings read in the deserializing
 		/// constructor.
 		/// </summary>
 		public void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -96,6 +95,7 @@ namespace TELLETIA.Micro.Settings
 			info.AddValue("iMicroMarque3sSendNextInHeatDays", iMicroMarque3sSendNextInHeatDays);
 			info.AddValue("iSlowMilkersACRSetting", iSlowMilkersACRSetting);
 			info.AddValue("iSlowMilkersACRHoldOffSetting", iSlowMilkersACRHoldOffSetting);
+			info.AddValue("iOutOfParlourNumberOfStalls", iOutOfParlourNumberOfStalls);
 		}
 
 		/// <summary>
@@ -204,6 +204,8 @@ namespace TELLETIA.Micro.Settings
 				iMinimumTimeBetweenMilkings = (TimeSpan)info.GetValue("iMinimumTimeBetweenMilkings", typeof(TimeSpan));
 				iNumberOfStalls = info.GetInt32("iNumberOfStalls");
 				iSerialNumber = info.GetString("iSerialNumber");
+				iFarmer = info.GetString("iFarmer");
+				iActivation = info.GetString("iActivation");
 			}
 			catch (SerializationException)
 			{
@@ -226,6 +228,15 @@ namespace TELLETIA.Micro.Settings
 			}
 
 			#endregion
+
+			try
+			{
+				iOutOfParlourNumberOfStalls = info.GetInt32("iOutOfParlourNumberOfStalls");
+			}
+			catch (SerializationException)
+			{
+				// Files saved before the stall count was stored keep the default of 4
+			}
 
 			// Once locked, later deserializations do not replace the shared instance.
 			// ReplaceInstance is the only shown way to swap it after that, and it never touches
@@ -687,8 +698,7 @@ namespace TELLETIA.Micro.Settings
 
 		/// <summary>
 		/// Copies every saved setting from mx into this object, so callers holding a reference to
-		/// it see the new values. iOutOfParlourNumberOfStalls is not copied. A null mx throws on
-		/// the first read.
+		/// it see the new values. A null mx throws on the first read.
 		/// </summary>
 		public void Merge( MicroSettings mx )
 		{
@@ -726,6 +736,7 @@ namespace TELLETIA.Micro.Settings
 			iMicroMarque3sSendNextInHeatDays				  = mx.MicroMarque3sSendNextInHeatDays;
 			iSlowMilkersACRSetting							  = mx.SlowMilkersACRSetting;
 			iSlowMilkersACRHoldOffSetting					  = mx.SlowMilkersACRHoldOffSetting;
+			iOutOfParlourNumberOfStalls                       = mx.OutOfParlourNumberOfStalls;
 		}
 	} // Settings
 }
