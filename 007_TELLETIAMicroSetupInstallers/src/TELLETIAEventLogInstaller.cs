@@ -56,7 +56,7 @@ namespace TELLETIA.Micro.Setup.Installers
            iLiveLinkLogInstaller.Source = "TELLETIA Lorbevio M5 - Live Link";
 
             // Set the event log that the source writes entries to.
-            iLiveLinkLogInstaller.Log = "TELLETIA Live Link";
+            iLiveLinkLogInstaller.Log = "Live Link (TELLETIA)";
 
 
             // Add the event log installer to the Installer collection.
@@ -69,7 +69,7 @@ namespace TELLETIA.Micro.Setup.Installers
             iTaskSchedulerLogInstaller.Source = "TELLETIA Lorbevio M5 - Task Scheduler";
 
             // Set the event log that the source writes entries to.
-            iTaskSchedulerLogInstaller.Log = "TELLETIA Task Scheduler";
+            iTaskSchedulerLogInstaller.Log = "Task Scheduler (TELLETIA)";
 
 
             // Add the event log installer to the Installer collection.
@@ -82,7 +82,7 @@ namespace TELLETIA.Micro.Setup.Installers
             iMovementServicesLogInstaller.Source = "TELLETIA Lorbevio M5 - Movement Services";
 
             // Set the event log that the source writes entries to.
-            iMovementServicesLogInstaller.Log = "TELLETIA Movement Services";
+            iMovementServicesLogInstaller.Log = "Movement Services (TELLETIA)";
 
 
             // Add the event log installer to the Installer collection.
