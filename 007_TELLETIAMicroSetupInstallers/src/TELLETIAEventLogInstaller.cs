@@ -15,7 +15,8 @@ namespace TELLETIA.Micro.Setup.Installers
         
         /// <summary>
         /// One installer per source. A source can belong to only one log, so each source name here
-        /// must not be registered under another log on the machine.
+        /// must not be registered under another log on the machine. Only the first eight characters
+        /// of a custom log name count, so no two logs here (nor in EventLogWriter) may share them.
         /// </summary>
         private EventLogInstaller iEventLogInstaller;
         private EventLogInstaller iLiveLinkLogInstaller;
@@ -56,7 +57,7 @@ namespace TELLETIA.Micro.Setup.Installers
            iLiveLinkLogInstaller.Source = "TELLETIA Lorbevio M5 - Live Link";
 
             // Set the event log that the source writes entries to.
-            iLiveLinkLogInstaller.Log = "TELLETIA Live Link";
+            iLiveLinkLogInstaller.Log = "Live Link (TELLETIA)";
 
 
             // Add the event log installer to the Installer collection.
@@ -69,7 +70,7 @@ namespace TELLETIA.Micro.Setup.Installers
             iTaskSchedulerLogInstaller.Source = "TELLETIA Lorbevio M5 - Task Scheduler";
 
             // Set the event log that the source writes entries to.
-            iTaskSchedulerLogInstaller.Log = "TELLETIA Task Scheduler";
+            iTaskSchedulerLogInstaller.Log = "Task Scheduler (TELLETIA)";
 
 
             // Add the event log installer to the Installer collection.
@@ -82,7 +83,7 @@ namespace TELLETIA.Micro.Setup.Installers
             iMovementServicesLogInstaller.Source = "TELLETIA Lorbevio M5 - Movement Services";
 
             // Set the event log that the source writes entries to.
-            iMovementServicesLogInstaller.Log = "TELLETIA Movement Services";
+            iMovementServicesLogInstaller.Log = "Movement Services (TELLETIA)";
 
 
             // Add the event log installer to the Installer collection.

@@ -22,19 +22,19 @@ namespace TELLETIA.Micro.Settings
             internal static readonly EventLog iLiveLinkLog = new EventLog()
             {
                 Source = "TELLETIA Lorbevio M5 - Live Link",
-                Log = "TELLETIA Live Link"
+                Log = "Live Link (TELLETIA)"
             };
 
             internal static readonly EventLog iTaskSchedulerLog = new EventLog()
             {
                 Source = "TELLETIA Lorbevio M5 - Task Scheduler",
-                Log = "TELLETIA Task Scheduler"
+                Log = "Task Scheduler (TELLETIA)"
             };
 
             internal static readonly EventLog iMovementServicesLog = new EventLog()
             {
                 Source = "TELLETIA Lorbevio M5 - Movement Services",
-                Log = "TELLETIA Movement Services"
+                Log = "Movement Services (TELLETIA)"
             };
         }
 
