@@ -43,9 +43,10 @@ namespace TELLETIA.Lorbevio.StickReaders.Allflex {
             try {
 
                 foreach ( String portName in SerialPort.GetPortNames() ) {
+                    SerialPort port = null;
                     try {
 
-                        SerialPort port = new SerialPort {
+                        port = new SerialPort {
                             PortName = portName,
                             BaudRate = 9600,
                             Parity = Parity.None,
@@ -68,7 +69,7 @@ namespace TELLETIA.Lorbevio.StickReaders.Allflex {
 
                                 // The banner may arrive over several reads, so the whole
                                 // accumulated buffer is searched each time.
-                                if ( buffer.IndexOf( "Allflex Stick Reader" ) >= 0 ) {
+                                if ( buffer.IndexOf( "Datamars" ) >= 0 ) {
 
                                     stickReaderState = StickReaderState.Connected;
                                     lastPingSent = DateTime.Now;
@@ -77,7 +78,9 @@ namespace TELLETIA.Lorbevio.StickReaders.Allflex {
 
                                     // Drops any bytes left after the banner so they are not parsed
                                     // as a tag or ping reply.
-                                    serialPort.ReadExisting();
+                                    // (Mono's ReadExisting throws when nothing is pending.)
+                                    if ( serialPort.BytesToRead > 0 )
+                                        serialPort.ReadExisting();
                                     serialPort.DataReceived += serialPort_DataReceived;
 
                                     try {
@@ -107,6 +110,10 @@ namespace TELLETIA.Lorbevio.StickReaders.Allflex {
                         port.Close();
 
                     } catch (Exception) {
+                        // A probe that fails after Open closes its port, so it does not stay open
+                        // and block later opens.
+                        if ( port != null )
+                            port.Close();
                     }
                 }
 
@@ -140,6 +147,7 @@ namespace TELLETIA.Lorbevio.StickReaders.Allflex {
             } catch (Exception) {
             } finally {
                 serialPort = null;
+                serialPortBuffer = String.Empty;
                 stickReaderState = next;
             }
 
@@ -207,45 +215,50 @@ namespace TELLETIA.Lorbevio.StickReaders.Allflex {
                 SerialPort port = (SerialPort) sender;
                 serialPortBuffer += port.ReadExisting();
 
-                // A tag line is taken only when the whole buffer starts with "L" and ends with CR
-                // LF; a partial line waits for more bytes.
-                if ( serialPortBuffer.StartsWith( "L" ) && serialPortBuffer.EndsWith( "\r\n" ) ) {
+                // Each complete line is taken on its own: a tag line starts with "L" and has at
+                // least one character after "L", the separator and CR LF; a ping reply is "p";
+                // anything else is dropped. A partial line stays buffered until the rest arrives.
+                int lineEnd;
+                while ( ( lineEnd = serialPortBuffer.IndexOf( "\r\n" ) ) >= 0 ) {
 
-                    // Example: "L 1234 5678\r\n" becomes "0000000012345678"; longer codes keep
-                    // only their last 16 characters.
-                    String tagCode = serialPortBuffer.Substring( 2, serialPortBuffer.Length - 4 );
-                    tagCode = tagCode.Replace( " ", "" );
-                    tagCode = tagCode.PadLeft( 16, '0' );
-                    tagCode = tagCode.Substring( tagCode.Length - 16, 16 );
+                    String line = serialPortBuffer.Substring( 0, lineEnd + 2 );
+                    serialPortBuffer = serialPortBuffer.Substring( lineEnd + 2 );
 
-                    try {
+                    if ( line.StartsWith( "L" ) && line.Length >= 4 ) {
 
-                        if ( TagRecieved != null ) {
+                        // Example: "L 1234 5678\r\n" becomes "0000000012345678"; longer codes keep
+                        // only their last 16 characters.
+                        String tagCode = line.Substring( 2, line.Length - 4 );
+                        tagCode = tagCode.Replace( " ", "" );
+                        tagCode = tagCode.PadLeft( 16, '0' );
+                        tagCode = tagCode.Substring( tagCode.Length - 16, 16 );
 
-                            StickReaderTagRecievedEventArgs args = new StickReaderTagRecievedEventArgs( tagCode );
+                        try {
 
-                            // Invoke asynchronously in this case or some restart in Can do a synchronous 
-                            // call on the same thread. If it's the same thread as the StickReader event 
-                            // thread then all code executed in response to the event runs before it 
-                            // completes and you just locked up your reader for no reason.
-                            if ( synchronizingObject != null && synchronizingObject.InvokeRequired ) {
-                                synchronizingObject.BeginInvoke( TagRecieved, new Object[] { this, args } );
-                            } else {
-                                TagRecieved( this, args );
+                            if ( TagRecieved != null ) {
+
+                                StickReaderTagRecievedEventArgs args = new StickReaderTagRecievedEventArgs( tagCode );
+
+                                // Invoke asynchronously in this case or some restart in Can do a synchronous 
+                                // call on the same thread. If it's the same thread as the StickReader event 
+                                // thread then all code executed in response to the event runs before it 
+                                // completes and you just locked up your reader for no reason.
+                                if ( synchronizingObject != null && synchronizingObject.InvokeRequired ) {
+                                    synchronizingObject.BeginInvoke( TagRecieved, new Object[] { this, args } );
+                                } else {
+                                    TagRecieved( this, args );
+                                }
+
                             }
 
+                        } catch (Exception) {
                         }
 
-                    } catch (Exception) {
+                    } else if ( line == "p\r\n" ) {
+
+                        lastPingRecieved = DateTime.Now;
+
                     }
-
-                    serialPortBuffer = String.Empty;
-
-                } else if ( serialPortBuffer.StartsWith( "p\r\n" ) ) {
-
-                    // Removes just the ping reply so any following bytes stay for the next event.
-                    serialPortBuffer = serialPortBuffer.Remove( 0, 3 );
-                    lastPingRecieved = DateTime.Now;
 
                 }
 
