@@ -15,7 +15,8 @@ namespace TELLETIA.Micro.Setup.Installers
         
         /// <summary>
         /// One installer per source. A source can belong to only one log, so each source name here
-        /// must not be registered under another log on the machine.
+        /// must not be registered under another log on the machine. Only the first eight characters
+        /// of a custom log name count, so no two logs here (nor in EventLogWriter) may share them.
         /// </summary>
         private EventLogInstaller iEventLogInstaller;
         private EventLogInstaller iLiveLinkLogInstaller;
