@@ -7,7 +7,6 @@ using TELLETIA.Micro.Data.AnimalHistory;
 using TELLETIA.Micro.Data.Medicines;
 using TELLETIA.Micro.Data.Synchronisation;
 using TELLETIA.Micro.Settings;
-using Serilog;
 
 namespace TELLETIA.Micro.Data
 {
@@ -608,8 +607,8 @@ namespace TELLETIA.Micro.Data
         {
             this.iDataStatus = AnimalDataStatus.Archived;
 
-            String writeName = String.Format("{2}\\Animal.{0}.baf", iUniqueIdentifier.ToString(), iBrandNumber, Paths.GetFolderPath(Paths.FolderPaths.AnimalArchives));
-            String copyName = String.Format("{2}\\Animal.{0}.tmp", iUniqueIdentifier.ToString(), iBrandNumber, Paths.GetFolderPath(Paths.FolderPaths.AnimalArchives));
+            String writeName = Path.Combine(Paths.GetFolderPath(Paths.FolderPaths.ArchivedAnimals), String.Format("Animal.{0}.baf", iUniqueIdentifier.ToString()));
+            String copyName = Path.ChangeExtension(writeName, ".tmp");
             try
             {
                 using (FileStream fs = new FileStream(copyName, FileMode.Create))
@@ -639,7 +638,7 @@ namespace TELLETIA.Micro.Data
                 {
                     using (FileStream sw = new FileStream(archived.FilePath, FileMode.Open))
                     {
-                        BinaryFormatter formatter = new BinaryFormatter();
+                        BinaryFormatter formatter = new BinaryFormatter() { Binder = new AnimalCollectionSerializationBinder() };
                         Animal c = (Animal)formatter.Deserialize(sw);
                         c.DataStatus = AnimalDataStatus.Current;
                         return c;

@@ -143,7 +143,7 @@ namespace TELLETIA.Micro.Data
             // Each animal type has a separate table. The same code can mean different breeds in
             // different types; for example, "BF" is a cattle breed and a different sheep breed.
             // Codes are therefore only meaningful together with the configured type.
-            if (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Cattle)
+            if (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Cows)
             {
                 // Only the language part of the UI culture is checked, so every Spanish region
                 // gets this short list. A Spanish culture never sees the longer table below.
@@ -466,7 +466,7 @@ namespace TELLETIA.Micro.Data
                     breedCodes.Add(new AnimalBreedCode("Zwartable", "ZZ"));
                 }
             }
-            else if (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Goat)
+            else if (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Goats)
             {
                 // The Spanish goat table shares "AL", "MG" and "SA" with the goat table below, but
                 // under different names. Lookup by code resolves them differently depending on the

@@ -99,7 +99,7 @@ namespace TELLETIA.Micro.Data
 					iInParlourDailyFeedTotal += amount;
 
 				// We need to adjust our out of parlour results when single bin
-				if (iLayout == FeedUsageMonitorBinLayout.Single)
+				if (iLayout == FeedUsageMonitorBinLayout.SingleBin)
 				{
 					iOutOfParlourBin -= amount;
 					if (iOutOfParlourBin < 0)
@@ -172,7 +172,7 @@ namespace TELLETIA.Micro.Data
 					iOutOfParlourDailyFeedTotal += amount;
 
 				// We need to adjust our in parlour results when single bin
-				if (iLayout == FeedUsageMonitorBinLayout.Single)
+				if (iLayout == FeedUsageMonitorBinLayout.SingleBin)
 				{
 					iInParlourBin -= amount;
 					if (iInParlourBin < 0)

@@ -4,12 +4,8 @@ using System.Text;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Runtime.Serialization.Formatters.Binary;
-using TELLETIA.Micro.Data.ProductionRecording;
 using TELLETIA.Micro.Data.AnimalHistory;
-using TELLETIA.Micro.Data.Stall;
 using TELLETIA.Micro.Data.MK3SLINK;
-using TELLETIA.Micro.Data.DataModels;
-using TELLETIA.Micro.Data.DataStore;
 using TELLETIA.Micro.Settings;
 
 namespace TELLETIA.Micro.Data
@@ -135,7 +131,7 @@ namespace TELLETIA.Micro.Data
         
         public bool NextHeatCycleDue { get { return ((iStatus == CalendarStatus.Calved || iStatus == CalendarStatus.YoungStock || iStatus == CalendarStatus.Served) && DateTime.Now.CompareTo(iNextHeatCycle) >= 0) ? true : false; } }
         
-        [UserEditable("CowData_NextPregnancyDiagnosisDate", false)]
+        [UserEditable("CowData_NextPregnanceDiagnosisDate", false)]
         public DateTime NextPregnancyDiagnosis { get { return iServedDate.AddDays(AnimalCalendarSettings.Instance.DaysBeforePD); } }
         
         public bool NextPregnancyDiagnosisDue { get { return (iStatus == CalendarStatus.Served && DateTime.Now.CompareTo(NextPregnancyDiagnosis) >= 0) ? true : false; } }

@@ -280,9 +280,9 @@ namespace TELLETIA.Micro.Data
                                 // for Goat). Any other animal type then counts nothing. With any
                                 // other UI culture, every record in the window counts.
                                 if (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName != "es" || 
-                                   (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Cow && currentItem.Value < 3 ||
+                                   (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Cows && currentItem.Value < 3 ||
                                     MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Buffalo && currentItem.Value < 3 ||
-                                    MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Goat && currentItem.Value < 30)) { 
+                                    MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Goats && currentItem.Value < 30)) { 
                                     prediction = prediction + currentItem.ProductionRate;
                                     items = items + 1;
                                 }
@@ -552,7 +552,7 @@ namespace TELLETIA.Micro.Data
 			}
 			// On any failure, or when no day yields data, msd is given a default per animal type:
 			// 0.75 for Cow and Buffalo, and 3.0 for all others.
-			if (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Cow || MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Buffalo) {
+			if (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Cows || MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Buffalo) {
 				msd = 0.75f;
 			} else {
 				msd = 3.0f;

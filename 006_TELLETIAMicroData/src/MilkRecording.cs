@@ -5,7 +5,6 @@ using System.Collections;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using TELLETIA.Micro.Data.LactationCurveAttributes;
-using Serilog;
 
 namespace TELLETIA.Micro.Data
 {
@@ -36,7 +35,7 @@ namespace TELLETIA.Micro.Data
         /// <summary>
         /// Total Milk yield for the entire lactation
         /// </summary>
-        [UserEditable(resourceName: "CowData_LactationTotal", readOnly: true)]
+        [UserEditable("CowData_LactationTotal", true)]
         public float LactationTotal
         {
             get { return iLactationTotal; }
@@ -46,7 +45,7 @@ namespace TELLETIA.Micro.Data
         /// <summary>
         /// Total yield for the number of calender days specified in the settings.
         /// </summary>
-        [UserEditable(resourceName: "CowData_LactationTotalForXDays", readOnly: false)]
+        [UserEditable("CowData_LactationTotalForXDays", false)]
         public float LactationTotalForXDays
         {
             get
@@ -57,7 +56,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_LactationTotalFor100Days", readOnly: false)]
+        [UserEditable("CowData_LactationTotalFor100Days", false)]
         public float LactationTotalFor100Days
         {
             get
@@ -66,7 +65,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_LactationTotalFor150Days", readOnly: false)]
+        [UserEditable("CowData_LactationTotalFor150Days", false)]
         public float LactationTotalFor150Days
         {
             get
@@ -75,7 +74,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_LactationTotalFor183Days", readOnly: false)]
+        [UserEditable("CowData_LactationTotalFor183Days", false)]
         public float LactationTotalFor183Days
         {
             get
@@ -84,7 +83,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_LactationTotalFor365Days", readOnly: false)]
+        [UserEditable("CowData_LactationTotalFor365Days", false)]
         public float LactationTotalFor365Days
         {
             get
@@ -93,7 +92,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_MonthSimplePredictedYield", readOnly: false)]
+        [UserEditable("CowData_MonthSimplePredictedYield", false)]
         public float PredictedSimpleMonthlyYield
         {
             get
@@ -116,7 +115,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_MonthPredictedYield", readOnly: false)]
+        [UserEditable("CowData_MonthPredictedYield", false)]
         public float PredictedMonthlyYield
         {
             get
@@ -194,7 +193,7 @@ namespace TELLETIA.Micro.Data
             }
             else
             {
-                TimeSpan pickupTime = Micro.Settings.MicroSettings.Instance.DailyMilkPickup == Micro.Settings.MicroSettings.DailyMilkPickupTimes.Midday
+                TimeSpan pickupTime = Micro.Settings.MicroSettings.Instance.DailyMilkPickup == Micro.Settings.MicroSettings.DailyMilkPickupTimes.Afternoon
                     ? Micro.Settings.MicroSettings.Instance.MiddayMilkingStartTime
                     : Micro.Settings.MicroSettings.Instance.EveningMilkingStartTime;
                 // Otherwise the milk day runs from the pickup time on the previous day up to, but
@@ -806,7 +805,7 @@ namespace TELLETIA.Micro.Data
             return false;
         }
 
-        [UserEditable(resourceName: "CowData_AverageProductionRate", readOnly: false)]
+        [UserEditable("CowData_AverageProductionRate", false)]
         public float AverageProductionRate
         {
             get
@@ -842,7 +841,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_PredictedDailyMilkYield", readOnly: false)]
+        [UserEditable("CowData_PredictedDailyMilkYield", false)]
         public float PredictedDailyMilkYield
         {
             get
@@ -860,7 +859,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_DailyYieldDeviation", readOnly: false)]
+        [UserEditable("CowData_DailyYieldDeviation", false)]
         public float DailyMilkYieldDeviation
         {
             get
@@ -870,7 +869,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_CurrentProductionRate", readOnly: false)]
+        [UserEditable("CowData_CurrentPrductionRate", false)]
         public float CurrentProductionRate
         {
             get
@@ -886,7 +885,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_ProductionRateDeviation", readOnly: false)]
+        [UserEditable("CowData_ProductionRateDeviation", false)]
         public float Deviation
         {
             get
@@ -935,7 +934,7 @@ namespace TELLETIA.Micro.Data
             }
         }
 
-        [UserEditable(resourceName: "CowData_ProductionRateDeviationPrecentage", readOnly: false)]
+        [UserEditable("CowData_ProductionRateDeviationPercentage", false)]
         public float DeviationPercentage
         {
             get
@@ -1038,7 +1037,7 @@ namespace TELLETIA.Micro.Data
             {
                 // Errors are logged and swallowed, so the caller is not told the value was not
                 // applied.
-                TELLETIA.Micro.Settings.EventLogWriter.WriteEntry("CORE: MilkRecording: Exception: " + e.ToString(), System.Diagnostics.EventLogEntryType.Error, settingsSource: Micro.Settings.EventLogWriterSources.All);
+                TELLETIA.Micro.Settings.EventLogWriter.WriteEntry("CORE: MilkRecording: Exception: " + e.ToString(), System.Diagnostics.EventLogEntryType.Error, source: Micro.Settings.EventLogWriterSources.All);
             }
         }
 

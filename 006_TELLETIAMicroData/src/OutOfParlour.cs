@@ -342,7 +342,7 @@ namespace TELLETIA.Micro.Data
         /// <summary>
         /// Gets the average number of visits to the feeder in general
         /// </summary>
-        [TELLETIA.Micro.Data.UserEditable("CowData_OutOfParlourAverageNumberOfVisits", false)]
+        [TELLETIA.Micro.Data.UserEditable("CowData_OutOfParlourAverageNumberOfVists", false)]
         public float AverageNumberOfVisits
         {
             get

@@ -260,14 +260,16 @@ namespace TELLETIA.Micro.Settings
 		{
 			Cows,
 			Sheep,
-			Goats
+			Goats,
+			Buffalo
 		};
 
 		public enum DailyMilkPickupTimes : int
 		{
 			Morning,
 			Afternoon,
-			Evening
+			Evening,
+			Midnight
 		};
 
 		public enum DryingOffSettings : int

@@ -11,6 +11,7 @@ namespace TELLETIA.Micro.Settings
     {
         public enum FolderPaths
         {
+            AnimalCollectionFile,
             ArchivedAnimals,
             Backups,
             CheckedInData,
@@ -38,6 +39,7 @@ namespace TELLETIA.Micro.Settings
         {
             switch (folder)
             {
+                case FolderPaths.AnimalCollectionFile: return FilePath("AnimalCollection.dat");
                 case FolderPaths.CloudServiceSettingsFile: return FilePath("CloudServiceSettings.dat");
                 case FolderPaths.LocalApplicationData_Collections: return FilePath("Collections.dat");
                 case FolderPaths.TaurusSettings: return FilePath("TaurusSettings.dat");

@@ -85,8 +85,8 @@ namespace TELLETIA.Micro.Data.AnimalHistory
 		/// <param name="context">Serializationkontext</param>
 		public void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-            info.AddValue("iNewStatus", iNewStatus, typeof(TELLETIA.Micro.Data.AnimalHistory.MaleAnimalStatus));
-            info.AddValue("iOldStatus", iOldStatus, typeof(TELLETIA.Micro.Data.AnimalHistory.MaleAnimalStatus));
+            info.AddValue("iNewStatus", iNewStatus, typeof(TELLETIA.Micro.Data.MaleAnimalStatus));
+            info.AddValue("iOldStatus", iOldStatus, typeof(TELLETIA.Micro.Data.MaleAnimalStatus));
 			info.AddValue("iStatusChangedTimeStamp", iStatusChangedTimeStamp);
             info.AddValue("iIsPredicted", iIsPredicted);
 		}
@@ -99,8 +99,8 @@ namespace TELLETIA.Micro.Data.AnimalHistory
 		private MaleAnimalStatusChangeEvent(SerializationInfo info, StreamingContext context) 
 		{
 				// Status and timestamp reads are unguarded; a missing key makes the load fail.
-				iNewStatus = (TELLETIA.Micro.Data.AnimalHistory.MaleAnimalStatus) info.GetValue("iNewStatus", typeof(TELLETIA.Micro.Data.AnimalHistory.MaleAnimalStatus));
-                iOldStatus = (TELLETIA.Micro.Data.AnimalHistory.MaleAnimalStatus) info.GetValue("iOldStatus", typeof(TELLETIA.Micro.Data.AnimalHistory.MaleAnimalStatus));
+				iNewStatus = (TELLETIA.Micro.Data.MaleAnimalStatus) info.GetValue("iNewStatus", typeof(TELLETIA.Micro.Data.MaleAnimalStatus));
+                iOldStatus = (TELLETIA.Micro.Data.MaleAnimalStatus) info.GetValue("iOldStatus", typeof(TELLETIA.Micro.Data.MaleAnimalStatus));
 				iStatusChangedTimeStamp = info.GetDateTime("iStatusChangedTimeStamp");
 				// Data saved before IsPredicted existed has no such key; the catch leaves it
 				// false.

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Runtime.Serialization;
-using TELLETIA.Common.Extensions;
 
 namespace TELLETIA.Micro.Data.AnimalHistory
 {

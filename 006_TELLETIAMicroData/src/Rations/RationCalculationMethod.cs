@@ -74,15 +74,15 @@ namespace TELLETIA.Micro.Data.Rations {
 					
 
 				if (female.Status == CalendarStatus.DryingOff) {
-					if (settings.DryingOff == Settings.MicroSettings.DryingOffSettings.RampDown) {
+					if (settings.DryingOff == Settings.MicroSettings.DryingOffSettings.DecreaseOverWholePeriod) {
 						TimeSpan timeInSteamingUp = DateTime.Now.Subtract(female.InCalendarStatusDate);
 						double daysDrying = calendarSettings.DryOffPeriodStart - calendarSettings.DryPeriodStart - timeInSteamingUp.TotalDays;
 						double reductionPerDay = averageFeed / daysDrying;
 						// The ration never drops below FeedForDryCows.
 						return Math.Max(averageFeed - (float)reductionPerDay, (float)settings.FeedForDryCows);
-					} else if (settings.DryingOff == Settings.MicroSettings.DryingOffSettings.StraightLineDecrease) {
+					} else if (settings.DryingOff == Settings.MicroSettings.DryingOffSettings.DecreaseByValuePerDay) {
 						return Math.Max(averageFeed - (float)settings.DryingOffReductionValue, (float)settings.FeedForDryCows);
-					} else if (settings.DryingOff == Settings.MicroSettings.DryingOffSettings.MilkYield) {
+					} else if (settings.DryingOff == Settings.MicroSettings.DryingOffSettings.UseCurrentRation) {
 						return averageFeed;
 					} else {
 						//Immediate change....
