@@ -59,6 +59,7 @@ namespace TELLETIA.Micro.Data
         protected Animal() : base()
         {
             iShortUniqueID = ShortUniqueID.NewShortUniqueID();
+            iAnimalHistoryCollection.CollectionChanged += iAnimalHistoryCollection_CollectionChanged;
         }
 
         public abstract Animal Clone();
@@ -793,6 +794,7 @@ namespace TELLETIA.Micro.Data
 
             }
             catch (SerializationException) { }
+            iAnimalHistoryCollection.CollectionChanged += iAnimalHistoryCollection_CollectionChanged;
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)

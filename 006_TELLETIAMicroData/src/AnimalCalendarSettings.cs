@@ -118,9 +118,7 @@ namespace TELLETIA.Micro.Data
         {
             try
             {
-                // The text is turned into bytes as ASCII, so any character outside that range
-                // becomes '?' before parsing.
-                MemoryStream ms1 = new MemoryStream(ASCIIEncoding.ASCII.GetBytes(s));
+                MemoryStream ms1 = new MemoryStream(Encoding.UTF8.GetBytes(s));
                 SoapFormatter format1 = new SoapFormatter();
                 // The binder limits the packet to this one type; any other type name makes
                 // deserialization fail, which surfaces as a FormatException.

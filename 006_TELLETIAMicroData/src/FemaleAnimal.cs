@@ -110,7 +110,8 @@ namespace TELLETIA.Micro.Data
             } 
             set { 
                 if ((iMastitisBackLeft.IsTrue() || iMastitisBackRight.IsTrue() || iMastitisFrontLeft.IsTrue() || iMastitisFrontRight.IsTrue()) != value) {
-                    iAnimalHistoryCollection.Add(new MastitisHistoryEvent());
+                    if (value)
+                        iAnimalHistoryCollection.Add(new MastitisHistoryEvent());
                     iMastitisBackLeft.FromBoolean(value);
                     iMastitisBackRight.FromBoolean(value);
                     iMastitisFrontLeft.FromBoolean(value);
@@ -184,6 +185,7 @@ namespace TELLETIA.Micro.Data
 
         public void SetHistoricalStatus(CalendarStatus s, DateTime d)
         {
+            CalendarStatus old = iStatus;
             if (iInCalendarStatusDate.CompareTo(d) < 0)
             {
                 SetStatus(s, d, false, false);
@@ -196,7 +198,7 @@ namespace TELLETIA.Micro.Data
                     return;
                 }
             }
-            iAnimalHistoryCollection.Add(new FemaleAnimalStatusChangeEvent(s, iStatus, d));    
+            iAnimalHistoryCollection.Add(new FemaleAnimalStatusChangeEvent(s, old, d));    
         }
 
         public bool CheckCanSetStatus(CalendarStatus s)
@@ -587,6 +589,7 @@ namespace TELLETIA.Micro.Data
             info.AddValue("iTestMilk", iTestMilk, typeof(WarningFlag));
             info.AddValue("iManualMilkerFlag", iManualMilkerFlag);
             info.AddValue("iDumpMilkFlag", iDumpMilkFlag);
+            info.AddValue("iColostrumFlag", iColostrumFlag, typeof(WarningFlag));
         }
 
         #endregion
@@ -720,6 +723,8 @@ namespace TELLETIA.Micro.Data
                     iManualMilkerFlag = info.GetBoolean("iManualMilkerFlag");
                     iDumpMilkFlag = info.GetBoolean("iDumpMilkFlag");
                 }
+                if (SerializationInfoExtension.HasValue(info, "iColostrumFlag"))
+                    iColostrumFlag = (WarningFlag)info.GetValue("iColostrumFlag", typeof(WarningFlag));
             }
             catch {}
             

@@ -753,7 +753,7 @@ namespace TELLETIA.Micro.Data
             //  Convert string to stream
             try
             {
-                MemoryStream m = new MemoryStream(Encoding.ASCII.GetBytes(s));
+                MemoryStream m = new MemoryStream(Encoding.UTF8.GetBytes(s));
 
                 SoapFormatter sf = new SoapFormatter();
 

@@ -343,13 +343,13 @@ namespace TELLETIA.Micro.Data
 								continue;
 							} else {
 								ignoreFirstDay = false;
+								refDay = item.LastDropTimeStamp.Date;
 							}
 						}
 
 						// A change of date closes the day just scanned. When ignoreIncomplete is
 						// set, a day counts only if it had at least maxMilkingsPerDay nonzero
-						// milkings. The day still being summed when the loop runs out is never
-						// added.
+						// milkings.
 						if (item.LastDropTimeStamp.Date != refDay) {
 							if ((!ignoreIncomplete) || items >= maxMilkingsPerDay) { fullValue += value; fullItems++; }
                             value = 0;
@@ -364,6 +364,8 @@ namespace TELLETIA.Micro.Data
                         }
                         
                     }
+                    // The oldest day scanned counts too.
+                    if (items > 0 && fullItems < days && ((!ignoreIncomplete) || items >= maxMilkingsPerDay)) { fullValue += value; fullItems++; }
                     // averageMilkingsPerDay counts every milking that was summed, including those
                     // on days that were not counted. It is divided by the requested number of
                     // days, not by the days actually found. If days is 0, the result falls back to

@@ -237,9 +237,8 @@ namespace TELLETIA.Micro.Data
                     if (lcdi != null)
                     {
                         var date = lcdi.StartTimeStamp.Date;
-                        // Matches on the month number only, limited to dates from calving up to
-                        // endDate.
-                        if ((date >= start) && (date < endDate) && (date.Month == end.Month))
+                        // Matches the month reached, limited to dates from calving up to endDate.
+                        if ((date >= start) && (date < endDate) && (date.Year == end.Year) && (date.Month == end.Month))
                         {
                             dailyYield += lcdi.Value;
                         }
@@ -1121,7 +1120,7 @@ namespace TELLETIA.Micro.Data
                 float[] iMilkRecords = (float[])info.GetValue("iMilkRecords", typeof(float[]));
                 DateTime[] times = (DateTime[])info.GetValue("iMilkRecordTimes", typeof(DateTime[]));
                 float[] pr = (float[])info.GetValue("iProductionRates", typeof(float[]));
-                for (int x = iMilkRecords.Length - 1; x > 0; x--)
+                for (int x = iMilkRecords.Length - 1; x >= 0; x--)
                 {
                     // Slots with DateTime.MinValue are empty and are skipped.
                     if (times[x] != DateTime.MinValue)

@@ -6,7 +6,7 @@ namespace TELLETIA.Micro.Data.AnimalHistory
     public enum AnimalHistoryEventTypes
     {
         MedicineTreatment,
-        StatusChanged = 14,
+        StatusChanged = 1,
         MastitisEvent = 2,
         FootTreatment = 3,
         ThreeQuarterCow = 4,

@@ -36,9 +36,6 @@ namespace TELLETIA.Micro.Data.AnimalHistory
             set { iMode = value; }
         }
 
-        /// <summary>
-        /// MilkingsCount is not written by GetObjectData, so after a save and load it is back to 1.
-        /// </summary>
         private Byte iMilkingsCount = 1;
         public Byte MilkingsCount
         {
@@ -111,6 +108,7 @@ namespace TELLETIA.Micro.Data.AnimalHistory
 			info.AddValue("iStartTimeStamp", iStartTimeStamp);
 			info.AddValue("iEndTimeStamp", iEndTimeStamp);
 			info.AddValue("iAttentionCode", iAttentionCode);			
+			info.AddValue("iMilkingsCount", iMilkingsCount);
 		}
 
 		/// <summary>
@@ -131,6 +129,8 @@ namespace TELLETIA.Micro.Data.AnimalHistory
 			// Data saved before Mode existed loads as DateControlled, the field's initial value.
 			if (info.HasValue("iMode"))
 			    iMode = (CustomAttentionHistoryEventMode) info.GetValue("iMode", typeof(CustomAttentionHistoryEventMode));
+			if (info.HasValue("iMilkingsCount"))
+			    iMilkingsCount = info.GetByte("iMilkingsCount");
 		}
 
 		#endregion

@@ -87,12 +87,12 @@ namespace TELLETIA.Micro.Data.Attentions
 			return false;
 		}
 		/// <summary>
-		/// Equal when the animal and the timestamp match. It throws when the animal on this
-		/// instance is null.
+		/// Equal when the kind of attention, the animal and the timestamp match. It throws when the
+		/// animal on this instance is null.
 		/// </summary>
 		public bool Equals(AnimalAttentionBase other)
 		{
-			return this.iAnimal.Equals(other.Animal) && this.TimeStamp.Equals(other.TimeStamp);
+			return base.Equals(other) && this.iAnimal.Equals(other.Animal);
 		}
 		#endregion
 		#endregion

@@ -149,7 +149,7 @@ namespace TELLETIA.Micro.Data.Medicines
 
 		public bool Parse(string s) {
 			try {
-				MemoryStream ms = new MemoryStream(Encoding.ASCII.GetBytes(s));
+				MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(s));
 				SoapFormatter sf = new SoapFormatter();
 				MedicineCollection mc = (MedicineCollection)sf.Deserialize(ms);
 				ms.Close();

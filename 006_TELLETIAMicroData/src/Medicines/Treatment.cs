@@ -102,7 +102,7 @@ namespace TELLETIA.Micro.Data.Medicines {
 		}
 		
 		public bool HasMedicine() {
-			return iMedicine.IsEmpty();
+			return !iMedicine.IsEmpty();
 		}
 		
 		private double iDoseQuantity = 0;
@@ -111,7 +111,7 @@ namespace TELLETIA.Micro.Data.Medicines {
 		{
 			Treatment t = obj as Treatment;
 			if(t != null) {
-				return (iTreatmentDate == t.iTreatmentDate && iMedicine == t.iMedicine);
+				return (iTreatmentDate == t.iTreatmentDate && iMedicine.Equals(t.iMedicine));
 			} else {
 				return false;
 			}

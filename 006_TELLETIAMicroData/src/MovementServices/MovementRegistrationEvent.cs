@@ -9,6 +9,7 @@ namespace TELLETIA.Micro.Data.MovementServices {
 	public class MovementRegistrationEvent : MovementServicesEvent {
 		public MovementRegistrationEvent(Animal animal, MovementRegistrationEventType type, string location, string subLocation, string haulier) : base(animal) {
 			EventDate = DateTime.Now;
+			iHaulierName = haulier;
 			iMovementType = type;
 			iLocation = location;
 			iSubLocation = subLocation;
@@ -16,6 +17,7 @@ namespace TELLETIA.Micro.Data.MovementServices {
 
 		public MovementRegistrationEvent(string code, MovementRegistrationEventType type, string location, string subLocation, string haulier) : base(code) {
 			EventDate = DateTime.Now;
+			iHaulierName = haulier;
 			iMovementType = type;
 			iLocation = location;
 			iSubLocation = subLocation;

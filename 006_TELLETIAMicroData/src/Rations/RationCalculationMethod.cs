@@ -91,9 +91,7 @@ namespace TELLETIA.Micro.Data.Rations {
 				} else if (female.Status == CalendarStatus.Dry) {
 					return (float)settings.FeedForDryCows;
 				} else if (female.Status == CalendarStatus.SteamingUp) {
-					// The time runs from now to the status date. This is the reverse order of the
-					// drying-off calculation above.
-					TimeSpan timeInSteamingUp = female.InCalendarStatusDate.Subtract(DateTime.Now);
+					TimeSpan timeInSteamingUp = DateTime.Now.Subtract(female.InCalendarStatusDate);
 
 					RationCurve curve = g.OverrideSteamingUp && g.SteamingUpCurve != null ? g.SteamingUpCurve : steamingUpCurve;
 

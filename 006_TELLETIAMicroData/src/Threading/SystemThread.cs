@@ -182,9 +182,7 @@ namespace TELLETIA.Micro.Data.Threading
                         // Must not have resumed within a minute, just return the flag
                         if (t.TotalMinutes >= 1)
                         {
-                            // This is always true here, since the loop has just confirmed the
-                            // state.
-                            return iThreadState == ThreadState.SuspendRequested;
+                            return false;
                         }
                         // Pumping messages lets a UI thread that calls this stay responsive while
                         // it waits.

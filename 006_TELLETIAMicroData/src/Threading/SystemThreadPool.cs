@@ -231,6 +231,7 @@ namespace TELLETIA.Micro.Data.Threading
         {
             // Create the thread for the class
             SystemThread t = new SystemThread(owner, Name, target, messageTarget);
+            Instance.Add(t);
 
             // Return the managed thread
             return t;

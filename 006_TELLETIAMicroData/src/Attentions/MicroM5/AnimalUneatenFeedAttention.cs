@@ -24,6 +24,14 @@ namespace TELLETIA.Micro.Data.Attentions.MicroM5
         public override string TimeStampString => TimeStamp.ToString("G");
 
         /// <summary>
+        /// Feeders A and B report their uneaten feed at the same time; both are kept.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return base.Equals(obj) && FeederGroup == ((AnimalUneatenFeedAttention)obj).FeederGroup;
+        }
+
+        /// <summary>
         /// The resource key is built from the group letter, so group 'A' looks up
         /// "OutOfParlourAttention_UneatenFeedA". Every group letter in use needs its own resource
         /// entry.

@@ -30,6 +30,14 @@ namespace TELLETIA.Micro.Data.Attentions.MicroMarque3s
 		{
 			get { return TimeStamp.ToShortTimeString(); }
 		}
+		/// <summary>
+		/// Feeders A and B report their uneaten feed at the same time; both are kept.
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			return base.Equals(obj) && FeederGroup == ((AnimalUneatenFeedAttention)obj).FeederGroup;
+		}
+
 		public override string Description
 		{
 			// The amount is shown with two decimals. For example, 1.5 becomes "1.50".

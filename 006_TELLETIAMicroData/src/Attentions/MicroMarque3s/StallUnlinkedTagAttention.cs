@@ -37,11 +37,7 @@ namespace TELLETIA.Micro.Data.Attentions.MicroMarque3s
 			}
 		}
 
-		/// <summary>
-		/// Declared virtual rather than override, so it hides the base method. Serialization calls
-		/// the interface method on StallAttentionBase, so TagCode is not written.
-		/// </summary>
-		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			info.AddValue("TagCode", TagCode);
 			base.GetObjectData(info, context);
