@@ -225,7 +225,7 @@ namespace TELLETIA.Micro.Data
 
         private static Uri PackagePartUri
         {
-            get { return PackUriHelper.CreatePartUri(new Uri(".\\" + Path.GetFileName(Paths.GetFolderPath(Paths.FolderPaths.AnimalCollectionFile)), UriKind.Relative)); }
+            get { return PackUriHelper.CreatePartUri(new Uri(Path.GetFileName(Paths.GetFolderPath(Paths.FolderPaths.AnimalCollectionFile)), UriKind.Relative)); }
         }
 
         private static BinaryFormatter NewFormatter()

@@ -136,7 +136,7 @@ namespace TELLETIA.Micro.Data
                         BinaryFormatter bf = new BinaryFormatter() { Binder = new AnimalCollectionSerializationBinder() };
                         for (int i = 0; i < infos.Length; i++)
                         {
-                            System.Uri archiveURI = PackUriHelper.CreatePartUri(new Uri(".\\Archived Animals\\" + infos[i].FileName, UriKind.Relative));
+                            System.Uri archiveURI = PackUriHelper.CreatePartUri(new Uri("Archived Animals/" + infos[i].FileName, UriKind.Relative));
                             if (p.PartExists(archiveURI))
                             {
                                 using (Stream stream = p.GetPart(archiveURI).GetStream())

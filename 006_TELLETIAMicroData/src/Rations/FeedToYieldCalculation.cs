@@ -85,10 +85,11 @@ namespace TELLETIA.Micro.Data.Rations {
 				maxFeed = Math.Max(maxFeed, 0);
 				minFeed = Math.Max(minFeed, 0);
 
+				// Only one of the two limits is applied. When maxFeed is capped at MaximumFeed,
+				// minFeed is not raised to MinimumFeed in the same pass.
 				if (maxFeed > iMaximumFeed) {
 					maxFeed = iMaximumFeed;
-				}
-				if (minFeed < iMinimumFeed) {
+				} else if (minFeed < iMinimumFeed) {
 					minFeed = iMinimumFeed;
 				}
 
