@@ -176,7 +176,8 @@ namespace TELLETIA.Micro.Data
 				typeName = "TELLETIA.Micro.Data.DepreciatedTypePlaceholder";
 			}
             #endregion
-			return Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
+			// Types that no longer exist load as placeholders.
+			return Type.GetType(string.Format("{0}, {1}", typeName, assemblyName)) ?? typeof(DepreciatedTypePlaceholder);
 		}
 	}
 	#endregion

@@ -39,6 +39,17 @@ namespace TELLETIA.Tests
         }
 
         [Fact]
+        public void OldTypeNamesBindToTheCurrentTypesOrToPlaceholders()
+        {
+            AnimalCollectionSerializationBinder binder = new AnimalCollectionSerializationBinder();
+
+            Assert.Equal(typeof(AnimalCollection), binder.BindToType("MK3SLINK", "MK3SLINK.Cow"));
+            Assert.Equal(typeof(MicroSettings), binder.BindToType("MK3SLINK", "MK3SLINK.Cow+settings"));
+            Assert.Equal(typeof(DepreciatedTypePlaceholder), binder.BindToType("TELLETIA.Micro.Data", "TELLETIA.Micro.Data.SimpleCowList"));
+            Assert.Equal(typeof(DepreciatedTypePlaceholder), binder.BindToType("TELLETIA.Micro.Data", "TELLETIA.Micro.Data.OutOfParlourAttention"));
+        }
+
+        [Fact]
         public void OldMilkRecordArraysKeepEveryMilking()
         {
             DateTime day = DateTime.Now.Date.AddDays(-3);

@@ -299,8 +299,8 @@ namespace TELLETIA.Micro.Data.Threading
             // thread.
             iThread_MainMethod = target;
             iThread_MessageMethod = messageTarget;
-            // This thread is not added to the pool here, yet ThreadRunner removes it from the pool
-            // when it ends.
+            // SystemThreadPool.QueueUserWorkItem adds the thread to the pool, and ThreadRunner
+            // removes it from the pool when it ends.
             iThread = new Thread(new ThreadStart(ThreadRunner));
             iThread.Priority = ThreadPriority.AboveNormal;
             // A null name leaves the thread unnamed, while the name list gets "Unknown:" followed
