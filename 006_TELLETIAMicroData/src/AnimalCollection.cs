@@ -292,14 +292,14 @@ namespace TELLETIA.Micro.Data
         private AnimalCollection(SerializationInfo info, StreamingContext context)
         {
             iAnimals = (ArrayList)info.GetValue("iAnimals", typeof(ArrayList));
-            // The settings, groups and calendar settings make themselves the current ones as
-            // they are read.
-            info.GetValue("iSettings", typeof(MicroSettings));
-            info.GetValue("iGroups", typeof(GroupCollection));
-            info.GetValue("iCalendarSettings", typeof(AnimalCalendarSettings));
-            iMedicineCollection = (MedicineCollection)info.GetValue("iMedicineCollection", typeof(MedicineCollection));
-            iAttentionCollection = (AttentionCollection)info.GetValue("iAttentionCollection", typeof(AttentionCollection));
-            iArchivedAnimals = (ArrayList)info.GetValue("iArchivedAnimals", typeof(ArrayList));
+            // The settings, groups and calendar settings in the file make themselves the current
+            // ones as they are read. Parts that older files lack keep their defaults.
+            if (info.HasValue("iMedicineCollection"))
+                iMedicineCollection = (MedicineCollection)info.GetValue("iMedicineCollection", typeof(MedicineCollection));
+            if (info.HasValue("iAttentionCollection"))
+                iAttentionCollection = (AttentionCollection)info.GetValue("iAttentionCollection", typeof(AttentionCollection));
+            if (info.HasValue("iArchivedAnimals"))
+                iArchivedAnimals = (ArrayList)info.GetValue("iArchivedAnimals", typeof(ArrayList));
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
