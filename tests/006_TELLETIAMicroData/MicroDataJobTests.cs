@@ -99,7 +99,7 @@ namespace TELLETIA.Tests
             Medicine penicillin = Medicine.Create();
             herd.MedicineCollection.Add(penicillin);
             FemaleAnimal cow = new FemaleAnimal("7") { Group = GroupCollection.Instance[1] };
-            cow.MilkRecordings.Add(11.5f, "3", DateTime.Now.AddHours(-2));
+            cow.MilkRecordings.Add(11.5f, "3", DateTime.Now.Date.AddHours(1));
             cow.AnimalHistoryEventCollection.Add(new Treatment(penicillin));
 
             herd.DisableSaves();
@@ -260,15 +260,15 @@ namespace TELLETIA.Tests
             DateTime yesterday = DateTime.Now.Date.AddDays(-1);
             milk.Add(10, "1", yesterday.AddHours(7));
             milk.Add(8, "1", yesterday.AddHours(17));
-            milk.Add(0, "2", DateTime.Now.AddMinutes(-10));
-            milk.SetNewMilkingValue(5, 4.8f, DateTime.Now.AddMinutes(-5));
-            milk.SetNewMilkingValue(12, 5.2f, DateTime.Now);
+            milk.Add(0, "2", DateTime.Now.Date.AddMinutes(1));
+            milk.SetNewMilkingValue(5, 4.8f, DateTime.Now.Date.AddMinutes(2));
+            milk.SetNewMilkingValue(12, 5.2f, DateTime.Now.Date.AddMinutes(3));
 
             Assert.Equal(18, milk.YesterdaysDailyYield);
             Assert.Equal(12, milk.TodaysDailyYield);
             Assert.Equal(12, milk.LactationTotal);
             Assert.Equal(15, milk.AverageDailyMilkYield);
-            Assert.Equal(30, milk.GetTotalMilkYield(DateTime.Now.AddMinutes(1), yesterday));
+            Assert.Equal(30, milk.GetTotalMilkYield(DateTime.Now.Date.AddDays(1), yesterday));
             Assert.Equal(5.2f, milk.LactationCurve.NewestRecording.Conductivity);
         }
 

@@ -134,7 +134,7 @@ namespace TELLETIA.Tests
             cow.MilkRecordings.Add(10, "1", DateTime.Now.Date.AddDays(-1).AddHours(7));
             Assert.Equal(10, cow.MilkRecordings.AverageDailyMilkYield);
 
-            cow.MilkRecordings.Add(4, "1", DateTime.Now.AddMinutes(-1));
+            cow.MilkRecordings.Add(4, "1", DateTime.Now.Date.AddMinutes(1));
             Assert.Equal(10, cow.MilkRecordings.LactationCurve.GetAverageDailyMilkYield(5, false, true, 2));
         }
 
