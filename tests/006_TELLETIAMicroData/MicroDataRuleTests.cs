@@ -165,7 +165,7 @@ namespace TELLETIA.Tests
         }
 
         [Fact]
-        public void SavingAHerdWithoutAFileWritesNothingAndSavesWaitForTheLastEnable()
+        public void NestedDisableSavesWriteTheHerdAtTheLastEnable()
         {
             string path = Path.Combine(TestSetup.NewFolder(), "AnimalCollection.dat");
             AnimalCollection herd = AnimalCollection.Load(path);
