@@ -4,12 +4,8 @@ using System.Text;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Runtime.Serialization.Formatters.Binary;
-using TELLETIA.Micro.Data.ProductionRecording;
 using TELLETIA.Micro.Data.AnimalHistory;
-using TELLETIA.Micro.Data.Stall;
 using TELLETIA.Micro.Data.MK3SLINK;
-using TELLETIA.Micro.Data.DataModels;
-using TELLETIA.Micro.Data.DataStore;
 using TELLETIA.Micro.Settings;
 
 namespace TELLETIA.Micro.Data
@@ -114,7 +110,8 @@ namespace TELLETIA.Micro.Data
             } 
             set { 
                 if ((iMastitisBackLeft.IsTrue() || iMastitisBackRight.IsTrue() || iMastitisFrontLeft.IsTrue() || iMastitisFrontRight.IsTrue()) != value) {
-                    iAnimalHistoryCollection.Add(new MastitisHistoryEvent());
+                    if (value)
+                        iAnimalHistoryCollection.Add(new MastitisHistoryEvent());
                     iMastitisBackLeft.FromBoolean(value);
                     iMastitisBackRight.FromBoolean(value);
                     iMastitisFrontLeft.FromBoolean(value);
@@ -135,7 +132,7 @@ namespace TELLETIA.Micro.Data
         
         public bool NextHeatCycleDue { get { return ((iStatus == CalendarStatus.Calved || iStatus == CalendarStatus.YoungStock || iStatus == CalendarStatus.Served) && DateTime.Now.CompareTo(iNextHeatCycle) >= 0) ? true : false; } }
         
-        [UserEditable("CowData_NextPregnancyDiagnosisDate", false)]
+        [UserEditable("CowData_NextPregnanceDiagnosisDate", false)]
         public DateTime NextPregnancyDiagnosis { get { return iServedDate.AddDays(AnimalCalendarSettings.Instance.DaysBeforePD); } }
         
         public bool NextPregnancyDiagnosisDue { get { return (iStatus == CalendarStatus.Served && DateTime.Now.CompareTo(NextPregnancyDiagnosis) >= 0) ? true : false; } }
@@ -188,6 +185,7 @@ namespace TELLETIA.Micro.Data
 
         public void SetHistoricalStatus(CalendarStatus s, DateTime d)
         {
+            CalendarStatus old = iStatus;
             if (iInCalendarStatusDate.CompareTo(d) < 0)
             {
                 SetStatus(s, d, false, false);
@@ -200,7 +198,7 @@ namespace TELLETIA.Micro.Data
                     return;
                 }
             }
-            iAnimalHistoryCollection.Add(new FemaleAnimalStatusChangeEvent(s, iStatus, d));    
+            iAnimalHistoryCollection.Add(new FemaleAnimalStatusChangeEvent(s, old, d));    
         }
 
         public bool CheckCanSetStatus(CalendarStatus s)
@@ -591,6 +589,7 @@ namespace TELLETIA.Micro.Data
             info.AddValue("iTestMilk", iTestMilk, typeof(WarningFlag));
             info.AddValue("iManualMilkerFlag", iManualMilkerFlag);
             info.AddValue("iDumpMilkFlag", iDumpMilkFlag);
+            info.AddValue("iColostrumFlag", iColostrumFlag, typeof(WarningFlag));
         }
 
         #endregion
@@ -724,6 +723,8 @@ namespace TELLETIA.Micro.Data
                     iManualMilkerFlag = info.GetBoolean("iManualMilkerFlag");
                     iDumpMilkFlag = info.GetBoolean("iDumpMilkFlag");
                 }
+                if (SerializationInfoExtension.HasValue(info, "iColostrumFlag"))
+                    iColostrumFlag = (WarningFlag)info.GetValue("iColostrumFlag", typeof(WarningFlag));
             }
             catch {}
             

@@ -280,9 +280,9 @@ namespace TELLETIA.Micro.Data
                                 // for Goat). Any other animal type then counts nothing. With any
                                 // other UI culture, every record in the window counts.
                                 if (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName != "es" || 
-                                   (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Cow && currentItem.Value < 3 ||
+                                   (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Cows && currentItem.Value < 3 ||
                                     MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Buffalo && currentItem.Value < 3 ||
-                                    MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Goat && currentItem.Value < 30)) { 
+                                    MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Goats && currentItem.Value < 30)) { 
                                     prediction = prediction + currentItem.ProductionRate;
                                     items = items + 1;
                                 }
@@ -343,13 +343,13 @@ namespace TELLETIA.Micro.Data
 								continue;
 							} else {
 								ignoreFirstDay = false;
+								refDay = item.LastDropTimeStamp.Date;
 							}
 						}
 
 						// A change of date closes the day just scanned. When ignoreIncomplete is
 						// set, a day counts only if it had at least maxMilkingsPerDay nonzero
-						// milkings. The day still being summed when the loop runs out is never
-						// added.
+						// milkings.
 						if (item.LastDropTimeStamp.Date != refDay) {
 							if ((!ignoreIncomplete) || items >= maxMilkingsPerDay) { fullValue += value; fullItems++; }
                             value = 0;
@@ -364,6 +364,8 @@ namespace TELLETIA.Micro.Data
                         }
                         
                     }
+                    // The oldest day scanned counts too.
+                    if (items > 0 && fullItems < days && ((!ignoreIncomplete) || items >= maxMilkingsPerDay)) { fullValue += value; fullItems++; }
                     // averageMilkingsPerDay counts every milking that was summed, including those
                     // on days that were not counted. It is divided by the requested number of
                     // days, not by the days actually found. If days is 0, the result falls back to
@@ -552,7 +554,7 @@ namespace TELLETIA.Micro.Data
 			}
 			// On any failure, or when no day yields data, msd is given a default per animal type:
 			// 0.75 for Cow and Buffalo, and 3.0 for all others.
-			if (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Cow || MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Buffalo) {
+			if (MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Cows || MicroSettings.Instance.SystemAnimalType == MicroSettings.AnimalType.Buffalo) {
 				msd = 0.75f;
 			} else {
 				msd = 3.0f;
