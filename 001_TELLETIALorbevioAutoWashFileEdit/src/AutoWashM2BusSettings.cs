@@ -95,10 +95,10 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
                 if (FileVersion== new Version(1,0))
                 {
                     WriteUInt16(f, 2987);
-                    WriteBooleanByte(f, EnableMilkPumpLink);
-                    WriteBooleanByte(f, EnablePulse8Link);
-                    WriteBooleanByte(f, EnablePowerFlushLink);
-                    WriteBooleanByte(f, EnableAirblastLink);
+                    WriteBoolean(f, EnableMilkPumpLink);
+                    WriteBoolean(f, EnablePulse8Link);
+                    WriteBoolean(f, EnablePowerFlushLink);
+                    WriteBoolean(f, EnableAirblastLink);
                     WriteUInt16(f, 48330);
                 }
                 else if (FileVersion == new Version(2, 0))

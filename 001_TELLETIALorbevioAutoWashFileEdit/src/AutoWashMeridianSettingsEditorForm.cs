@@ -61,7 +61,7 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
             }
             catch (ArgumentException e)
             {
-                MessageBox.Show("Error loading wash settings file: " + e, Application.ProductName);
+                MessageBox.Show("Error loading wash settings file: " + e.Message, Application.ProductName);
                 return false;
             }
             // The path is kept only after a successful load, so Save overwrites the opened file
@@ -135,8 +135,8 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
                 checkBox_EnablePowerFlushSystem.Enabled = true;
                 checkBox_EnablePulse8Control.Enabled = true;
                 checkBox_EnableMilkPumpControl.Enabled = true;
-                // Disabled controls keep their values, and SaveData still writes them for a 1.0
-                // file.
+                // Disabled controls keep their values. SaveData copies them into the settings,
+                // but a 1.0 file does not hold them.
                 checkBox_EnableMMHub.Enabled = false;
                 checkBox_EnableMPCSystem.Enabled = false;
                 checkBox_EnableRemoteVacuumSensor.Enabled = false;

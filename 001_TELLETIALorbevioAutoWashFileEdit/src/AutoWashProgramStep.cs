@@ -56,9 +56,8 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
             Flags = (AutoWashProgramStepCycleFlags)BitConverter.ToUInt16(buffer, 4);
             EndValue = BitConverter.ToSingle(buffer, 6);
             // The stored count is in tenths of a second, so a raw 36000 becomes 3,600,000 ms, one
-            // hour. The multiply is done in 32-bit unsigned arithmetic before widening, so counts
-            // above about 42.9 million wrap.
-            CycleLength = TimeSpan.FromMilliseconds(BitConverter.ToUInt32(buffer, 10) * 100);
+            // hour. The multiply is done in double arithmetic, so no count wraps.
+            CycleLength = TimeSpan.FromMilliseconds(BitConverter.ToUInt32(buffer, 10) * 100.0);
             Outputs = (AutoWashProgramOutputs)BitConverter.ToUInt32(buffer, 14);
             M2BusDevices = (AutoWashProgramStepM2BusFlags)BitConverter.ToUInt16(buffer, 18);
         }

@@ -50,8 +50,7 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
             vacuumPumpSettings.MinimumSpeed = 3500;
             vacuumPumpSettings.MaximumSpeed = 5000;
 
-            // All three pumps refer to the same object, so a change made through one pump's
-            // settings shows in all three until one is replaced.
+            // The pump settings are a struct, so each pump gets its own copy of these values.
             VacuumPump1Settings = vacuumPumpSettings;
             VacuumPump2Settings = vacuumPumpSettings;
             VacuumPump3Settings = vacuumPumpSettings;
@@ -90,12 +89,11 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
 
         /// <summary>
         /// The first 16-bit word picks the layout and the footer the file must end with. This
-        /// constructor does not run the default constructor, so any property a layout lacks keeps
-        /// its type default (0, false or null) rather than the values set there. An unknown header
-        /// word matches no branch. FileVersion then stays null, and the next word must still equal
-        /// 0xbcca.
+        /// constructor runs the default constructor first, so any property a layout lacks keeps
+        /// the default value set there. An unknown header word matches no branch, and the next word
+        /// must still equal 0xbcca.
         /// </summary>
-        public AutoWashSettings(string path)
+        public AutoWashSettings(string path) : this()
         {
             // FileMode.Open throws if the file is absent. The file is only read, never changed.
             using (FileStream fs = new FileStream(path, FileMode.Open))
@@ -148,8 +146,7 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
                         EnableMilkTankLockout = AutoWashSettingsBase.ReadBoolean(fs);
                         MinimumConductivityChange = AutoWashSettingsBase.ReadUInt16(fs);
                         // 1.5 stores only one pump type and no speeds. The speeds take the same
-                        // values as the default constructor, and all three pumps share this one
-                        // object.
+                        // values as the default constructor, and each pump gets a copy.
                         AutoWashVacuumPumpSettings vacSettings = new AutoWashVacuumPumpSettings();
                         vacSettings.PumpType = (AutoWashVacuumPumpType)AutoWashSettingsBase.ReadUInt16(fs);
                         vacSettings.MinimumSpeed = 3500;

@@ -32,17 +32,19 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
                     // If the sent file exists attempt to load it
                     if(File.Exists(path))
                     {
-                        // The extension match is case-sensitive, so ".WCF" matches neither branch.
-                        if(Path.GetExtension(path) == ".wcf")
+                        // The extension match ignores case, so ".WCF" opens as well.
+                        string extension = Path.GetExtension(path).ToLowerInvariant();
+                        if(extension == ".wcf")
                         {
                             AutoWashProgramEditorForm editor = new AutoWashProgramEditorForm();
                             editor.OpenWashProgram(path);
                             activeForm = editor;
                         }
-                        else if(Path.GetExtension(path) == ".dat")
+                        else if(extension == ".dat")
                         {
                             AutoWashSettingsEditorForm editor = new AutoWashSettingsEditorForm();
                             editor.OpenSettings(path);
+                            activeForm = editor;
                         }
                     }
                 }

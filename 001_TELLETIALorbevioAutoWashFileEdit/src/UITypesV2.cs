@@ -103,6 +103,32 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
         /// 0x90: the stop bit combined with the time condition.
         /// </summary>
         HEADER_PAUSE            = (HEADER_STOP | HEADER_UNTIL_TIME),
+        /// <summary>
+        /// The pause step as GetHeaderString keys it: the same byte, 0x90, as the HEADER_PAUSE
+        /// that the default program writes.
+        /// </summary>
+        HEADER_PAUSE_INC_REMOTE = (HEADER_PAUSE | HEADER_REMOTE_T1),
+
+        /// <summary>
+        /// A less-than or greater-than condition on a source. The three temperature probes T1, T2
+        /// and T3 are the wash trough, the return water (head) and probe 3 (floor).
+        /// </summary>
+        HEADER_UNTIL_TROUGH_TEMP_LT     = (HEADER_UNTIL_LESS | HEADER_REMOTE_T1),
+        HEADER_UNTIL_TROUGH_TEMP_GT     = (HEADER_UNTIL_MORE | HEADER_REMOTE_T1),
+        HEADER_UNTIL_HEAD_TEMP_LT       = (HEADER_UNTIL_LESS | HEADER_REMOTE_T2),
+        HEADER_UNTIL_HEAD_TEMP_GT       = (HEADER_UNTIL_MORE | HEADER_REMOTE_T2),
+        HEADER_UNTIL_FLOOR_TEMP_LT      = (HEADER_UNTIL_LESS | HEADER_REMOTE_T3),
+        HEADER_UNTIL_FLOOR_TEMP_GT      = (HEADER_UNTIL_MORE | HEADER_REMOTE_T3),
+        HEADER_UNTIL_TROUGH_LEVEL_LT    = (HEADER_UNTIL_LESS | HEADER_TROUGH_LEVEL),
+        HEADER_UNTIL_TROUGH_LEVEL_GT    = (HEADER_UNTIL_MORE | HEADER_TROUGH_LEVEL),
+        HEADER_UNTIL_VACUUM_VALUE_LT    = (HEADER_UNTIL_LESS | HEADER_VAC_LEVEL),
+        HEADER_UNTIL_VACUUM_VALUE_GT    = (HEADER_UNTIL_MORE | HEADER_VAC_LEVEL),
+        HEADER_UNTIL_CONDUCTIVITY_LT    = (HEADER_UNTIL_LESS | HEADER_CONDUCTIVITY),
+        HEADER_UNTIL_CONDUCTIVITY_GT    = (HEADER_UNTIL_MORE | HEADER_CONDUCTIVITY),
+        HEADER_UNTIL_INPUT_1_OFF        = (HEADER_UNTIL_LESS | HEADER_INPUT_1),
+        HEADER_UNTIL_INPUT_1_ON         = (HEADER_UNTIL_MORE | HEADER_INPUT_1),
+        HEADER_UNTIL_INPUT_2_OFF        = (HEADER_UNTIL_LESS | HEADER_INPUT_2),
+        HEADER_UNTIL_INPUT_2_ON         = (HEADER_UNTIL_MORE | HEADER_INPUT_2),
     };
 
     [Flags]
