@@ -214,7 +214,7 @@ namespace TELLETIA.Micro.PremiumServices.Cloud
             {
                 FemaleAnimal fAnimal = animal as FemaleAnimal;
                 Gender = CloudAnimalGender.Female;
-                Status = fAnimal.Status;
+                Status = (CloudAnimalStatus)fAnimal.Status;
                 FlagHoldMilk = fAnimal.HoldMilk.IsTrue();
                 FlagMastitisFrontLeft = fAnimal.MastitisFrontLeft.IsTrue();
                 FlagMastitisFrontRight = fAnimal.MastitisFrontRight.IsTrue();
