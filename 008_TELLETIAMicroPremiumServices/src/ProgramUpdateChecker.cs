@@ -90,14 +90,16 @@ namespace TELLETIA.Micro.PremiumServices
 
 					WebClient request = new WebClient();
 					request.DownloadDataCompleted += new DownloadDataCompletedEventHandler(request_DownloadDataCompleted);
-					request.DownloadDataAsync(new Uri(string.Format("https://data.herdcloud.example/lorbevio/v5.0/update.php?id={0}&v={1}&a={2}&lang={3}",
-						LicenceController.GetSystemID(), GetInstalledVersion(), animals.Count, CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)));
+					request.DownloadDataAsync(new Uri(TELLETIACloudDataServiceSettings.FromFile().ServerAddress(string.Format("https://data.herdcloud.example/lorbevio/v5.0/update.php?id={0}&v={1}&a={2}&lang={3}",
+						LicenceController.GetSystemID(), GetInstalledVersion(), animals.Count, CultureInfo.CurrentUICulture.TwoLetterISOLanguageName))));
 
 					iIsBackgroundCheck = false;
 				}
 			}
 			catch
 			{
+				// a check that could not start does not block the later ones
+				iCheckInProgress = false;
 			}
 		}
 
@@ -124,7 +126,7 @@ namespace TELLETIA.Micro.PremiumServices
 
 				string downloadFile = Paths.GetFolderPath(Paths.FolderPaths.TempFolder) + @"\TELLETIA.Lorbevio.Setup.msi";
 
-				request.DownloadFileAsync(new Uri(@"https://data.herdcloud.example/lorbevio/v5.0/payloads/TELLETIA.Lorbevio.Setup.msi"), downloadFile);
+				request.DownloadFileAsync(new Uri(TELLETIACloudDataServiceSettings.FromFile().ServerAddress(@"https://data.herdcloud.example/lorbevio/v5.0/payloads/TELLETIA.Lorbevio.Setup.msi")), downloadFile);
 			}
 		}
 
@@ -137,6 +139,14 @@ namespace TELLETIA.Micro.PremiumServices
 
 		private static void request_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
 		{
+			// a server that could not be reached is a failure, not "no update"
+			if (e.Error != null)
+			{
+				iCheckInProgress = false;
+				if (SoftwareUpdateDownloadFailed != null)
+					SoftwareUpdateDownloadFailed.Invoke(sender, e);
+				return;
+			}
 			try
 			{
 				Version currentVersion = GetInstalledVersion();

@@ -25,7 +25,7 @@ namespace TELLETIA.Micro.PremiumServices
 		private const string productionApiRoot = "https://data.herdcloud.example/api/v2/app";
 		private const string testApiRoot = "https://test.herdcloud.example/api/v2/app";
 
-		private string ApiRoot => Settings.IsProductionUser ? productionApiRoot : testApiRoot;
+		private string ApiRoot => Settings.ServerAddress(Settings.IsProductionUser ? productionApiRoot : testApiRoot);
 
 		private static CancellationTokenSource backgroundDelayTokenSource;
 
@@ -142,7 +142,7 @@ namespace TELLETIA.Micro.PremiumServices
 		public async Task<TELLETIACloudDataServiceResult> TryInternalUpdateUserInfo()
 		{
 			try {
-				var result = await TryGet("app/v2/user");
+				var result = await TryGet("user");
 
 				if ( result.Result){
 					TELLETIAUser Item = JsonConvert.DeserializeObject<TELLETIAUser>( result.Responce);
@@ -187,8 +187,11 @@ namespace TELLETIA.Micro.PremiumServices
 				string payload = JsonConvert.SerializeObject(item);
 
 				var result = await TryPost("auth", payload);
-				if ( result.Result) 
+				if ( result.Result) {
+					// the reply is the bearer token that the later calls send
+					apiBearerToken = result.Responce;
 					return await TryUpdateUserInfo();
+				}
 
 				return result;
 			} catch ( Exception ex) {

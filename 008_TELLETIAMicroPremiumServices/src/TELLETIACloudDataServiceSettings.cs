@@ -47,6 +47,18 @@ namespace TELLETIA.Micro.PremiumServices
         }
 
 
+        /// <summary>
+        /// Gives the address with its server ("https://data.herdcloud.example") replaced by the
+        /// application setting of that name, which points it at another machine, such as
+        /// "http://127.0.0.1:8080"; without that setting the address is kept.
+        /// </summary>
+        public string ServerAddress(string address)
+        {
+            string server = new Uri(address).GetLeftPart(UriPartial.Authority);
+            return Settings.ContainsKey(server) ? GetApplicationSetting(server) + address.Substring(server.Length) : address;
+        }
+
+
         public void DeleteApplicationSetting(string name)
         {
 			Settings.Remove(name);
