@@ -31,6 +31,9 @@ namespace TELLETIA.Tests
             Assert.Equal(File.ReadAllText("/etc/machine-id").Trim(), LicenceController.GetSystemID());
         }
 
+        /// <summary>
+        /// The check at start-up, which also starts the hourly one.
+        /// </summary>
         [Theory]
         [InlineData("5.0.13", "available")]
         [InlineData(InstalledVersion, "none")]
@@ -40,7 +43,8 @@ namespace TELLETIA.Tests
             using (StandIn server = new StandIn("--version " + serverVersion))
             {
                 PointAt(server.Root);
-                Assert.Equal(expected, NextUpdateEvent(() => ProgramUpdateChecker.BeginUpdateCheck(NewHerd())));
+                Assert.Equal(expected, NextUpdateEvent(() => ProgramUpdateChecker.BeginBackgroundUpdateCheck(NewHerd())));
+                Assert.True(ProgramUpdateChecker.IsBackgroundCheck);
                 Assert.False(ProgramUpdateChecker.CheckInProgress);
             }
         }
