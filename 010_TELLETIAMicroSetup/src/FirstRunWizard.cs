@@ -116,8 +116,7 @@ namespace TELLETIA.Micro.Setup
             // This must come after InitializeComponent, because the setter uses the panel and
             // buttons it creates.
             this.CurrentPage = new TELLETIA.Micro.Setup.SetupSteps.WelcomePage();
-            // Cancel is the default result. Only the finish path and the cancelled-load path in
-            // button_Next_Click set OK.
+            // Cancel is the default result. Only the finish path in button_Next_Click sets OK.
             this.DialogResult = DialogResult.Cancel;
             this.Text = Application.ProductName;
             this.Icon = TELLETIA.Micro.Setup.Properties.Resources.lorbevio_gold_icon;
@@ -175,8 +174,9 @@ namespace TELLETIA.Micro.Setup
             //The user canceled the load of the next page, need to exit the wizard.
             catch (CancelLoadingException)
             {
-                // A cancelled page load still closes the wizard with OK, not Cancel.
-                DialogResult = DialogResult.OK;
+                // A cancelled page load closes the wizard with Cancel, so Licensing throws
+                // CancelLoadingException.
+                DialogResult = DialogResult.Cancel;
                 Close();
             }
         }

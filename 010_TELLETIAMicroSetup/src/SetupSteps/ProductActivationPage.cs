@@ -35,6 +35,9 @@ namespace TELLETIA.Micro.Setup.SetupSteps
         public ProductActivationPage()
         {
             this.InitializeComponent();
+            // Loads the activation file's date, which DaysUntilActivationRequired reads; on the
+            // full wizard's path nothing has loaded it yet.
+            iLicenceController.CheckProductActivation();
             // The designer text is a format string: {0} is the days left before activation is
             // required and {1} is the product name. Translated resources must keep both
             // placeholders, and a stray brace throws FormatException.
@@ -233,7 +236,8 @@ namespace TELLETIA.Micro.Setup.SetupSteps
                         using (StreamReader reader = new StreamReader(dataStream))
                         {
                             // Read the content. 
-                            e.Result = reader.ReadToEnd().ToUpper();
+                            // The reply is trimmed, as a trailing line break would fail the check.
+                            e.Result = reader.ReadToEnd().Trim().ToUpper();
                             // Cleanup the streams and the response.
                             reader.Close();
                         }
@@ -255,7 +259,7 @@ namespace TELLETIA.Micro.Setup.SetupSteps
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new RunWorkerCompletedEventHandler(backgroundWorker_ProductActivator_RunWorkerCompleted));
+                this.BeginInvoke(new RunWorkerCompletedEventHandler(backgroundWorker_ProductActivator_RunWorkerCompleted), sender, e);
             }
             else
             {
@@ -286,6 +290,12 @@ namespace TELLETIA.Micro.Setup.SetupSteps
                         button_InternetActivation.Enabled = false;
                         textBox_ProductActivationKey.Enabled = false;
                         label_ManualInput.Text = LocaleManager.GetUIString("ProductActivationPage_Message_ActivationSuccessfull");
+                    }
+                    else
+                    {
+                        // Any other reply is a failed activation too.
+                        MessageBox.Show(LocaleManager.GetUIString("ProductActivationPage_Error_ActivationFailed"), Application.ProductName,
+                            MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }
                 }
                 else
