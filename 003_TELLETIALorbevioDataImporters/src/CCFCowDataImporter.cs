@@ -1,5 +1,4 @@
 using TELLETIA.Micro.Data;
-using TELLETIA.Micro.Data.Collections;
 using TELLETIA.Micro.Data.Synchronisation;
 using TELLETIA.Localization;
 using System.Windows.Forms;

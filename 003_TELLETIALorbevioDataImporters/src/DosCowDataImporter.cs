@@ -46,7 +46,7 @@ namespace TELLETIA.Lorbevio.DataImporters
         public bool ProcessCSVLine(string csvLineData, out FemaleAnimal female)
         {
             int femaleIndex = -1;
-            CalendarStatus statusEnum = CalendarStatus.NotSet;
+            CalendarStatus statusEnum = CalendarStatus.Unknown;
 
             // Fields are split on every comma, inside quotes or not, and quotes are stripped per
             // field afterwards. A comma inside a name or other quoted text moves every later field
@@ -126,7 +126,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                             }
                             else
                             {
-                                female.DataStatus = AnimalDataStatus.Active;
+                                female.DataStatus = AnimalDataStatus.Current;
                                 if (importFilter.AllowFeedingChanges && float.TryParse(entry, out float newFeed))
                                 {
                                     if (importFilter.InParlourFeedIsKilograms)
@@ -213,7 +213,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                             // flag or to one of the sort flags A to F. Two columns mapped to the
                             // same sort flag overwrite each other, and the later column wins. A
                             // value matching no branch leaves the animal unchanged.
-                            if (importFilter.AI == DosCowDataImportFilter.ImportFlagSkew.Own)
+                            if (importFilter.AI == DosCowDataImportFilter.ImportFlagSkew.None)
                             {
                                 // The own flag is written and logged only when it differs. Sort
                                 // flags are written unconditionally.
@@ -251,7 +251,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                         else if (i == 7) // Vet Hold
                         {
                             bool newFlagValue = (entry == "1");
-                            if (importFilter.VET == DosCowDataImportFilter.ImportFlagSkew.Own)
+                            if (importFilter.VET == DosCowDataImportFilter.ImportFlagSkew.None)
                             {
                                 if (female.VeterinaryAttention.IsTrue() != newFlagValue)
                                 {
@@ -287,7 +287,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                         else if (i == 8) // Mastitis Hold
                         {
                             bool newFlagValue = (entry == "1");
-                            if (importFilter.MAS == DosCowDataImportFilter.ImportFlagSkew.Own)
+                            if (importFilter.MAS == DosCowDataImportFilter.ImportFlagSkew.None)
                             {
                                 // One incoming mastitis flag is applied to all four quarters at
                                 // once. Quarter-level detail is overwritten whenever the combined
@@ -329,7 +329,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                         else if (i == 9) //  Dry Fement status
                         {
                             bool newFlagValue = (entry == "1");
-                            if (importFilter.DRY == DosCowDataImportFilter.ImportFlagSkew.Own)
+                            if (importFilter.DRY == DosCowDataImportFilter.ImportFlagSkew.None)
                             {
                                 // DRY only ever sets the Dry status. A "0" in this column never
                                 // moves an animal out of Dry.
@@ -367,7 +367,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                         else if (i == 11) // Test cycle enabled
                         {
                             bool newFlagValue = (entry == "1");
-                            if (importFilter.TEST == DosCowDataImportFilter.ImportFlagSkew.Own)
+                            if (importFilter.TEST == DosCowDataImportFilter.ImportFlagSkew.None)
                             {
                                 if (female.TestMilk.IsTrue() != newFlagValue)
                                 {
@@ -403,7 +403,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                         else if (i == 12)// Bull In
                         {
                             bool newFlagValue = (entry == "1");
-                            if (importFilter.BULL == DosCowDataImportFilter.ImportFlagSkew.Own)
+                            if (importFilter.BULL == DosCowDataImportFilter.ImportFlagSkew.None)
                             {
                                 if (female.BullingFlag.IsTrue() != newFlagValue)
                                 {
@@ -581,7 +581,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                         else if (i == 30) // SLOW
                         {
                             bool newFlagValue = (entry == "1");
-                            if (importFilter.SLOW == DosCowDataImportFilter.ImportFlagSkew.Own)
+                            if (importFilter.SLOW == DosCowDataImportFilter.ImportFlagSkew.None)
                             {
                                 if (female.SlowMilkerFlag != newFlagValue)
                                 {
@@ -620,16 +620,16 @@ namespace TELLETIA.Lorbevio.DataImporters
                             // flag and is set. Field 8 comes earlier in the line, so a flag set in
                             // this line counts. The hold starts today and ends the given number of
                             // days from now. Zero or negative days leave the quarters as they are.
-                            if (female.Mastitis && importFilter.MAS == DosCowDataImportFilter.ImportFlagSkew.Own)
+                            if (female.Mastitis && importFilter.MAS == DosCowDataImportFilter.ImportFlagSkew.None)
                             {
                                 if (double.TryParse(entry, out double result))
                                 {
                                     if (result > 0)
                                     {
-                                        female.MastitisFrontLeft.UpdateValue(Flag.Red, DateTime.Now.Date, DateTime.Now.AddDays(result));
-                                        female.MastitisFrontRight.UpdateValue(Flag.Red, DateTime.Now.Date, DateTime.Now.AddDays(result));
-                                        female.MastitisBackLeft.UpdateValue(Flag.Red, DateTime.Now.Date, DateTime.Now.AddDays(result));
-                                        female.MastitisBackRight.UpdateValue(Flag.Red, DateTime.Now.Date, DateTime.Now.AddDays(result));
+                                        female.MastitisFrontLeft.UpdateValue(Flag.NonPersistentDate, DateTime.Now.Date, DateTime.Now.AddDays(result));
+                                        female.MastitisFrontRight.UpdateValue(Flag.NonPersistentDate, DateTime.Now.Date, DateTime.Now.AddDays(result));
+                                        female.MastitisBackLeft.UpdateValue(Flag.NonPersistentDate, DateTime.Now.Date, DateTime.Now.AddDays(result));
+                                        female.MastitisBackRight.UpdateValue(Flag.NonPersistentDate, DateTime.Now.Date, DateTime.Now.AddDays(result));
                                     }
                                 }
                             }
@@ -676,7 +676,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                                 if (female.InCalendarStatusDate.CompareTo(status_date) < 0)
                                 {
                                     // After calving the animal starts a new lactation curve and its feed totals are reset.
-                                    if (statusEnum == CalendarStatus.Calved || statusEnum == CalendarStatus.Fresh)
+                                    if (statusEnum == CalendarStatus.Calved)
                                     {
                                         ++female.LactationNumber;
                                         female.OutOfParlourFeed.TotalFeedA = 0;
@@ -971,7 +971,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             stringBuilder.Append(",");
             // Each flag column follows the same mapping the import uses. A column mapped to
             // nothing is always written as 0.
-            if (importFilter.AI == DosCowDataImportFilter.ImportFlagSkew.Own)
+            if (importFilter.AI == DosCowDataImportFilter.ImportFlagSkew.None)
             {
                 stringBuilder.Append(female.ArtificialInseminationFlag.IsTrue() ? "1," : "0,");
             }
@@ -1003,7 +1003,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             {
                 stringBuilder.Append("0,");
             }
-            if (importFilter.VET == DosCowDataImportFilter.ImportFlagSkew.Own)
+            if (importFilter.VET == DosCowDataImportFilter.ImportFlagSkew.None)
             {
                 stringBuilder.Append(female.VeterinaryAttention.IsTrue() ? "1," : "0,");
             }
@@ -1035,7 +1035,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             {
                 stringBuilder.Append("0,");
             }
-            if (importFilter.MAS == DosCowDataImportFilter.ImportFlagSkew.Own)
+            if (importFilter.MAS == DosCowDataImportFilter.ImportFlagSkew.None)
             {
                 stringBuilder.Append(female.Mastitis ? "1," : "0,");
             }
@@ -1067,7 +1067,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             {
                 stringBuilder.Append("0,");
             }
-            if (importFilter.DRY == DosCowDataImportFilter.ImportFlagSkew.Own)
+            if (importFilter.DRY == DosCowDataImportFilter.ImportFlagSkew.None)
             {
                 stringBuilder.Append(female.Status == CalendarStatus.Dry ? "1," : "0,");
             }
@@ -1101,7 +1101,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             }
             // Columns 10, 24 and 25 are written as fixed zero values. The import ignores them.
             stringBuilder.Append("00,"); // Days Left Dry Off
-            if (importFilter.TEST == DosCowDataImportFilter.ImportFlagSkew.Own)
+            if (importFilter.TEST == DosCowDataImportFilter.ImportFlagSkew.None)
             {
                 stringBuilder.Append(female.TestMilk.IsTrue() ? "1," : "0,");
             }
@@ -1133,7 +1133,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             {
                 stringBuilder.Append("0,");
             }
-            if (importFilter.BULL == DosCowDataImportFilter.ImportFlagSkew.Own)
+            if (importFilter.BULL == DosCowDataImportFilter.ImportFlagSkew.None)
             {
                 stringBuilder.Append(female.BullingFlag.IsTrue() ? "1," : "0,");
             }
@@ -1224,7 +1224,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             stringBuilder.Append(",");
             stringBuilder.Append(lactationCurve.NewestRecording.Value.ToString("00.0")); // Milk Yield Record 3
             stringBuilder.Append(",");
-            if (importFilter.SLOW == DosCowDataImportFilter.ImportFlagSkew.Own)
+            if (importFilter.SLOW == DosCowDataImportFilter.ImportFlagSkew.None)
             {
                 stringBuilder.Append(female.SlowMilkerFlag ? "1," : "0,");
             }

@@ -6,8 +6,6 @@ namespace TELLETIA.Lorbevio.DataImporters
     using TELLETIA.Micro.Data.Serialization;
     using TELLETIA.Localization;
     using System.Windows.Forms;
-    using TELLETIA.Micro.Settings.Serialization.V3;
-    using TELLETIA.Micro.PremiumServices;
 
     /// <summary>
     /// Merges milk yield data into a cow collection from binary data file

@@ -7,8 +7,8 @@ namespace TELLETIA.Lorbevio.DataImporters
     using System.IO;
     using TELLETIA.Localization;
     using System.Windows.Forms;
-    using TELLETIA.Micro.Settings.Serialization.V3;
     using TELLETIA.Micro.Data.Serialization;
+    using LactationCurveAttributes = TELLETIA.Micro.Data.LactationCurveAttributes;
 
     /// <summary>
     /// Merges milk yield data into a cow collection

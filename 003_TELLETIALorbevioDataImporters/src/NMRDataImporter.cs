@@ -347,7 +347,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                     {
                         thisCow.BirthDate = birthDate;
                         if (female)
-                            thisCow.SetHistoricalStatus(CalendarStatus.Birth, thisCow.BirthDate);
+                            thisCow.SetHistoricalStatus(CalendarStatus.YoungStock, thisCow.BirthDate);
                     }
                     thisCow.NationalAnimalNumber = cowNationalNumber;
                 }
@@ -434,7 +434,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                 {
                     // Inseminare
                     DateTime dt = GetDateTime(); // InseminationDate
-                    thisCow.SetHistoricalStatus(CalendarStatus.Insemination, dt);
+                    thisCow.SetHistoricalStatus(CalendarStatus.Served, dt);
                 }
                 else if (record == "S5")
                 {
@@ -446,31 +446,31 @@ namespace TELLETIA.Lorbevio.DataImporters
                     {
                         thisCow.CalvingDate = dt;
                     }
-                    thisCow.SetHistoricalStatus(CalendarStatus.Deliver, dt);
+                    thisCow.SetHistoricalStatus(CalendarStatus.Calved, dt);
                 }
                 else if (record == "SC")
                 {
                     // End of Lactation
                     DateTime dt = GetDateTime(); // EndOfLactationDate
-                    thisCow.SetHistoricalStatus(CalendarStatus.EndOfLactation, dt);
+                    thisCow.SetHistoricalStatus(CalendarStatus.DryingOff, dt);
                 }
                 else if (record == "SF")
                 {
                     // Start of Life (Not important)
                     DateTime dt = GetDateTime();
-                    thisCow.SetHistoricalStatus(CalendarStatus.StartOfLife, dt);
+                    thisCow.SetHistoricalStatus(CalendarStatus.YoungStock, dt);
                 }
                 else if (record == "SG")
                 {
                     // Pregnancy diagnosis (Confimation)
                     DateTime dt = GetDateTime(); // PregnancyDiagnosisDate
-                    thisCow.SetHistoricalStatus(CalendarStatus.PregnancyDiagnosis, dt);
+                    thisCow.SetHistoricalStatus(CalendarStatus.Pregnant, dt);
                 }
                 else if (record == "SK")
                 {
                     // Dry off
                     DateTime dt = GetDateTime(); // DryOffDate
-                    thisCow.SetHistoricalStatus(CalendarStatus.DryOff, dt);
+                    thisCow.SetHistoricalStatus(CalendarStatus.Dry, dt);
                 }
                 FindNextRecord();
             } while (endOfFileReached != 1); //EOF

@@ -199,7 +199,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                 // A recalved status is left as it is; any other status is marked as on the farm.
                 if (tmpAnimal.DataStatus != AnimalDataStatus.Recalved)
                 {
-                    tmpAnimal.DataStatus = AnimalDataStatus.CurrentlyOnFarm;
+                    tmpAnimal.DataStatus = AnimalDataStatus.Current;
                 }
 
                 if (tmpIndex == -1)

@@ -11,6 +11,8 @@ namespace TELLETIA.Micro.Data
         Unknown = 0,
         Deleted = 1,
         Current = 2,
-        Archived = 3
+        Archived = 3,
+        // An animal that has calved again; the warning-flag import leaves it so.
+        Recalved = 4
     }
 }
