@@ -37,9 +37,11 @@ namespace TELLETIA.Lorbevio.DataImporters
                 BinaryFormatter f = new BinaryFormatter(null,
                     new StreamingContext(StreamingContextStates.File));
                 f.Binder = new AnimalCollectionSerializationBinder();
-                iAnimalCollection.DisableSaves();
 
+                // Saves are held off once the file has been read, so a file that cannot be read
+                // leaves them as they were.
                 AnimalCollection tmpc = (AnimalCollection)f.Deserialize(fileStream);
+                iAnimalCollection.DisableSaves();
 
                 for (int i = 0; i < tmpc.Count; i++)
                 {

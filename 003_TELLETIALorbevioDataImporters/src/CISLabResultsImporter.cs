@@ -125,7 +125,7 @@ namespace TELLETIA.Lorbevio.DataImporters
 
                             float milkVolume = 0f;
                             bool hasVolume = false;
-                            if (fields.Length > 9)
+                            if (fields.Length > 8)
                             {
                                 hasVolume = float.TryParse(fields[8], out milkVolume);
                             }
@@ -153,8 +153,8 @@ namespace TELLETIA.Lorbevio.DataImporters
                             FemaleAnimal f2 = iAnimalCollection[index] as FemaleAnimal;
                             if (f2 != null)
                             {
-                                //Now attempt to find date of result
-                                int i = f2.MilkRecordings.LactationCurve.IndexOf(date, new TimeSpan(12, 0, 0));
+                                //Now attempt to find date of result: any recording of the report day
+                                int i = f2.MilkRecordings.LactationCurve.IndexOf(date.Date, new TimeSpan(23, 59, 59));
                                 if (i == -1)
                                 {
                                     if (options.CreateMilkRecordings == false)
@@ -176,6 +176,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                 }
                 catch
                 {
+                    iAnimalCollection.EnableSaves();
                     throw new FileFormatException();
                 }
                 finally

@@ -73,8 +73,8 @@ namespace TELLETIA.Lorbevio.DataImporters
                 throw new FileNotFoundException();
             }
 
-            // Saves stay disabled while lines are read and are enabled again only after the reader
-            // closes; if reading throws, EnableSaves is not reached.
+            // Saves stay disabled while lines are read and are enabled again after the reader
+            // closes, or before a failed read is reported.
             this.iAnimalCollection.DisableSaves();
 
             using(StreamReader sr = new StreamReader(File.OpenRead(path), Encoding.ASCII))
@@ -101,6 +101,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                 {
                     // Any failure while reading or processing a line surfaces as a
                     // FileFormatException, and the original exception is dropped.
+                    this.iAnimalCollection.EnableSaves();
                     throw new FileFormatException();
                 }
                 

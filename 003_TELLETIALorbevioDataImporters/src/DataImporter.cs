@@ -54,7 +54,8 @@ namespace TELLETIA.Lorbevio.DataImporters
         /// <param name="max">Max progress</param>
         protected void OnProgresschanged(long value, long max)
         {
-            if (ProgressChanged != null)
+            // An empty file or herd (max 0) has no progress to report.
+            if (ProgressChanged != null && max > 0)
             {
                 double percentage = 100d;
                 percentage /= max;

@@ -329,8 +329,7 @@ namespace TELLETIA.Lorbevio.DataImporters
         {
             if (iIsSystemFilter)
             {
-                string luka = LocaleManager.GetUIString(iName);
-                if (luka != null)
+                if (LocaleManager.TryGetUIString(iName, out string luka))
                     return luka;
             }
 
@@ -451,7 +450,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             else
             {
                 string file = Paths.GetFolderPath(Paths.FolderPaths.LocalApplicationData_Collections);
-                Uri path = PackUriHelper.CreatePartUri(new Uri(".\\" + Path.GetFileName(file), UriKind.Relative));
+                Uri path = PackUriHelper.CreatePartUri(new Uri(Path.GetFileName(file), UriKind.Relative));
                 using (Package package = Package.Open(iBackupPackagePath, FileMode.Open))
                 {
                     if (package.PartExists(path))
@@ -503,7 +502,7 @@ namespace TELLETIA.Lorbevio.DataImporters
 
             DosCowDataImportFilterCollection coll = null;
             string file = Paths.GetFolderPath(Paths.FolderPaths.LocalApplicationData_Collections);
-            Uri partPath = PackUriHelper.CreatePartUri(new Uri(".\\" + Path.GetFileName(file), UriKind.Relative));
+            Uri partPath = PackUriHelper.CreatePartUri(new Uri(Path.GetFileName(file), UriKind.Relative));
             using (Package package = Package.Open(path, FileMode.Open))
             {
                 if (package.PartExists(partPath))

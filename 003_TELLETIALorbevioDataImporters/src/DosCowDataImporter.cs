@@ -91,6 +91,12 @@ namespace TELLETIA.Lorbevio.DataImporters
                     else
                     {
                         female = iAnimalCollection[femaleIndex] as FemaleAnimal;
+                        // A male holding the brand is no cow of this file: its line is ignored.
+                        if (female == null)
+                        {
+                            Log.Warning("DosImport: Animal: " + brandNumberBeforeLengthCheck + " is not a female, ignoring animal.");
+                            return false;
+                        }
                         // An animal pending deletion is left untouched. Its line is ignored until
                         // the deletion is completed. It is also left out of the tag check and the
                         // export.
@@ -749,7 +755,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             using (StreamReader reader = new StreamReader(File.OpenRead(path), Encoding.ASCII)) {
                 // In CSV format the first line is a header row. A header row that is still present
                 // is skipped anyway by its "Cow Number" text.
-                if (iUseCSVFormat) // The first line of the file is excluded when it is not CSV
+                if (iUseCSVFormat) // The first line of the file is excluded when it is CSV, as Export writes the header only then
                 {
                     reader.ReadLine();
                 }
@@ -790,9 +796,9 @@ namespace TELLETIA.Lorbevio.DataImporters
                         Animal olderAnimal = null;
                         foreach (Animal otherAnimal in iAnimalCollection.Where(a => a.TagCode == animal.TagCode)) {
                             // A processed animal loses its tag when an animal with a different
-                            // brand holds the same tag and has a later BirthDate. If it has the
-                            // latest BirthDate of the group, it keeps the tag.
-                            if (otherAnimal.BrandNumber != animal.BrandNumber && otherAnimal.BirthDate > animal.BirthDate) {
+                            // brand holds the same tag and is older (an earlier BirthDate). The
+                            // oldest animal of the group keeps the tag.
+                            if (otherAnimal.BrandNumber != animal.BrandNumber && otherAnimal.BirthDate < animal.BirthDate) {
                                 olderAnimal = otherAnimal;
                             }
                         }
@@ -1217,7 +1223,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             }
             catch
             {
-                stringBuilder.Append("0000.0");
+                stringBuilder.Append("00.0");
             }
             stringBuilder.Append(",");
             stringBuilder.Append(lactationCurve.PreviousRecording.Value.ToString("00.0")); // Milk Yield Record 2

@@ -52,17 +52,16 @@ namespace TELLETIA.Lorbevio.DataImporters
             if(ok) 
             {
                 int cowIndex = this.iAnimalCollection.IndexOf(cow);
-                if(cowIndex != -1)
+                // The cast gives null for a non-female animal, whose line is skipped like an
+                // unknown brand's.
+                FemaleAnimal curcow = cowIndex == -1 ? null : this.iAnimalCollection[cowIndex] as FemaleAnimal;
+                if(curcow != null)
                 {
-                    // The cast gives null for a non-female animal, and the next line would then
-                    // throw, which Import reports as a format error.
-                    FemaleAnimal curcow = this.iAnimalCollection[cowIndex] as FemaleAnimal;
-
                     // A recording already stored for the same timestamp is kept and the imported
                     // line is ignored, so importing the same file twice adds nothing.
                     if(!curcow.MilkRecordings.LactationCurveCollection.TryGetRecord(timestamp, out LactationCurveDataItem existing))
                     {
-                        int addedAt = curcow.MilkRecordings.Add(value, motherServer, timestamp, muletime);
+                        int addedAt = curcow.MilkRecordings.Add(value, stall, timestamp);
                         // The new record is looked up in CurrentCurve by the index Add returned,
                         // so Add is expected to place it in the current curve.
                         var item = curcow.MilkRecordings.LactationCurveCollection.CurrentCurve[addedAt];
@@ -85,8 +84,8 @@ namespace TELLETIA.Lorbevio.DataImporters
                 throw new FileNotFoundException();
             }
 
-            // Saves stay disabled for the whole import and are enabled again only if the read
-            // finishes without an exception.
+            // Saves stay disabled for the whole import, and are enabled again after it or after
+            // a failed read.
             this.iAnimalCollection.DisableSaves();
 
             using(StreamReader sr = new StreamReader(File.OpenRead(path), Encoding.ASCII))
@@ -107,6 +106,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                 }
                 catch
                 {
+                    this.iAnimalCollection.EnableSaves();
                     throw new FileFormatException();
                 }
                 

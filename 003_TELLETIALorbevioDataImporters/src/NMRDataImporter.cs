@@ -55,9 +55,9 @@ namespace TELLETIA.Lorbevio.DataImporters
         }
 
         /// <summary>
-        /// Reads one comma-separated field. A '"' byte is dropped together with the byte after it,
-        /// so the opening quote and the first character of a quoted field never reach the builder.
-        /// On end of stream it returns an empty string and sets endOfFileReached.
+        /// Reads one comma-separated field. The '"' bytes around a text field are dropped, so a
+        /// quoted field gives its text alone. On end of stream it returns an empty string and sets
+        /// endOfFileReached.
         /// </summary>
         private string GetString()
         {
@@ -70,8 +70,8 @@ namespace TELLETIA.Lorbevio.DataImporters
             do
             {
                 c = iDSStream.ReadByte();
-                if (c == 34) // 34 == '"', this is for when the data type is the string type, and the data begin and ends with a '"' character. In this case we skip the first '"' on purpose.
-                    c = iDSStream.ReadByte();
+                if (c == 34) // 34 == '"', this is for when the data type is the string type, and the data begin and ends with a '"' character. The quotes are skipped.
+                    continue;
                 else if (c == -1) // -1 == [eof] character
                 {
                     endOfFileReached = 1;
@@ -80,10 +80,9 @@ namespace TELLETIA.Lorbevio.DataImporters
                 else
                     sb.Append((char)c);
 
-                // a counts loop passes, so sb[a - 1] lines up with the last appended character
-                // only when no quote was skipped in this field.
+                // a counts the characters appended, so sb[a - 1] is the last of them.
                 a++;
-            } while (!(sb[a - 1] == ',' || sb[a - 1] == '\n'));
+            } while (!(c == ',' || c == '\n'));
 
             // A field that ends the line leaves its '\n' in the stream, so FindNextRecord still
             // finds the line end after it.
@@ -212,15 +211,17 @@ namespace TELLETIA.Lorbevio.DataImporters
 
                                             MemoryStream sg = new MemoryStream(fileTotalLength);
                                             int x = fileTotalLength;
-                                            // Copies exactly the compressed size into memory. The
-                                            // loop ends only when x reaches zero, so a stream that
-                                            // runs out early would keep it from finishing.
+                                            // Copies exactly the compressed size into memory, or
+                                            // what is left when the stream runs out early.
                                             while (x > 0)
                                             {
                                                 int toCopy = Math.Min(x, 128);
                                                 byte[] buff2 = new byte[toCopy];
                                                 int y;
                                                 y = fStream.Read(buff2, 0, toCopy);
+                                                // A truncated archive ends the copy with what it holds.
+                                                if (y <= 0)
+                                                    break;
                                                 sg.Write(buff2, 0, y);
                                                 x -= y;
                                             }
@@ -265,14 +266,14 @@ namespace TELLETIA.Lorbevio.DataImporters
         public override void Import(string path)
         {
             // Only the extension decides how the file is opened, so a name ending .dat or .exe is
-            // matched whatever its case.
-            path = path.ToLower();
-            if (path.EndsWith(".dat"))
+            // matched whatever its case; the file is opened by its own name.
+            string lowerPath = path.ToLower();
+            if (lowerPath.EndsWith(".dat"))
             {
                 BackupImportFile("NMR DataStream {0}.dat", path);
                 iDSStream = new FileStream(path, FileMode.Open, FileAccess.Read);
             }
-            else if (path.EndsWith(".exe"))
+            else if (lowerPath.EndsWith(".exe"))
             {
                 BackupImportFile("NMR DataStream {0}.exe", path);
                 iDSStream = ExtractFromArchive(path);
@@ -407,13 +408,14 @@ namespace TELLETIA.Lorbevio.DataImporters
                     GetString(); // Boolean FatNotToUse
                     GetString(); // Boolean SCCNotToUse
                     GetString(); // TempNotToUse Deprecated!!
+                    // The yield field, divided by 10, is read for every recording so the quality
+                    // fields after it keep their places.
+                    float yield = (float)GetSingle() / 10;
                     int mDataInd = thisCow.MilkRecordings.LactationCurve.IndexOf(dt, new TimeSpan(23, 59, 59));
                     LactationCurveDataItem mData = null;
                     if (mDataInd == -1)
                     {
-                        // The yield field is divided by 10 before storing. The stamp passed here
-                        // is dt plus another 15 hours, while the lookup above uses dt.
-                        thisCow.MilkRecordings.Add((float)GetSingle() / 10, "Unknown", dt.AddHours(15));
+                        thisCow.MilkRecordings.Add(yield, "Unknown", dt);
                         mData = thisCow.MilkRecordings.LactationCurve.NewestRecording;
                         thisCow.MilkRecordings.LactationCurve.Sort();
                     }
@@ -474,6 +476,10 @@ namespace TELLETIA.Lorbevio.DataImporters
                 }
                 FindNextRecord();
             } while (endOfFileReached != 1); //EOF
+
+            // Commit the changes made to the last cow
+            thisCow.EnableChanges();
+            thisCow.OnChanged("Import");
 
             OnProgresschanged(iDSStream.Length, iDSStream.Length);
             iDSStream.Close();

@@ -20,6 +20,10 @@ namespace TELLETIA.Lorbevio.DataImporters
         /// </summary>
         public override void Import(string path)
         {
+            // Saving is suspended during the bulk import, and the finally block always
+            // turns it back on and saves, even after a failure or cancel.
+            iAnimalCollection.DisableSaves();
+
             // Open the file that contains the description of the fields in the CSV file.
             try
             {
@@ -55,9 +59,6 @@ namespace TELLETIA.Lorbevio.DataImporters
                     // By default we are using a skirt format
                     bool isEID = false;
 
-                    // Saving is suspended during the bulk import, and the finally block always
-                    // turns it back on and saves, even after a failure or cancel.
-                    iAnimalCollection.DisableSaves();
                     while (sr.Peek() >= 0)
                     {
                         string readline = sr.ReadLine().Replace("\"", "");
@@ -71,6 +72,10 @@ namespace TELLETIA.Lorbevio.DataImporters
 
                         // This detection code base on the fact that SKIRT has no letters in it's numbers.
                         string tag = thisLine[options.TagCodeColumn].ToUpper();
+                        // A tag holds digits and the hex letters A-F only: a word with other letters,
+                        // such as a header line's "Tag", is no tag, and its row is skipped.
+                        if (tag.IndexOfAny("GHIJKLMNOPQRSTUVWXYZ".ToCharArray()) != -1)
+                            continue;
                         // When the first tag containing a hex letter appears, the reader rewinds
                         // and every row is read again in EID mode. A row is the trigger only while
                         // isEID is false, so the rescan happens once at most.
@@ -86,7 +91,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                             if (isEID)
                             {
                                 // The tag needs at least 16 hex digits. The country code is the 10
-                                // bits made from the low 2 bits of the byte at 4-5 and the top 2
+                                // bits made from the 8 bits of the byte at 4-5 and the top 2
                                 // bits of the byte at 6-7. The national ID is the low 38 bits of
                                 // the 10 digits at 6-15. The result is a 4-digit country code
                                 // followed by a 12-digit ID, 16 digits in all.

@@ -43,6 +43,11 @@ namespace TELLETIA.Lorbevio.DataImporters
                 {
                     //first one is the cow number that we are updating data for
                     string tmpAnimalNumber = tmpData.TrimStart('0').ToUpper();
+                    // A blank line, or a number of zeros only, names no animal.
+                    if (tmpAnimalNumber.Length == 0)
+                    {
+                        return;
+                    }
 
                     #region deal with all keyword.
                     //remember these flags and apply them to each following line that holds only an animal number
@@ -192,8 +197,8 @@ namespace TELLETIA.Lorbevio.DataImporters
                 }
             }
 
-            // A line with an empty first field still creates or finds an animal; a line whose
-            // number is "ALL" returns earlier and never reaches this point.
+            // A line with an empty first field, or whose number is "ALL", returns earlier and never
+            // reaches this point.
             if (tmpAnimal != null)
             {
                 // A recalved status is left as it is; any other status is marked as on the farm.
@@ -218,8 +223,8 @@ namespace TELLETIA.Lorbevio.DataImporters
             // state unchanged.
             if (!System.IO.File.Exists(path)) throw (new FileNotFoundException());
 
-            // Saves are held off for the whole file. If a line fails, the FileFormatException
-            // skips EnableSaves, so saves stay disabled.
+            // Saves are held off for the whole file, and enabled again before a failed line is
+            // reported as a FileFormatException.
             iAnimalCollection.DisableSaves();
 
             // An ALL line from an earlier import must not carry into this file. iAllLineData
@@ -246,6 +251,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                 {
                     // Any error while reading or handling a line is reported as a format error,
                     // and the first cause is lost.
+                    iAnimalCollection.EnableSaves();
                     throw (new FileFormatException());
                 }
                 tmpStreamReader.BaseStream.Close();
