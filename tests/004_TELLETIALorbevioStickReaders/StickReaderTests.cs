@@ -151,7 +151,7 @@ namespace TELLETIA.Tests
             return tags.ToArray();
         }
 
-        private static void DataReceived(IStickReader reader, SerialPort port)
+        internal static void DataReceived(IStickReader reader, SerialPort port)
         {
             reader.GetType().GetMethod("serialPort_DataReceived", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(reader, new object[] { port, null });
@@ -166,14 +166,14 @@ namespace TELLETIA.Tests
             Assert.True(WaitFor(reader.Disonnect, 60000));
         }
 
-        private static Process StartLink()
+        internal static Process StartLink(string device = Device, string deviceEnd = DeviceEnd)
         {
-            Process link = Start("sh", "\"" + Path.Combine(Stubs, "serial-link.sh") + "\" " + Device + " " + DeviceEnd);
-            Assert.True(WaitFor(() => File.Exists(Device) && File.Exists(DeviceEnd), 5000), "the serial link did not start");
+            Process link = Start("sh", "\"" + Path.Combine(Stubs, "serial-link.sh") + "\" " + device + " " + deviceEnd);
+            Assert.True(WaitFor(() => File.Exists(device) && File.Exists(deviceEnd), 5000), "the serial link did not start");
             return link;
         }
 
-        private static void StopLink(Process link)
+        internal static void StopLink(Process link)
         {
             if (!link.HasExited)
             {
@@ -187,7 +187,7 @@ namespace TELLETIA.Tests
             return Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardInput = true });
         }
 
-        private static bool WaitFor(Func<bool> condition, int milliseconds)
+        internal static bool WaitFor(Func<bool> condition, int milliseconds)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())

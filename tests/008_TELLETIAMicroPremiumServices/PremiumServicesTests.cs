@@ -203,7 +203,7 @@ namespace TELLETIA.Tests
         /// Stores cloud settings whose application settings point both cloud servers and the
         /// update server at root.
         /// </summary>
-        private static void PointAt(string root, string name = "", string password = "")
+        internal static void PointAt(string root, string name = "", string password = "")
         {
             TELLETIACloudDataServiceSettings settings = new TELLETIACloudDataServiceSettings { Enabled = true, Name = name, Password = password };
             settings.Settings["https://data.herdcloud.example"] = root;
@@ -215,7 +215,7 @@ namespace TELLETIA.Tests
         /// Writes the installed version into Mono's file-backed registry, which the test run keeps
         /// in its own folder (MONO_REGISTRY_PATH, tests/serial-link.runsettings).
         /// </summary>
-        private static void SetInstalledVersion()
+        internal static void SetInstalledVersion()
         {
             Assert.NotNull(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"));
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\TELLETIA Agricultural Technology Ltd"))
@@ -228,7 +228,7 @@ namespace TELLETIA.Tests
             return AnimalCollection.Load(Path.Combine(TestSetup.NewFolder(), "AnimalCollection.dat"));
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -240,7 +240,7 @@ namespace TELLETIA.Tests
         /// <summary>
         /// The stand-in servers on a free loopback port, stopped when disposed.
         /// </summary>
-        private sealed class StandIn : IDisposable
+        internal sealed class StandIn : IDisposable
         {
             private readonly Process process;
 

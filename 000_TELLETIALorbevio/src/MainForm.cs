@@ -1,0 +1,247 @@
+using System;
+using System.Net;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using TELLETIA.Localization;
+using TELLETIA.Lorbevio.StickReaders;
+using TELLETIA.Lorbevio.StickReaders.Allflex;
+using TELLETIA.Micro.Data;
+using TELLETIA.Micro.Data.Synchronisation;
+using TELLETIA.Micro.PremiumServices;
+
+namespace TELLETIA.Lorbevio
+{
+    /// <summary>
+    /// The main window: the herd as a list, its file, the stick reader, the update check and the
+    /// upload of changed animals to the herd cloud.
+    /// </summary>
+    public partial class MainForm : Form
+    {
+        private AnimalCollection iAnimals;
+        private IStickReader iStickReader;
+        private TELLETIACloudDataService iCloudService;
+        private Task<TELLETIACloudDataServiceResult> iCloudLogIn;
+
+        public MainForm(AnimalCollection animals)
+        {
+            InitializeComponent();
+            exitToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_MainMenu_FileMenu_Exit");
+            checkForUpdatesToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_Updates_CheckForUpdates");
+            columnHeader_Brand.Text = LocaleManager.GetUIString("CowData_CowNumber");
+            columnHeader_Tag.Text = LocaleManager.GetUIString("CowData_TagCode");
+            columnHeader_Group.Text = LocaleManager.GetUIString("CowData_Group");
+            columnHeader_Status.Text = LocaleManager.GetUIString("CowData_CowStatus");
+            columnHeader_DaysInMilk.Text = LocaleManager.GetUIString("CowData_DaysInMilk");
+            columnHeader_LactationTotal.Text = LocaleManager.GetUIString("CowData_LactationTotal");
+            toolStripStatusLabel_StickReader.Text = LocaleManager.GetUIString("StickReaderMessage_NotConnected");
+
+            // The update checker's events come on its web client's threads and are shown here.
+            ProgramUpdateChecker.SoftwareUpdateAvailable += ProgramUpdateChecker_SoftwareUpdateAvailable;
+            ProgramUpdateChecker.NoSoftwareUpdateAvailable += ProgramUpdateChecker_NoSoftwareUpdateAvailable;
+            ProgramUpdateChecker.DownloadProgressChanged += ProgramUpdateChecker_DownloadProgressChanged;
+            ProgramUpdateChecker.SoftwareUpdateReadyToInstall += ProgramUpdateChecker_SoftwareUpdateReadyToInstall;
+            ProgramUpdateChecker.SoftwareUpdateDownloadFailed += ProgramUpdateChecker_SoftwareUpdateDownloadFailed;
+
+            OpenHerd(animals);
+        }
+
+        /// <summary>
+        /// Shows the herd and, when the stored cloud settings are enabled, logs in with the stored
+        /// account and uploads each animal whose upload is requested.
+        /// </summary>
+        private void OpenHerd(AnimalCollection animals)
+        {
+            iAnimals = animals;
+            listView_Animals.BeginUpdate();
+            listView_Animals.Items.Clear();
+            foreach (Animal animal in animals)
+            {
+                FemaleAnimal female = animal as FemaleAnimal;
+                listView_Animals.Items.Add(new ListViewItem(new string[] {
+                    animal.BrandNumber,
+                    animal.TagCode,
+                    animal.Group.Name,
+                    female != null ? CalendarStatusHelper.GetName(female.Status) : MaleAnimalStatusHelper.GetName(((MaleAnimal)animal).Status),
+                    female != null ? female.DaysInMilk.ToString() : string.Empty,
+                    female != null ? female.MilkRecordings.TodaysDailyYield.ToString("0.0") : string.Empty,
+                    female != null ? female.MilkRecordings.LactationTotal.ToString("0.0") : string.Empty }) { Tag = animal });
+            }
+            listView_Animals.EndUpdate();
+
+            iCloudService = new TELLETIACloudDataService(animals);
+            if (iCloudService.Settings.Enabled)
+            {
+                iCloudLogIn = iCloudService.TryAuthenticate(iCloudService.Settings.Name, iCloudService.Settings.Password);
+                foreach (Animal animal in animals)
+                {
+                    animal.BuildGraph();
+                    animal.UploadRequested += Animal_UploadRequested;
+                }
+            }
+        }
+
+        private async void Animal_UploadRequested(object sender, SynchronisationEventArgs e)
+        {
+            TELLETIACloudDataService service = iCloudService;
+            Animal animal = (Animal)sender;
+            await iCloudLogIn;
+            await service.TryUpdateAnimal(animal);
+            // The cloud animal names its group by number, so a move to another group sends that
+            // group too.
+            if (e.MemberName == "Group")
+                await service.TryUpdateGroup(animal.Group);
+        }
+
+        private void openToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (openFileDialog1.ShowDialog(this) == DialogResult.OK)
+                OpenHerd(AnimalCollection.Load(openFileDialog1.FileName));
+        }
+
+        private void saveToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            toolStripStatusLabel_Status.Text = LocaleManager.GetUIString("Mainform_Messages_SavingData");
+            statusStrip1.Refresh();
+            iAnimals.Save();
+            toolStripStatusLabel_Status.Text = string.Empty;
+        }
+
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        #region Stick reader
+        private void connectAllflexToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ConnectStickReader(new AllflexISOStickReader());
+        }
+
+        private void connectDatamarsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ConnectStickReader(new DatamarsGES3SStickReader());
+        }
+
+        private void disconnectToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            DisconnectStickReader();
+        }
+
+        private void ConnectStickReader(IStickReader reader)
+        {
+            DisconnectStickReader();
+            iStickReader = reader;
+            reader.SynchronizingObject = this;
+            reader.TagRecieved += StickReader_TagRecieved;
+            reader.StickReaderConnected += StickReader_StickReaderConnected;
+            reader.StickReaderDisconnected += StickReader_StickReaderDisconnected;
+            reader.Connect();
+        }
+
+        /// <summary>
+        /// Disonnect gives up while a probe holds the reader's lock, so it is asked again until it
+        /// takes the request.
+        /// </summary>
+        private void DisconnectStickReader()
+        {
+            if (iStickReader != null)
+            {
+                while (!iStickReader.Disonnect())
+                {
+                }
+                iStickReader = null;
+            }
+        }
+
+        /// <summary>
+        /// Selects the animal with the tag that was read.
+        /// </summary>
+        private void StickReader_TagRecieved(object sender, StickReaderTagRecievedEventArgs e)
+        {
+            int index = iAnimals.IndexOf(e.TagCode);
+            if (index >= 0)
+            {
+                ListViewItem item = listView_Animals.Items[index];
+                item.Selected = true;
+                item.Focused = true;
+                item.EnsureVisible();
+            }
+        }
+
+        private void StickReader_StickReaderConnected(object sender, EventArgs e)
+        {
+            toolStripStatusLabel_StickReader.Text = LocaleManager.GetUIString("StickReaderMessage_Connected");
+        }
+
+        private void StickReader_StickReaderDisconnected(object sender, EventArgs e)
+        {
+            toolStripStatusLabel_StickReader.Text = LocaleManager.GetUIString("StickReaderMessage_NotConnected");
+        }
+        #endregion
+
+        #region Program updates
+        private void checkForUpdatesToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ProgramUpdateChecker.BeginUpdateCheck(iAnimals);
+        }
+
+        private void ProgramUpdateChecker_SoftwareUpdateAvailable(object sender, EventArgs e)
+        {
+            BeginInvoke(new MethodInvoker(() =>
+            {
+                if (MessageBox.Show(this, LocaleManager.GetUIString("MainForm_Updates_UpdateAvailable"), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                {
+                    toolStripStatusLabel_Status.Text = LocaleManager.GetUIString("MainForm_Updates_DownloadingNewUpdate");
+                    ProgramUpdateChecker.InitiateUpdateDownload();
+                }
+            }));
+        }
+
+        /// <summary>
+        /// Only a check the user asked for is answered; the background checks stay quiet.
+        /// </summary>
+        private void ProgramUpdateChecker_NoSoftwareUpdateAvailable(object sender, EventArgs e)
+        {
+            if (!ProgramUpdateChecker.IsBackgroundCheck)
+                BeginInvoke(new MethodInvoker(() => MessageBox.Show(this, LocaleManager.GetUIString("MainForm_Updates_NoUpdatesAvailable"), Text)));
+        }
+
+        private void ProgramUpdateChecker_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+        {
+            BeginInvoke(new MethodInvoker(() => toolStripStatusLabel_Status.Text = LocaleManager.GetUIString("MainForm_Updates_DownloadingUpdate") + " " + e.ProgressPercentage + "%"));
+        }
+
+        /// <summary>
+        /// Installing ends the program; Main then runs the installer.
+        /// </summary>
+        private void ProgramUpdateChecker_SoftwareUpdateReadyToInstall(object sender, EventArgs e)
+        {
+            BeginInvoke(new MethodInvoker(() =>
+            {
+                toolStripStatusLabel_Status.Text = string.Empty;
+                if (MessageBox.Show(this, LocaleManager.GetUIString("ProgramUpdateReadyToInstallMessageForm_Description"), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    ProgramUpdateChecker.InstallUpdate();
+            }));
+        }
+
+        /// <summary>
+        /// A check that failed and a download that failed are both told in the status bar, so an
+        /// hourly check without a network does not interrupt the user.
+        /// </summary>
+        private void ProgramUpdateChecker_SoftwareUpdateDownloadFailed(object sender, EventArgs e)
+        {
+            BeginInvoke(new MethodInvoker(() => toolStripStatusLabel_Status.Text = LocaleManager.GetUIString("MainForm_Updates_ErrorDownloading")));
+        }
+        #endregion
+
+        private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            DisconnectStickReader();
+            ProgramUpdateChecker.SoftwareUpdateAvailable -= ProgramUpdateChecker_SoftwareUpdateAvailable;
+            ProgramUpdateChecker.NoSoftwareUpdateAvailable -= ProgramUpdateChecker_NoSoftwareUpdateAvailable;
+            ProgramUpdateChecker.DownloadProgressChanged -= ProgramUpdateChecker_DownloadProgressChanged;
+            ProgramUpdateChecker.SoftwareUpdateReadyToInstall -= ProgramUpdateChecker_SoftwareUpdateReadyToInstall;
+            ProgramUpdateChecker.SoftwareUpdateDownloadFailed -= ProgramUpdateChecker_SoftwareUpdateDownloadFailed;
+        }
+    }
+}

@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using TELLETIA.Localization;
+using TELLETIA.Lorbevio;
+using TELLETIA.Lorbevio.StickReaders;
+using TELLETIA.Micro.Data;
+using TELLETIA.Micro.PremiumServices;
+using TELLETIA.Micro.Settings;
+using TELLETIA.Micro.Setup;
+using Xunit;
+
+namespace TELLETIA.Tests
+{
+    /// <summary>
+    /// The main window opened directly on a herd, behind the licence gate. Its message boxes are
+    /// answered by a timer on the window's thread, as a user would. Mono's WinForms
+    /// synchronization context posts to the first thread that made one, which in the test host
+    /// need not be this test's thread; without it the web clients' events and the uploads'
+    /// continuations come on worker threads, and the window invokes them onto its own.
+    /// </summary>
+    public class MainFormTests : IDisposable
+    {
+        public MainFormTests()
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            TestSetup.WriteRefusedLicenceFile();
+            GroupCollection.Instance.Reset();
+            MicroSettings.Instance.DailyMilkPickup = MicroSettings.DailyMilkPickupTimes.Midnight;
+        }
+
+        public void Dispose()
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = true;
+        }
+
+        [Fact]
+        public void HerdFromItsFileIsListedAndSaveWritesItBack()
+        {
+            string path = NewHerdPath();
+            AnimalCollection herd = AnimalCollection.Load(path);
+            GroupCollection.Instance.Add(new Group(2, "Dry"));
+            FemaleAnimal cow = new FemaleAnimal("42", "0982000123456789") { Group = GroupCollection.Instance[1], Status = CalendarStatus.Pregnant };
+            cow.MilkRecordings.Add(11.5f, "3", DateTime.Now.Date.AddHours(1));
+            herd.Add(cow);
+            herd.Add(new MaleAnimal("100"));
+            GroupCollection.Instance.Reset();
+
+            MainForm form = Show(AnimalCollection.Load(path));
+            try
+            {
+                ListView list = (ListView)form.Controls["listView_Animals"];
+                Assert.Equal(new[] { "42", "0982000123456789", "Dry", "Pregnant", "0", 11.5f.ToString("0.0"), 0f.ToString("0.0") },
+                    list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+                Assert.Equal("100", list.Items[1].Text);
+
+                ((Animal)list.Items[0].Tag).Name = "Daisy";
+                Click(form, "saveToolStripMenuItem");
+            }
+            finally
+            {
+                form.Close();
+            }
+            Assert.Equal("Daisy", AnimalCollection.Load(path)[0].Name);
+        }
+
+        /// <summary>
+        /// The reader is connected from the menu; its tag line goes through a serial link of its
+        /// own (not a port the readers probe) into the reader's DataReceived handler, which Mono
+        /// never raises.
+        /// </summary>
+        [Fact]
+        public void TagReadByTheStickReaderSelectsItsAnimal()
+        {
+            const string programEnd = "/tmp/telletia-serial/main-window-reader", deviceEnd = "/tmp/telletia-serial/main-window-device";
+            AnimalCollection herd = AnimalCollection.Load(NewHerdPath());
+            herd.Add(new FemaleAnimal("7", "0982000000000007"));
+            herd.Add(new FemaleAnimal("42", "0982000123456789"));
+            MainForm form = Show(herd);
+            Process link = StickReaderTests.StartLink(programEnd, deviceEnd);
+            try
+            {
+                Click(form, "connectAllflexToolStripMenuItem");
+                IStickReader reader = (IStickReader)typeof(MainForm).GetField("iStickReader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                using (SerialPort port = new SerialPort(programEnd, 9600) { ReadTimeout = 500 })
+                using (SerialPort device = new SerialPort(deviceEnd, 9600))
+                {
+                    port.Open();
+                    device.Open();
+                    device.Write("L 982 000123456789\r\n");
+                    Assert.True(Pump(() => port.BytesToRead == 20));
+                    StickReaderTests.DataReceived(reader, port);
+                }
+
+                ListView list = (ListView)form.Controls["listView_Animals"];
+                Assert.Equal("42", list.SelectedItems.Cast<ListViewItem>().Single().Text);
+            }
+            finally
+            {
+                form.Close();
+                StickReaderTests.StopLink(link);
+            }
+        }
+
+        [Fact]
+        public void UpdateFoundByTheMenusCheckIsOfferedDownloadedAndReadyToInstall()
+        {
+            PremiumServicesTests.SetInstalledVersion();
+            string payload = Path.Combine(TestSetup.NewFolder(), "setup.msi");
+            File.WriteAllBytes(payload, new byte[300000]);
+            using (PremiumServicesTests.StandIn server = new PremiumServicesTests.StandIn("--version 5.0.13 --payload \"" + payload + "\""))
+            {
+                PremiumServicesTests.PointAt(server.Root);
+                MainForm form = Show(AnimalCollection.Load(NewHerdPath()));
+                List<string> status = new List<string>();
+                ToolStripItem label = StatusLabel(form);
+                label.TextChanged += (sender, e) => status.Add(label.Text);
+                try
+                {
+                    List<string> asked = Answer("Yes", "No");
+                    Click(form, "checkForUpdatesToolStripMenuItem");
+
+                    Assert.True(Pump(() => asked.Count == 2));
+                    Assert.Equal(new[] { LocaleManager.GetUIString("MainForm_Updates_UpdateAvailable"), LocaleManager.GetUIString("ProgramUpdateReadyToInstallMessageForm_Description") }, asked);
+                    Assert.Contains(status, s => s.StartsWith(LocaleManager.GetUIString("MainForm_Updates_DownloadingUpdate") + " ") && s.EndsWith("%"));
+                    Assert.False(ProgramUpdateChecker.SoftwareUpdateInProgress);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The start-up check stays quiet when there is no update, the user's own check is
+        /// answered, and a check whose server cannot be reached is told in the status bar.
+        /// </summary>
+        [Fact]
+        public void OnlyTheUsersCheckIsToldThatThereIsNoUpdateAndAFailedCheckIsShown()
+        {
+            PremiumServicesTests.SetInstalledVersion();
+            AnimalCollection herd = AnimalCollection.Load(NewHerdPath());
+            MainForm form = Show(herd);
+            try
+            {
+                List<string> asked = Answer("OK");
+                using (PremiumServicesTests.StandIn server = new PremiumServicesTests.StandIn("--version 5.0.12"))
+                {
+                    PremiumServicesTests.PointAt(server.Root);
+                    ProgramUpdateChecker.BeginBackgroundUpdateCheck(herd);
+                    Assert.True(Pump(() => !ProgramUpdateChecker.CheckInProgress));
+                    Pump(() => false, 500);
+                    Assert.Empty(asked);
+
+                    Click(form, "checkForUpdatesToolStripMenuItem");
+                    Assert.True(Pump(() => asked.Count == 1));
+                    Assert.Equal(LocaleManager.GetUIString("MainForm_Updates_NoUpdatesAvailable"), asked[0]);
+                }
+
+                PremiumServicesTests.PointAt("http://127.0.0.1:" + PremiumServicesTests.FreePort());
+                Click(form, "checkForUpdatesToolStripMenuItem");
+                Assert.True(Pump(() => StatusLabel(form).Text == LocaleManager.GetUIString("MainForm_Updates_ErrorDownloading")));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// With the stored cloud settings enabled, the window logs in with the stored account (the
+        /// stand-in takes uploads only with the log-in's token) and uploads a changed animal, and
+        /// with an animal moved to another group, that group.
+        /// </summary>
+        [Fact]
+        public void ChangedAnimalIsUploadedWithTheGroupItMovedTo()
+        {
+            string store = Path.Combine(TestSetup.NewFolder(), "store.json");
+            using (PremiumServicesTests.StandIn server = new PremiumServicesTests.StandIn("--account farmer:secret --store \"" + store + "\""))
+            {
+                PremiumServicesTests.PointAt(server.Root, "farmer", "secret");
+                AnimalCollection herd = AnimalCollection.Load(NewHerdPath());
+                FemaleAnimal cow = new FemaleAnimal("10");
+                herd.Add(cow);
+                GroupCollection.Instance.Add(new Group(2, "Dry"));
+                MainForm form = Show(herd);
+                try
+                {
+                    cow.Group = GroupCollection.Instance[1];
+                    Assert.True(Pump(() => Kept(store)?["groups"]?["farmer"]?["2"] != null));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+            JObject kept = Kept(store);
+            Assert.Equal("10", (string)kept["animals"]["farmer"].Values().Single()["Brand"]);
+            Assert.Equal(2, (int)kept["animals"]["farmer"].Values().Single()["Group"]);
+            Assert.Equal("Dry", (string)kept["groups"]["farmer"]["2"]["Name"]);
+        }
+
+        /// <summary>
+        /// With no licence the program opens the first-run wizard; Cancel, answered Yes, ends the
+        /// program before its herd or main window are opened.
+        /// </summary>
+        [Fact]
+        public void WithoutALicenceCancellingTheWizardEndsTheProgram()
+        {
+            File.Delete(Paths.GetFolderPath(Paths.FolderPaths.TELLETIALorbevioLicenceFile));
+            bool cancelled = false, mainFormOpened = false;
+            System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 };
+            user.Tick += delegate
+            {
+                Form wizard = Application.OpenForms.OfType<FirstRunWizard>().FirstOrDefault();
+                if (wizard != null && !cancelled)
+                {
+                    cancelled = true;
+                    ((Button)wizard.Controls["button_Cancel"]).PerformClick();
+                }
+                foreach (MainForm form in Application.OpenForms.OfType<MainForm>().ToList())
+                {
+                    mainFormOpened = true;
+                    form.Close();
+                }
+            };
+            user.Start();
+            List<string> asked = Answer("Yes");
+            try
+            {
+                typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { NewHerdPath() } });
+            }
+            finally
+            {
+                user.Dispose();
+            }
+
+            Assert.True(cancelled);
+            Assert.Single(asked);
+            Assert.False(mainFormOpened);
+        }
+
+        private static string NewHerdPath()
+        {
+            return Path.Combine(TestSetup.NewFolder(), "AnimalCollection.dat");
+        }
+
+        private static MainForm Show(AnimalCollection herd)
+        {
+            MainForm form = new MainForm(herd);
+            form.Show();
+            return form;
+        }
+
+        private static ToolStripItem StatusLabel(Form form)
+        {
+            return form.Controls.OfType<StatusStrip>().Single().Items["toolStripStatusLabel_Status"];
+        }
+
+        private static void Click(Form form, string menuItem)
+        {
+            form.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Name == menuItem).PerformClick();
+        }
+
+        /// <summary>
+        /// Runs the window's messages until the condition holds.
+        /// </summary>
+        private static bool Pump(Func<bool> condition, int milliseconds = 30000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.ElapsedMilliseconds > milliseconds)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Answers each message box that opens with the next button of answers, and gives the
+        /// texts the boxes asked.
+        /// </summary>
+        private static List<string> Answer(params string[] answers)
+        {
+            List<string> asked = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is MainForm || f is FirstRunWizard));
+                if (box != null)
+                {
+                    asked.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.Controls.OfType<Button>().First(b => b.Text == answers[asked.Count - 1]).PerformClick();
+                    if (asked.Count == answers.Length)
+                        timer.Dispose();
+                }
+            };
+            timer.Start();
+            return asked;
+        }
+
+        /// <summary>
+        /// What the cloud stand-in keeps, or null while its file is missing or being written.
+        /// </summary>
+        private static JObject Kept(string store)
+        {
+            try
+            {
+                return JObject.Parse(File.ReadAllText(store));
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+    }
+}
