@@ -3,6 +3,7 @@ using System.Net;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using TELLETIA.Localization;
+using TELLETIA.Lorbevio.DataImporters;
 using TELLETIA.Lorbevio.StickReaders;
 using TELLETIA.Lorbevio.StickReaders.Allflex;
 using TELLETIA.Micro.Data;
@@ -42,6 +43,11 @@ namespace TELLETIA.Lorbevio
             ProgramUpdateChecker.SoftwareUpdateReadyToInstall += ProgramUpdateChecker_SoftwareUpdateReadyToInstall;
             ProgramUpdateChecker.SoftwareUpdateDownloadFailed += ProgramUpdateChecker_SoftwareUpdateDownloadFailed;
 
+            foreach (Func<AnimalCollection, DataImporter> create in iImports)
+                importToolStripMenuItem.DropDownItems.Add(DataImporterName(create(animals)), null, (s, e) => ImportFile(create(iAnimals)));
+            foreach (Func<AnimalCollection, DataImporter> create in iExports)
+                exportToolStripMenuItem.DropDownItems.Add(DataImporterName(create(animals)), null, (s, e) => ExportFile(create(iAnimals)));
+
             OpenHerd(animals);
         }
 
@@ -52,9 +58,25 @@ namespace TELLETIA.Lorbevio
         private void OpenHerd(AnimalCollection animals)
         {
             iAnimals = animals;
+            ShowAnimals();
+
+            iCloudService = new TELLETIACloudDataService(animals);
+            if (iCloudService.Settings.Enabled)
+            {
+                iCloudLogIn = iCloudService.TryAuthenticate(iCloudService.Settings.Name, iCloudService.Settings.Password);
+                foreach (Animal animal in animals)
+                {
+                    animal.BuildGraph();
+                    animal.UploadRequested += Animal_UploadRequested;
+                }
+            }
+        }
+
+        private void ShowAnimals()
+        {
             listView_Animals.BeginUpdate();
             listView_Animals.Items.Clear();
-            foreach (Animal animal in animals)
+            foreach (Animal animal in iAnimals)
             {
                 FemaleAnimal female = animal as FemaleAnimal;
                 listView_Animals.Items.Add(new ListViewItem(new string[] {
@@ -67,17 +89,6 @@ namespace TELLETIA.Lorbevio
                     female != null ? female.MilkRecordings.LactationTotal.ToString("0.0") : string.Empty }) { Tag = animal });
             }
             listView_Animals.EndUpdate();
-
-            iCloudService = new TELLETIACloudDataService(animals);
-            if (iCloudService.Settings.Enabled)
-            {
-                iCloudLogIn = iCloudService.TryAuthenticate(iCloudService.Settings.Name, iCloudService.Settings.Password);
-                foreach (Animal animal in animals)
-                {
-                    animal.BuildGraph();
-                    animal.UploadRequested += Animal_UploadRequested;
-                }
-            }
         }
 
         private async void Animal_UploadRequested(object sender, SynchronisationEventArgs e)
@@ -110,6 +121,89 @@ namespace TELLETIA.Lorbevio
         {
             Close();
         }
+
+        #region Imports and exports
+        /// <summary>
+        /// The herd file imports, each made on the open herd when it is chosen.
+        /// </summary>
+        private static readonly Func<AnimalCollection, DataImporter>[] iImports =
+        {
+            a => new DosCowDataImporter(a),
+            a => new DosCowDataImporter(a) { UseCSVFormat = true },
+            a => new WarningFlagDataImporter(a),
+            a => new TagDataDiskImporter(a),
+            a => new NMRDataImporter(a),
+            a => new CISLabResultsImporter(a),
+            a => new MilkYieldDataExporter(a),
+            a => new CCFCowDataImporter(a),
+            a => new LactationsBinDataMerger(a),
+        };
+
+        /// <summary>
+        /// The herd file exports.
+        /// </summary>
+        private static readonly Func<AnimalCollection, DataImporter>[] iExports =
+        {
+            a => new DosCowDataImporter(a),
+            a => new DosCowDataImporter(a) { UseCSVFormat = true },
+            a => new WarningFlagDataImporter(a),
+            a => new TagDataDiskImporter(a),
+            a => new MilkYieldDataExporter(a),
+            a => new CattleEyeExporter(a),
+            a => new CCFCowDataImporter(a),
+        };
+
+        private static string DataImporterName(DataImporter importer)
+        {
+            DosCowDataImporter dosCow = importer as DosCowDataImporter;
+            return dosCow != null && dosCow.UseCSVFormat ? importer + " (CSV)" : importer.ToString();
+        }
+
+        private void ImportFile(DataImporter importer)
+        {
+            OpenFileDialog dialog = importer.FileDialog;
+            if (dialog.ShowDialog(this) == DialogResult.OK)
+                ImportFile(importer, dialog.FileName);
+        }
+
+        /// <summary>
+        /// Imports the file into the herd and shows the herd again; a file the importer cannot
+        /// read is reported by the importer's name.
+        /// </summary>
+        private void ImportFile(DataImporter importer, string path)
+        {
+            importer.ProgressChanged += DataImporter_ProgressChanged;
+            try
+            {
+                importer.Import(path);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, LocaleManager.GetUIString("DataImporterForm_Messages_FileError") + "\r\n" + ex.Message, importer.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            toolStripStatusLabel_Status.Text = string.Empty;
+            ShowAnimals();
+        }
+
+        private void ExportFile(DataImporter importer)
+        {
+            OpenFileDialog dialog = importer.FileDialog;
+            saveFileDialog1.Filter = dialog.Filter;
+            saveFileDialog1.Title = dialog.Title;
+            if (saveFileDialog1.ShowDialog(this) == DialogResult.OK)
+            {
+                importer.ProgressChanged += DataImporter_ProgressChanged;
+                importer.Export(saveFileDialog1.FileName);
+                toolStripStatusLabel_Status.Text = string.Empty;
+            }
+        }
+
+        private void DataImporter_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
+        {
+            toolStripStatusLabel_Status.Text = sender + " " + e.ProgressPercentage + "%";
+            statusStrip1.Refresh();
+        }
+        #endregion
 
         #region Stick reader
         private void connectAllflexToolStripMenuItem_Click(object sender, EventArgs e)

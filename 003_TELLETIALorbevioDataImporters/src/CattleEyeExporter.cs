@@ -176,7 +176,7 @@ namespace TELLETIA.Lorbevio.DataImporters
         /// </summary>
         public override string ToString()
         {
-            return LocaleManager.GetUIString("MilkYieldDataExporter_Name");
+            return LocaleManager.GetUIString("CattleEyeExporter_Name");
         }
     }
 }

@@ -248,6 +248,38 @@ namespace TELLETIA.Tests
             Assert.False(mainFormOpened);
         }
 
+        [Fact]
+        public void ImportAndExportMenusListTheImportersAndAnImportIsShown()
+        {
+            MainForm form = Show(AnimalCollection.Load(NewHerdPath()));
+            try
+            {
+                ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenuStrip.Items["fileToolStripMenuItem"];
+                string[] imports = ((ToolStripMenuItem)file.DropDownItems["importToolStripMenuItem"]).DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+                string[] exports = ((ToolStripMenuItem)file.DropDownItems["exportToolStripMenuItem"]).DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+                Assert.Equal(9, imports.Distinct().Count());
+                Assert.Equal(7, exports.Distinct().Count());
+                Assert.DoesNotContain(imports.Concat(exports), t => t.Contains("ERROR"));
+
+                ToolStripItem warningFlags = ((ToolStripMenuItem)file.DropDownItems["importToolStripMenuItem"]).DropDownItems[2];
+                Assert.Equal(LocaleManager.GetUIString("WarningFlagDataImporter_Name"), warningFlags.Text);
+                typeof(MainForm).GetMethod("ImportFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(TELLETIA.Lorbevio.DataImporters.DataImporter), typeof(string) }, null)
+                    .Invoke(form, new object[] { new TELLETIA.Lorbevio.DataImporters.WarningFlagDataImporter(GetHerd(form)), DataImporterJobTests.DataFile("WarningFlags.txt") });
+
+                ListView list = (ListView)form.Controls["listView_Animals"];
+                Assert.Equal(new[] { "42", "43", "44" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        private static AnimalCollection GetHerd(MainForm form)
+        {
+            return (AnimalCollection)typeof(MainForm).GetField("iAnimals", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
         private static string NewHerdPath()
         {
             return Path.Combine(TestSetup.NewFolder(), "AnimalCollection.dat");
