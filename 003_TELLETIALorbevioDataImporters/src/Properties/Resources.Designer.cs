@@ -66,5 +66,23 @@ namespace TELLETIA.Lorbevio.DataImporters.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The Excel file {0} holds no sheet to read..
+        /// </summary>
+        internal static string ExceptionMessage_EmptyDatasetInExcelFile {
+            get {
+                return ResourceManager.GetString("ExceptionMessage_EmptyDatasetInExcelFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unknown data format: the animal and session columns of line {0} could not be read..
+        /// </summary>
+        internal static string ExceptionMessage_UnknownDataFormatCheckingFirstTwoColumnsOfOneLine {
+            get {
+                return ResourceManager.GetString("ExceptionMessage_UnknownDataFormatCheckingFirstTwoColumnsOfOneLine", resourceCulture);
+            }
+        }
     }
 }

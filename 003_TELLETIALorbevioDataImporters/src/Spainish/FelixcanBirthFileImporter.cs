@@ -321,7 +321,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 }
 
                                 // Create the event
-                                AnimalBirthEvent e = new AnimalBirthEvent(offSpring, AnimalBirthEase.BirthEaseNotApplicable, mother.UniqueIdentifier, father?.UniqueIdentifier ?? Guid.Empty)
+                                AnimalBirthEvent e = new AnimalBirthEvent(offSpring, AnimalBirthEase.Unknown, mother.UniqueIdentifier, father?.UniqueIdentifier ?? Guid.Empty)
                                 {
                                     EventTimeStamp = birthDate
                                 };

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using TELLETIA.Micro.Data;
-using TELLETIA.Micro.Data.XLSXFileImporterConfiguration;
 using TELLETIA.Micro.Identification;
 using TELLETIA.Micro.Settings;
 using TELLETIA.Localization;
@@ -178,7 +177,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                     {
                                         FemaleAnimal animal = new FemaleAnimal(brand, animalTag)
                                         {
-                                            Status = CalendarStatus.OutOfSeason,
+                                            Status = CalendarStatus.Barren,
                                             BirthDate = birthDate,
                                         };
 

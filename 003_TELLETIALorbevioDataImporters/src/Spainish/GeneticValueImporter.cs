@@ -84,7 +84,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                         a.GeneticValue = gv;
 
                                         //  set datastatus to imported
-                                        f.DataStatus = AnimalDataStatus.Imported;
+                                        f.DataStatus = AnimalDataStatus.Current;
 
                                         //  mark animal as changed
                                         f.OnChanged("Import");

@@ -150,7 +150,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 }
 
                                 //  set datastatus to imported
-                                ma.DataStatus = AnimalDataStatus.Imported;
+                                ma.DataStatus = AnimalDataStatus.Current;
 
                                 //  valid animal set national animal number, tag code & birthdate
                                 ma.NationalAnimalNumber = data[4];

@@ -67,7 +67,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 Animal a = iAnimalCollection[animal_index];
 
                                 //  set datastatus to imported
-                                a.DataStatus = AnimalDataStatus.Imported;
+                                a.DataStatus = AnimalDataStatus.Current;
 
                                 //  data = index 2 NIN
                                 //  data = index 0 electronic id

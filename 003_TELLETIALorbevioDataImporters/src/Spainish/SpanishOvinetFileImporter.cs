@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using TELLETIA.Micro.Data;
-using TELLETIA.Micro.Data.XLSXFileImporterConfiguration;
 using TELLETIA.Micro.Identification;
 using TELLETIA.Micro.Settings;
 using TELLETIA.Localization;

@@ -1,5 +1,6 @@
 using TELLETIA.Micro.Data;
 using TELLETIA.Localization;
+using TELLETIA.Micro.Identification;
 using TELLETIA.Micro.Settings;
 using System;
 using System.Diagnostics;

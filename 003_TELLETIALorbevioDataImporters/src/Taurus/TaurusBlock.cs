@@ -225,7 +225,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                         // An animal that is waiting to be deleted is not updated. Returning false
                         // tells the caller to skip this block, and Female stays set to that
                         // animal.
-                        if (this.Female.DataStatus == AnimalDataStatus.MarkedForDelete)
+                        if (this.Female.DataStatus == AnimalDataStatus.Deleted)
                         {
                             Log.Warning("TaurusImport: Animal: " + Female.BrandNumber + " previously marked for deletion and is still pending, ignoring animal.");
                             return false; // Skip this block.

@@ -483,7 +483,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                                 {
                                     FemaleAnimal animal = iAnimalCollection[i] as FemaleAnimal;
 
-                                    if (animal != null && animal.DataStatus != AnimalDataStatus.Disabled)
+                                    if (animal != null && animal.DataStatus != AnimalDataStatus.Deleted)
                                     {
                                         Log.Information("TaurusExport: Animal: {animalBrand} exported.", animal.BrandNumber);
                                         block.WriteValues(animal, streamWriter);
@@ -498,7 +498,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                                 {
                                     FemaleAnimal animal = iAnimalCollection[i] as FemaleAnimal;
                                     
-                                    if (animal != null && animal.DataStatus != AnimalDataStatus.Disabled)
+                                    if (animal != null && animal.DataStatus != AnimalDataStatus.Deleted)
                                     {
                                         Log.Information("TaurusExport: Animal: {animalBrand} milk yields exported.", animal.BrandNumber);
                                         LactationCurveCollection curves = animal.MilkRecordings.LactationCurveCollection;
@@ -548,7 +548,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                                 {
                                     FemaleAnimal animal = iAnimalCollection[i] as FemaleAnimal;
                                     
-                                    if (animal != null && animal.DataStatus != AnimalDataStatus.Disabled)
+                                    if (animal != null && animal.DataStatus != AnimalDataStatus.Deleted)
                                     {
                                         Log.Information("TaurusExport: Animal: {animalBrand} feed info exported.", animal.BrandNumber);
                                         if (Settings.InParlourFeedEnabled)
@@ -560,7 +560,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                                             block.WriteValues(animal, TaurusFeedType.OutOfParlourFeedA, streamWriter);
                                             // Feed B is written only for intermittent
                                             // out-of-parlour systems.
-                                            if (MicroSettings.Instance.OutOfParlourSystemType == MicroSettings.OutOfParlourSystemTypes.Intermittent)
+                                            if (MicroSettings.Instance.OutOfParlourSystemType == MicroSettings.OutOfParlourSystemTypes.FeederAandFeederB)
                                             {
                                                 block.WriteValues(animal, TaurusFeedType.OutOfParlourFeedB, streamWriter);
                                             }

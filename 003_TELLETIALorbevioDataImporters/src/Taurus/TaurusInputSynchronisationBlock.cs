@@ -219,7 +219,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                     {
                         // The cow is only flagged as Deleting here; it stays in the collection.
                         this.Female = this.Animals[index] as FemaleAnimal;
-                        this.Female.DataStatus = AnimalDataStatus.Deleting;
+                        this.Female.DataStatus = AnimalDataStatus.Deleted;
                         Serilog.Log.Information("TaurusImport: Remove: Animal: " + Female.BrandNumber + " marked for deletion.");
                     }
                     else
@@ -244,7 +244,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                             // The tag is cleared to all zeros so the deleted record no longer
                             // holds the electronic ID that the clone takes.
                             this.Female.TagCode = "0000000000000000";
-                            this.Female.DataStatus = AnimalDataStatus.Deleting;
+                            this.Female.DataStatus = AnimalDataStatus.Deleted;
                             this.Female.EnableChanges();
                             this.Female.OnChanged("ProcessInput");
                             Serilog.Log.Information("TaurusImport: Change: Animal: " + this.CowNumber + " marked for deletion.");
@@ -285,7 +285,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 
                         // A cow flagged earlier in the same import is skipped and the call returns
                         // false rather than throwing.
-                        if (this.Female.DataStatus == AnimalDataStatus.Deleting)
+                        if (this.Female.DataStatus == AnimalDataStatus.Deleted)
                         {
                             Serilog.Log.Warning("TaurusImport: Animal: " + this.Female.BrandNumber + " previously marked for deletion and is still pending, ignoring animal.");
                             return false;

@@ -36,9 +36,10 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
         public bool OutOfParlourFeedEnabled { get; set; }
 
         /// <summary>
-        /// The source file directory
+        /// The source file directory, TAURUS1 at the root of the system drive. Mono on Linux
+        /// reports no system directory; there the root of the file system stands for the drive.
         /// </summary>
-        public string InstallationPath { get; set; } = Path.Combine(Path.GetPathRoot(Environment.SystemDirectory), "TAURUS1");
+        public string InstallationPath { get; set; } = Path.Combine(Path.GetPathRoot(Environment.SystemDirectory == string.Empty ? "/" : Environment.SystemDirectory), "TAURUS1");
 
         /// <summary>
         /// Dump all records and data to log file?

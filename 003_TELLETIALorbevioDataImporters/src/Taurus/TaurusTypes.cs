@@ -866,7 +866,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 		public override bool ProcessInput()
 		{
 			// You need a animal dunno...
-			if ( this.Female != null && this.FeedType != TaurusFeedType.Unknown )
+			if ( this.Female != null && this.FeedType != TaurusFeedType.None )
 			{
 				foreach ( var e in this.Elements )
 				{
