@@ -183,11 +183,14 @@ namespace TELLETIA.Lorbevio.DataImporters {
 			var row = first_data_row; // exclude the first two rows
 
 			try {
+				// The sheet is read without a header row, so its columns are found by the names in
+				// the row above the first data row.
+				var header = lab_results.Rows[first_data_row - 1].ItemArray.Select(c => c.ToString()).ToList();
 				for (; row < lab_results.Rows.Count; row++) {
-					var animal_num = lab_results.Rows[row][ImportedCISLabResultsColumns.AnimalNo].ToString();
+					var animal_num = lab_results.Rows[row][header.IndexOf(ImportedCISLabResultsColumns.AnimalNo)].ToString();
 					// An empty or non-numeric session cell makes int.Parse throw, which ends the
 					// import through the catch.
-					var session_num = int.Parse(lab_results.Rows[row][ImportedCISLabResultsColumns.SessionNo].ToString());
+					var session_num = int.Parse(lab_results.Rows[row][header.IndexOf(ImportedCISLabResultsColumns.SessionNo)].ToString());
 					// The local list is searched first, so a repeated animal and session pair does
 					// not query the service again.
 					var animal = animals.FirstOrDefault(a => a.AVGAnimId == animal_num && a.CodStorico == session_num);
@@ -236,7 +239,7 @@ namespace TELLETIA.Lorbevio.DataImporters {
 					true);
 			}
 
-			return Tuple.Create(animals_with_mir, unknown_animals);
+			return Tuple.Create(animals, unknown_animals);
 		}
 	}
 }

@@ -57,9 +57,10 @@ namespace TELLETIA.Tests
         }
 
         /// <summary>
-        /// Presses a button of the options form once the importer shows it, as the user would.
+        /// Presses a button of the options form once the importer shows it, as the user would,
+        /// after making the choices given.
         /// </summary>
-        internal static void PressWhenShown<T>(string button) where T : Form
+        internal static void PressWhenShown<T>(string button, Action<T> choose = null) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -68,6 +69,7 @@ namespace TELLETIA.Tests
                 if (form != null && form.Visible)
                 {
                     timer.Stop();
+                    choose?.Invoke(form);
                     ((Button)form.Controls.Find(button, true)[0]).PerformClick();
                 }
             };

@@ -32,22 +32,22 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
         /// <param name="c">Animal Collection</param>
         public FelixcanBirthFileImporter(AnimalCollection c) : base(c) { }
 
-        private bool FindFather(FemaleAnimal mother, out MaleAnimal father)
+        private bool FindFather(FemaleAnimal mother, DateTime birthDate, out MaleAnimal father)
         {
-            // The look-back window is one calving period plus three heat cycles; with 283 days
-            // until calving and 21 between heat cycles it spans 346 days.
+            // The look-back window, counted back from the birth, is one calving period plus three
+            // heat cycles; with 283 days until calving and 21 between heat cycles it spans 346 days.
             long HeatCyclesThreshould;
-            DateTime DataThreshould = DateTime.Now;
+            DateTime DataThreshould = birthDate;
             DataThreshould = DataThreshould.AddDays(-AnimalCalendarSettings.Instance.DaysUntillCalving);
             DataThreshould = DataThreshould.AddDays(-3 * AnimalCalendarSettings.Instance.DaysBetweenHeatCycles);
-            HeatCyclesThreshould = DateTime.Now.Subtract(DataThreshould).Ticks;
+            HeatCyclesThreshould = birthDate.Subtract(DataThreshould).Ticks;
 
             // Look through all history items prior to birthing for a heat cycle
             for (int i = mother.AnimalHistoryEventCollection.Count - 1; i >= 0; i--)
             {
                 IAnimalHistoryEvent historyEvent = mother.AnimalHistoryEventCollection[i];
                 // Make sure we do not look back further than applicable
-                DataThreshould = DateTime.Now;
+                DataThreshould = birthDate;
                 if (DataThreshould.Subtract(historyEvent.EventTimeStamp).Ticks >= HeatCyclesThreshould)
                     break;
 
@@ -86,8 +86,9 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                 int index = this.iAnimalCollection.IndexOf(tag);
                 if (index >= 0)
                 {
+                    // A male under that tag is no mother.
                     mother = this.iAnimalCollection[index] as FemaleAnimal;
-                    return true;
+                    return mother != null;
                 }
                 else
                 {
@@ -140,7 +141,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
 
             try
             {
-                this.BackupImportFile("Felixcan Birth {0}." + Path.GetExtension(path), path);
+                this.BackupImportFile("Felixcan Birth {0}" + Path.GetExtension(path), path);
                 // Saves are suspended for the whole import and re-enabled in finally, even on
                 // cancel or error.
                 this.iAnimalCollection.DisableSaves();
@@ -226,7 +227,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                             }
                             else
                             {
-                                EventLogWriter.WriteEntry("FelixcanIdentificationFileImporter: Error could not import birth date " + BirthDate + " for " + eid, EventLogEntryType.Error, EventLogWriterSources.Import);
+                                EventLogWriter.WriteEntry("FelixcanBirthFileImporter: Error could not import birth date " + BirthDate + " for " + eid, EventLogEntryType.Error, EventLogWriterSources.Import);
                             }
                             OnProgresschanged(row, dataTab.Rows.Count);
 
@@ -279,7 +280,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 }
 
                                 // Find the father
-                                this.FindFather(mother, out MaleAnimal father);
+                                this.FindFather(mother, birthDate, out MaleAnimal father);
 
                                 // Create the animal offsprings
                                 // 0 - NºPartoCria
@@ -306,7 +307,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                         BirthNormal = true;
                                         Sex = OffspringSexs.Female;
                                     }
-                                    else if (be.sex == "MEURTO")
+                                    else if (be.sex == "MUERTO")
                                     {
                                         BirthNormal = false;
                                         Sex = OffspringSexs.Male;

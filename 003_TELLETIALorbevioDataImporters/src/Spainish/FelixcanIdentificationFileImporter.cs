@@ -36,10 +36,10 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                 int motherIndex = iAnimalCollection.IndexOf(tag);
                 if (motherIndex >= 0)
                 {
-                    // The "as" cast gives null when the match is not a FemaleAnimal, yet true is
-                    // still returned, so callers can set Mother to null.
+                    // A male under that tag is no mother: false is returned and Mother is left as
+                    // it is.
                     mother = iAnimalCollection[motherIndex] as FemaleAnimal;
-                    return true;
+                    return mother != null;
                 }
                 else if (create)
                 {
@@ -86,7 +86,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
             try
             {
                 // The import file is backed up before anything is read or changed.
-                BackupImportFile("Felixcan Identification {0}." + Path.GetExtension(path), path);
+                BackupImportFile("Felixcan Identification {0}" + Path.GetExtension(path), path);
 
                 // Saves stay off for the whole import; the finally block turns them back on, even
                 // on cancel or error.
@@ -132,9 +132,9 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                         optionsForm.Dispose();
 
                         var sheetData = sheets.Tables[result.SheetName];
-                        // Starts at 1, so row index 0 is never imported, unlike the other two
-                        // importers, which start at 0.
-                        for (int i = 1; i < sheetData.Rows.Count; i++)
+                        // Row index 0 is the title and row index 1 the header that the options
+                        // form shows, so the animals start at row index 2.
+                        for (int i = 2; i < sheetData.Rows.Count; i++)
                         {
                             var row = sheetData.Rows[i];
                             string national = row.ItemArray[0].ToString();
@@ -195,10 +195,9 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                     {
                                         var animal = iAnimalCollection[animalIndex];
 
-                                        // Matches the raw unpadded number, so an animal whose tag
-                                        // was already padded by an earlier import is not matched
-                                        // and gets a new brand instead.
-                                        if (animal.TagCode == national)
+                                        // Matches the padded number, so an animal from an earlier
+                                        // import of this number keeps its brand.
+                                        if (animal.TagCode == animalTag)
                                         {
                                             animal.TagCode = animalTag;
                                             animal.BirthDate = birthDate;
@@ -217,7 +216,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                         }
                                         else if (j == brands.Count - 1)
                                         {
-                                            EventLogWriter.WriteEntry("FelixcanFelixcanIdentificationFileImporterBirthFileImporter: Error could not import " + national + " as there were no brands left ot use", EventLogEntryType.Error);
+                                            EventLogWriter.WriteEntry("FelixcanIdentificationFileImporter: Error could not import " + national + " as there were no brands left ot use", EventLogEntryType.Error);
                                         }
                                     }
                                 }

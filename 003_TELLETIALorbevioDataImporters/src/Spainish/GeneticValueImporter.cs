@@ -23,7 +23,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
 		#region Methods
 		/// <summary>
 		/// A missing file throws FileNotFoundException before saves are disabled. Saves stay
-		/// disabled for the whole read and are re-enabled only after the reader is closed.
+		/// disabled for the whole read and are re-enabled after the reader is closed, or before a
+		/// failed read is reported.
 		/// </summary>
 		public override void Import(string path)
 		{
@@ -102,6 +103,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                     // Every failure in the loop, including from progress handlers or the
                     // collection, surfaces as FileFormatException, and the inner exception is not
                     // kept.
+                    iAnimalCollection.EnableSaves();
                     throw new FileFormatException();
                 }
                 finally

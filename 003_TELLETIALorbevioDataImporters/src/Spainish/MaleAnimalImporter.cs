@@ -182,6 +182,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                 {
                     // The original exception is discarded, and callers only see
                     // FileFormatException.
+                    iAnimalCollection.EnableSaves();
                     throw new FileFormatException();
                 }
                 finally

@@ -88,6 +88,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                 }
                 catch (System.Exception)
                 {
+                    iAnimalCollection.EnableSaves();
                     throw new FileFormatException();
                 }
                 finally

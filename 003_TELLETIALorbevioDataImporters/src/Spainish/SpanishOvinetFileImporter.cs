@@ -24,7 +24,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
 
         /// <summary>
         /// Looks a mother up by national number only and never creates one. A match that is not a
-        /// FemaleAnimal still returns true, with mother set to null.
+        /// FemaleAnimal returns false.
         /// </summary>
         private bool FindMother(string national, out FemaleAnimal mother)
         {
@@ -32,7 +32,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
             if (motherIndex >= 0)
             {
                 mother = iAnimalCollection[motherIndex] as FemaleAnimal;
-                return true;
+                return mother != null;
             }
 
             mother = null;
@@ -87,10 +87,9 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                         optionsForm.Dispose();
 
                         var sheetData = sheets.Tables[result.SheetName];
-                        // Starts at row 0, so a header row goes through as data; a header cell
-                        // shorter than five characters makes Substring throw and aborts the whole
-                        // import.
-                        for (int i = 0; i < sheetData.Rows.Count; i++)
+                        // Row index 0 is the title and row index 1 the header that the options
+                        // form shows, so the animals start at row index 2.
+                        for (int i = 2; i < sheetData.Rows.Count; i++)
                         {
                             var row = sheetData.Rows[i];
                             string national = row.ItemArray[0].ToString();

@@ -111,7 +111,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 }
 
                                 if (c == 'Z')
-                                    EventLogWriter.WriteEntry("SpanishXLSXIdentificationFileImporter: Error could not import " + nin + " as there were no brands left ot use", EventLogEntryType.Error, EventLogWriterSources.Default);
+                                    EventLogWriter.WriteEntry("SpanishTagDataDiskImporter: Error could not import " + nin + " as there were no brands left ot use", EventLogEntryType.Error, EventLogWriterSources.Default);
                             }
                         }
 

@@ -78,7 +78,9 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                         optionsForm.Dispose();
 
                         var sheetData = sheets.Tables[result.SheetName];
-                        for (int i = 0; i < sheetData.Rows.Count; i++)
+                        // Row index 0 is the title and row index 1 the header that the options
+                        // form shows, so the animals start at row index 2.
+                        for (int i = 2; i < sheetData.Rows.Count; i++)
                         {
                             string national = sheetData.Rows[i].ItemArray[result.BrandNumberColumn].ToString();
                             if (national.Length > 0)

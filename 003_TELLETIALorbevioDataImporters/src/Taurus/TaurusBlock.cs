@@ -211,12 +211,12 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                     }
 
                     // The cow number in the payload is looked up among the existing animals. If no
-                    // animal matches, a new female is created but not added to the collection
-                    // here.
+                    // animal matches, a new female is created and added to the collection.
                     int pos = Animals.IndexOf(e.Payload);
                     if (pos == -1)
                     {
                         this.Female = new FemaleAnimal(e.Payload);
+                        Animals.Add(this.Female);
                         Log.Information("TaurusImport: Animal: " + Female.BrandNumber + " new animal.");
                     }
                     else

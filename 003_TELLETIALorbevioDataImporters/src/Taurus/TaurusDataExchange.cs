@@ -115,19 +115,23 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 
             inputBlock.Populate(input.Payload, definition);
 
-            if (!inputBlock.BeginProcessInput())
+            // The end stage runs whatever the other two do, so that the changes the begin stage
+            // held off for the cow are enabled again also when a stage stops or throws.
+            try
             {
-                return false;
-            }
+                if (!inputBlock.BeginProcessInput())
+                {
+                    return false;
+                }
 
-            if (!inputBlock.ProcessInput())
-            {
-                return false;
+                if (!inputBlock.ProcessInput())
+                {
+                    return false;
+                }
             }
-
-            if (!inputBlock.EndProcessInput())
+            finally
             {
-                return false;
+                inputBlock.EndProcessInput();
             }
 
             return true;
@@ -196,10 +200,13 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 
                 using (StreamWriter streamWriterErrors = new StreamWriter(backup_file_path, false, Encoding.ASCII))
                 {
-                    // Write error file header.
-                    ErrorHeader.WriteErrorHeader(streamWriterErrors);
-                    ErrorHeader.WriteHeader(streamWriterErrors);
-                    ErrorHeader.WriteValues(streamWriterErrors);
+                    // Write error file header, when the file had one to repeat.
+                    if (ErrorHeader != null)
+                    {
+                        ErrorHeader.WriteErrorHeader(streamWriterErrors);
+                        ErrorHeader.WriteHeader(streamWriterErrors);
+                        ErrorHeader.WriteValues(streamWriterErrors);
+                    }
 
                     foreach (TaurusInputErrorBlock errorBlock in ErrorBlocks)
                     {
@@ -264,7 +271,13 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                     try
                     {
                         TaurusBlock definition = null;
-                        TaurusInputErrorBlock errorBlock = null;
+                        // Lines that fail before the first definition collect their errors in a
+                        // block of no columns.
+                        TaurusInputErrorBlock errorBlock = new TaurusInputErrorBlock()
+                        {
+                            Type = TaurusBlockType.Definition,
+                            Status = TaurusBlockStatus.Faulty
+                        };
 
                         string line;
                         while ((line = streamReaderTau.ReadLine()) != null)
@@ -279,7 +292,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                                 // and text.
                                 if (block.Type == TaurusBlockType.Definition)
                                 {
-                                    if (errorBlock != null && errorBlock.HasErrors)
+                                    if (errorBlock.HasErrors)
                                     {
                                         ErrorBlocks.Add(errorBlock);
                                     }
@@ -339,9 +352,6 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                             }
                             catch (Exception ex)
                             {
-                                // At this point errorBlock is still null if no definition has been
-                                // read yet. Adding to it then throws a NullReferenceException,
-                                // which the outer handler turns into a FileFormatException.
                                 if (ex is TaurusInputException)
                                 {
                                     errorBlock.Errors.Add(((TaurusInputException)ex).Error);
@@ -369,7 +379,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 
                         // Keeps the errors of the last definition, because no later definition
                         // line exists to flush them.
-                        if (errorBlock != null && errorBlock.HasErrors)
+                        if (errorBlock.HasErrors)
                         {
                             ErrorBlocks.Add(errorBlock);
                         }
@@ -512,8 +522,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                                                 LactationCurveDataItem item = data[k];
 
                                                 // A dump sends every yield record. Otherwise only
-                                                // records starting on or after the minimum date read
-                                                // at entry are sent, and the stored date is moved
+                                                // records starting after the minimum date read at
+                                                // entry are sent, and the stored date is moved
                                                 // forward to the newest start written.
                                                 if (Settings.Dump)
                                                 {
@@ -523,10 +533,9 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                                                 {
                                                     // For example, with a minimum of 01/05 and records
                                                     // on 30/04, 02/05 and 04/05, the last two are
-                                                    // written and the minimum becomes 04/05. The 04/05
-                                                    // record is sent again next time, because the check
-                                                    // is on or after.
-                                                    if (item.StartTimeStamp >= minimumDate)
+                                                    // written and the minimum becomes 04/05, so the
+                                                    // 04/05 record is not sent again next time.
+                                                    if (item.StartTimeStamp > minimumDate)
                                                     {
                                                         if (item.StartTimeStamp >= Settings.MinimumDate)
                                                         {
@@ -558,8 +567,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                                         if (Settings.OutOfParlourFeedEnabled)
                                         {
                                             block.WriteValues(animal, TaurusFeedType.OutOfParlourFeedA, streamWriter);
-                                            // Feed B is written only for intermittent
-                                            // out-of-parlour systems.
+                                            // Feed B is written only for out-of-parlour
+                                            // systems with feeder B.
                                             if (MicroSettings.Instance.OutOfParlourSystemType == MicroSettings.OutOfParlourSystemTypes.FeederAandFeederB)
                                             {
                                                 block.WriteValues(animal, TaurusFeedType.OutOfParlourFeedB, streamWriter);

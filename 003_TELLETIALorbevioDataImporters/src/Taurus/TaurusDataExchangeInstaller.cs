@@ -27,7 +27,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
         }
 
         /// <summary>
-        /// Returns false on any compile error, including warnings counted in Errors. A missing
+        /// Returns false when the sources do not compile; warnings are not failures. A missing
         /// resource makes the StreamReader constructor throw, which is not caught here.
         /// </summary>
         public static bool Install(string outputFolder, bool ip, bool oop)
@@ -40,6 +40,13 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
             parameters.ReferencedAssemblies.Add("System.IO.dll");
             parameters.ReferencedAssemblies.Add("System.Runtime.dll");
             parameters.ReferencedAssemblies.Add("System.Runtime.InteropServices.dll");
+            // Mono keeps these facades in a Facades folder beside its framework, where its
+            // compiler does not look unless told.
+            string facades = Path.Combine(System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory(), "Facades");
+            if (Directory.Exists(facades))
+            {
+                parameters.CompilerOptions = "-lib:\"" + facades + "\"";
+            }
 
             // Generate an executable instead of a class library.
             parameters.GenerateExecutable = true;
@@ -84,7 +91,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
             CompilerResults results = provider.CompileAssemblyFromSource(parameters, files.ToArray());
 
             // Check results
-            if (results.Errors.Count > 0)
+            if (results.Errors.HasErrors)
             {
                 return false;
             }

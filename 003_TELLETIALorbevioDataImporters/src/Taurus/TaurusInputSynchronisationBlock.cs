@@ -119,8 +119,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                         }
                         break;
                     default:
-                        // The message formats the block's own Type, not the element's type.
-                        Serilog.Log.Error(string.Format("The TaurusElementType type ({0}) is not suported for Synchronisation blocks", this.Type));
+                        Serilog.Log.Error(string.Format("The TaurusElementType type ({0}) is not suported for Synchronisation blocks", element.Type));
                         throw new TaurusInputException(TaurusErrorType.IncorrectEventSequence, this.Payload);
                 }
             }
@@ -217,7 +216,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                     index = this.Animals.IndexOf(this.CowNumber);
                     if (index != -1)
                     {
-                        // The cow is only flagged as Deleting here; it stays in the collection.
+                        // The cow is only flagged as Deleted here; it stays in the collection.
                         this.Female = this.Animals[index] as FemaleAnimal;
                         this.Female.DataStatus = AnimalDataStatus.Deleted;
                         Serilog.Log.Information("TaurusImport: Remove: Animal: " + Female.BrandNumber + " marked for deletion.");
@@ -269,6 +268,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                         this.NewFemale = (FemaleAnimal)this.Female.Clone();
                         this.NewFemale.BrandNumber = this.NewCowNumber;
                         this.NewFemale.TagCode = NewElectronicID;
+                        // The copy takes the old cow's place on the farm, not its deletion.
+                        this.NewFemale.DataStatus = AnimalDataStatus.Current;
                         this.Animals.Add(NewFemale);
                         Serilog.Log.Information("TaurusImport: Change: Animal: " + this.NewCowNumber + " created from copy of " + CowNumber + ".");
                     }
@@ -295,9 +296,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                         Serilog.Log.Information("TaurusImport: Animal: " + this.Female.BrandNumber + " import.");
 
                         this.Female.DisableChanges();
-                        // With the number unchanged, the current EID and birth date are written;
-                        // NewElectronicID is not used in this path.
-                        this.Female.TagCode = ElectronicID;
+                        // With the number unchanged, the new EID and the birth date are written.
+                        this.Female.TagCode = NewElectronicID;
                         this.Female.BirthDate = BirthDate;
                         this.Female.EnableChanges();
                         this.Female.OnChanged("ProcessInput");

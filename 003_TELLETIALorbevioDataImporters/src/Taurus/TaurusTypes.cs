@@ -394,8 +394,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 
 				case TaurusElementType.ElectronicID:
 					// Keeps the rightmost Length (15) characters of the tag, dropping any leading
-					// part.
-					value = female.TagCode.Substring( Math.Max( 0, female.TagCode.Length - this.Length ), this.Length );
+					// part; a shorter tag is sent whole.
+					value = female.TagCode.Substring( Math.Max( 0, female.TagCode.Length - this.Length ) );
 					break;
 
 				case TaurusElementType.GroupNumber:
@@ -415,7 +415,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 					break;
 
 				case TaurusElementType.DateOfActualDryOff:
-					value = female.DryingOffDate.ToString( "yyyyMMdd" );
+					value = female.DryDate.ToString( "yyyyMMdd" );
 					break;
 
 				case TaurusElementType.HeatDate:
@@ -513,7 +513,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 					break;
 
 				case TaurusElementType.ElectronicID:
-					value = female.TagCode.Substring( Math.Max( 0, female.TagCode.Length - this.Length ), this.Length );
+					value = female.TagCode.Substring( Math.Max( 0, female.TagCode.Length - this.Length ) );
 					break;
 
 				default:
@@ -534,7 +534,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 					break;
 
 				case TaurusElementType.ElectronicID:
-					value = female.TagCode.Substring( Math.Max( 0, female.TagCode.Length - this.Length ), this.Length );
+					value = female.TagCode.Substring( Math.Max( 0, female.TagCode.Length - this.Length ) );
 					break;
 
 				case TaurusElementType.FeedTypeNumber:
@@ -638,10 +638,10 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 			// For FeedRation (length 6, resolution 3) that is 10^3 - 1 = 999.
 			float max = (float) ( Math.Pow( 10, ( Length - Resolution ) ) - 1 );
 
-			if( value < max)
+			if( value <= max)
 			{
 				// Scales to an implied decimal point, so 12.5 with resolution 3 becomes 12500 and
-				// is sent as " 12500". Values not below max are sent as '?' fill instead.
+				// is sent as " 12500". Values above max are sent as '?' fill instead.
 				value *= (float) Math.Pow( 10, Resolution );
 				return FormatString( value.ToString( "F0" ) );
 			}
@@ -652,10 +652,10 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 		public virtual string FormatValue( int value )
 		{
 			// Integers have no decimals, so the limit is 10^Length - 1. For example, a GroupNumber
-			// of length 2 must stay below 99 to be sent as digits.
+			// of length 2 is sent as digits up to 99.
 			int max = (int) ( Math.Pow( 10, Length ) - 1 );
 
-			if ( value < max)
+			if ( value <= max)
 			{
 				return FormatString( value.ToString() );
 			}
@@ -926,7 +926,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 							// from input are never stored.
 							case TaurusElementType.FeedCumulative:
 							default:
-								Log.Warning( $"The TaurusElementType type ({Type}) is not suported for FeedCow blocks" );
+								Log.Warning( $"The TaurusElementType type ({e.Type}) is not suported for FeedCow blocks" );
 								break;
 						}
 					}
@@ -1131,7 +1131,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 								break;
 
 							default:
-								Log.Error( $"The TaurusElementType type ({Type}) is not suported for Alert blocks" );
+								Log.Error( $"The TaurusElementType type ({e.Type}) is not suported for Alert blocks" );
 								throw new TaurusInputException( TaurusErrorType.IncorrectFormat, this.Payload );
 						}
 					}
