@@ -90,6 +90,8 @@ namespace TELLETIA.Tests
         public void FelixcanIdentificationMakesTheAnimalsAndTheirMothers()
         {
             AnimalCollection herd = AnimalCollection.Load(null);
+            string backups = Paths.GetFolderPath(Paths.FolderPaths.Backups);
+            string[] before = Directory.GetFiles(backups);
 
             ChooseSheetWhenShown<XLSXOptionsForm>();
             new FelixcanIdentificationFileImporter(herd).Import(Sample("FelixcanIdentification.xlsx"));
@@ -102,9 +104,7 @@ namespace TELLETIA.Tests
             Assert.Same(herd[0], heifer.Mother);
             Assert.Null(herd[2].Mother);
             // The file is kept among the backups under its own extension.
-            string[] backups = Directory.GetFiles(Paths.GetFolderPath(Paths.FolderPaths.Backups), "Felixcan Identification *");
-            Assert.NotEmpty(backups);
-            Assert.DoesNotContain(backups, b => b.EndsWith("..xlsx"));
+            Assert.Matches(@"Felixcan Identification [-\d ]+\.xlsx$", Assert.Single(Directory.GetFiles(backups).Except(before)));
         }
 
         [Fact]
