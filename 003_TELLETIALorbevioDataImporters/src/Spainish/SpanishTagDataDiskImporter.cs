@@ -1,5 +1,6 @@
 using TELLETIA.Micro.Data;
 using TELLETIA.Localization;
+using TELLETIA.Micro.Identification;
 using TELLETIA.Micro.Settings;
 using System;
 using System.Diagnostics;
@@ -110,7 +111,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 }
 
                                 if (c == 'Z')
-                                    EventLogWriter.WriteEntry("SpanishXLSXIdentificationFileImporter: Error could not import " + nin + " as there were no brands left ot use", EventLogEntryType.Error, EventLogWriterSources.Default);
+                                    EventLogWriter.WriteEntry("SpanishTagDataDiskImporter: Error could not import " + nin + " as there were no brands left ot use", EventLogEntryType.Error, EventLogWriterSources.Default);
                             }
                         }
 
