@@ -35,6 +35,10 @@ namespace TELLETIA.Lorbevio
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.importToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.taurusToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.taurusTemplateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.installTaupro2ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.uninstallTaupro2ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.stickReadersToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -80,6 +84,7 @@ namespace TELLETIA.Lorbevio
             this.toolStripSeparator2,
             this.importToolStripMenuItem,
             this.exportToolStripMenuItem,
+            this.taurusToolStripMenuItem,
             this.toolStripSeparator1,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
@@ -118,6 +123,37 @@ namespace TELLETIA.Lorbevio
             this.exportToolStripMenuItem.Name = "exportToolStripMenuItem";
             this.exportToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
             this.exportToolStripMenuItem.Text = "&Export";
+            // 
+            // taurusToolStripMenuItem
+            // 
+            this.taurusToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.taurusTemplateToolStripMenuItem,
+            this.installTaupro2ToolStripMenuItem,
+            this.uninstallTaupro2ToolStripMenuItem});
+            this.taurusToolStripMenuItem.Name = "taurusToolStripMenuItem";
+            this.taurusToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.taurusToolStripMenuItem.Text = "&Taurus";
+            // 
+            // taurusTemplateToolStripMenuItem
+            // 
+            this.taurusTemplateToolStripMenuItem.Name = "taurusTemplateToolStripMenuItem";
+            this.taurusTemplateToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
+            this.taurusTemplateToolStripMenuItem.Text = "Write Template...";
+            this.taurusTemplateToolStripMenuItem.Click += new System.EventHandler(this.taurusTemplateToolStripMenuItem_Click);
+            // 
+            // installTaupro2ToolStripMenuItem
+            // 
+            this.installTaupro2ToolStripMenuItem.Name = "installTaupro2ToolStripMenuItem";
+            this.installTaupro2ToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
+            this.installTaupro2ToolStripMenuItem.Text = "Install TAUPRO2";
+            this.installTaupro2ToolStripMenuItem.Click += new System.EventHandler(this.installTaupro2ToolStripMenuItem_Click);
+            // 
+            // uninstallTaupro2ToolStripMenuItem
+            // 
+            this.uninstallTaupro2ToolStripMenuItem.Name = "uninstallTaupro2ToolStripMenuItem";
+            this.uninstallTaupro2ToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
+            this.uninstallTaupro2ToolStripMenuItem.Text = "Uninstall TAUPRO2";
+            this.uninstallTaupro2ToolStripMenuItem.Click += new System.EventHandler(this.uninstallTaupro2ToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
             // 
@@ -287,6 +323,10 @@ namespace TELLETIA.Lorbevio
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem importToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exportToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem taurusToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem taurusTemplateToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem installTaupro2ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem uninstallTaupro2ToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem stickReadersToolStripMenuItem;

@@ -4,6 +4,9 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using TELLETIA.Localization;
 using TELLETIA.Lorbevio.DataImporters;
+using TELLETIA.Lorbevio.DataImporters.Danish;
+using TELLETIA.Lorbevio.DataImporters.Spainish;
+using TELLETIA.Lorbevio.DataImporters.Taurus;
 using TELLETIA.Lorbevio.StickReaders;
 using TELLETIA.Lorbevio.StickReaders.Allflex;
 using TELLETIA.Micro.Data;
@@ -137,6 +140,17 @@ namespace TELLETIA.Lorbevio
             a => new MilkYieldDataExporter(a),
             a => new CCFCowDataImporter(a),
             a => new LactationsBinDataMerger(a),
+            a => new TaurusDataExchange(a),
+            a => new SpanishTagDataDiskImporter(a),
+            a => new SpanishXLSXIdentificationFileImporter(a),
+            a => new DanishXLSXIdentificationFileImporter(a),
+            a => new FelixcanIdentificationFileImporter(a),
+            a => new FelixcanBirthFileImporter(a),
+            a => new SpanishOvinetFileImporter(a),
+            a => new MaleAnimalImporter(a),
+            a => new ParentDataImporter(a),
+            a => new SixMonthOldAnimalsImporter(a),
+            a => new GeneticValueImporter(a),
         };
 
         /// <summary>
@@ -151,6 +165,7 @@ namespace TELLETIA.Lorbevio
             a => new MilkYieldDataExporter(a),
             a => new CattleEyeExporter(a),
             a => new CCFCowDataImporter(a),
+            a => new TaurusDataExchange(a),
         };
 
         private static string DataImporterName(DataImporter importer)
@@ -196,6 +211,33 @@ namespace TELLETIA.Lorbevio
                 importer.Export(saveFileDialog1.FileName);
                 toolStripStatusLabel_Status.Text = string.Empty;
             }
+        }
+
+        /// <summary>
+        /// Writes a template of the Standard Link 2.0 blocks that the Taurus settings send.
+        /// </summary>
+        private void taurusTemplateToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            saveFileDialog1.Filter = "Standard Link 2.0 (*.2)|*.2|All files (*.*)|*.*";
+            saveFileDialog1.Title = taurusTemplateToolStripMenuItem.Text;
+            if (saveFileDialog1.ShowDialog(this) == DialogResult.OK)
+                new TaurusDataExchange(iAnimals).Dump(saveFileDialog1.FileName);
+        }
+
+        /// <summary>
+        /// Builds TAUPRO2, the program the herd-management PC runs for an exchange, in the Taurus
+        /// installation folder, with the parlour flags of the Taurus settings.
+        /// </summary>
+        private void installTaupro2ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            TaurusSettings settings = new TaurusDataExchange(iAnimals).Settings;
+            bool installed = TaurusDataExchangeInstaller.Install(settings.InstallationPath, settings.InParlourFeedEnabled || settings.InParlourMilkEnabled, settings.OutOfParlourFeedEnabled);
+            toolStripStatusLabel_Status.Text = installTaupro2ToolStripMenuItem.Text + ": " + (installed ? settings.InstallationPath : LocaleManager.GetUIString("DataImporterForm_Messages_FileOpenWriteError"));
+        }
+
+        private void uninstallTaupro2ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            TaurusDataExchangeInstaller.Uninstall(new TaurusDataExchange(iAnimals).Settings.InstallationPath);
         }
 
         private void DataImporter_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)

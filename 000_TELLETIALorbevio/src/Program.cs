@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using TELLETIA.Lorbevio.DataImporters.Taurus;
 using TELLETIA.Micro.Data;
 using TELLETIA.Micro.PremiumServices;
 using TELLETIA.Micro.Settings;
@@ -30,7 +31,15 @@ namespace TELLETIA.Lorbevio
                 return;
             }
 
-            AnimalCollection animals = AnimalCollection.Load(args.Length > 0 ? args[0] : Paths.GetFolderPath(Paths.FolderPaths.AnimalCollectionFile));
+            // TAUPRO2 starts the program with -taurus and the herd-management PC's exchange files
+            // (input, output, errors), then its parlour flags, which the Taurus settings also hold.
+            bool taurusExchange = args.Length >= 4 && args[0] == "-taurus";
+            AnimalCollection animals = AnimalCollection.Load(args.Length > 0 && !taurusExchange ? args[0] : Paths.GetFolderPath(Paths.FolderPaths.AnimalCollectionFile));
+            if (taurusExchange)
+            {
+                new TaurusDataExchange(animals).Exchange(args[1], args[2], args[3]);
+                return;
+            }
             MainForm mainForm = new MainForm(animals);
             // The start-up check, which also starts the hourly one, once the window can show its
             // answer.

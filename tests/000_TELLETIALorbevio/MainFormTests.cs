@@ -257,8 +257,8 @@ namespace TELLETIA.Tests
                 ToolStripMenuItem file = (ToolStripMenuItem)form.MainMenuStrip.Items["fileToolStripMenuItem"];
                 string[] imports = ((ToolStripMenuItem)file.DropDownItems["importToolStripMenuItem"]).DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
                 string[] exports = ((ToolStripMenuItem)file.DropDownItems["exportToolStripMenuItem"]).DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
-                Assert.Equal(9, imports.Distinct().Count());
-                Assert.Equal(7, exports.Distinct().Count());
+                Assert.Equal(20, imports.Distinct().Count());
+                Assert.Equal(8, exports.Distinct().Count());
                 Assert.DoesNotContain(imports.Concat(exports), t => t.Contains("ERROR"));
 
                 ToolStripItem warningFlags = ((ToolStripMenuItem)file.DropDownItems["importToolStripMenuItem"]).DropDownItems[2];

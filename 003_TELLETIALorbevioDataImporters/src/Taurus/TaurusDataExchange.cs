@@ -687,7 +687,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 
         public override string ToString()
         {
-            return LocaleManager.GetUIString("DataImporterForm_Name");
+            return LocaleManager.GetUIString("TaurusDataExchange_Name");
         }
 
         #endregion
