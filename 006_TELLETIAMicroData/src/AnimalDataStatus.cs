@@ -13,6 +13,8 @@ namespace TELLETIA.Micro.Data
         Current = 2,
         Archived = 3,
         // An animal that has calved again; the warning-flag import leaves it so.
-        Recalved = 4
+        Recalved = 4,
+        // A new animal not yet sent to the out-of-parlour feeder.
+        Added = 5
     }
 }

@@ -23,6 +23,10 @@ namespace TELLETIA.Micro.Data
         /// <summary>
         /// A flag that is set (<c>true</c>) but will be reset immediately after being read.
         /// </summary>
-        NonPersistentOneShot
+        NonPersistentOneShot,
+        /// <summary>
+        /// A flag that is set (<c>true</c>) and marked for the controller's warning.
+        /// </summary>
+        HighAlert
     }
 }

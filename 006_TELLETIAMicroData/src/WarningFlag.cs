@@ -124,6 +124,7 @@ namespace TELLETIA.Micro.Data
                 case Flag.NonPersistentOneShot:
                     return true;
                 case Flag.NonPersistentDate:
+                case Flag.HighAlert:
                     return true;
                 default:
                     return false;

@@ -668,7 +668,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 {
                     Animal current = iAnimalCollection[i];
 
-                    if (!deleteOnly || current.DataStatus == AnimalDataStatus.DeleteAnimal)
+                    if (!deleteOnly || current.DataStatus == AnimalDataStatus.Deleted)
                     {
                         OnProgressChanged(new CommunicationsProgressChangedEventArgs(LocaleManager.GetUIString("ConnectionControl_Label_Sending", current.BrandNumber), i, iAnimalCollection.Count));
 
@@ -691,12 +691,12 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                                     // Bail out on off chance we recieved an event from a different command
                                     if (buffer[0] == 0x2)
                                     {
-                                        if (current.DataStatus == AnimalDataStatus.DeleteAnimal)
+                                        if (current.DataStatus == AnimalDataStatus.Deleted)
                                         {
                                             // Mark as deleted, if we're not allowed to remove the animal, get rid of it now to prevent an infinte loop
-                                            current.DataStatusOnInParlour = AnimalDataStatus.DeleteAnimal;
+                                            current.DataStatusOnInParlour = AnimalDataStatus.Deleted;
 
-                                            if(iAllowDelete || current.DataStatusOnOutOfParlour == AnimalDataStatus.DeleteAnimal )
+                                            if(iAllowDelete || current.DataStatusOnOutOfParlour == AnimalDataStatus.Deleted )
                                             {
                                                 iAnimalCollection.RemoveAt(i);
                                                 i--;
@@ -788,12 +788,12 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                             // Bail out on off chance we recieved an event from a different command
                             if (buffer[0] == 0x2)
                             {
-                                if (animal.DataStatus == AnimalDataStatus.DeleteAnimal)
+                                if (animal.DataStatus == AnimalDataStatus.Deleted)
                                 {
                                     // Mark as deleted, if we're not allowed to remove the animal, get rid of it now to prevent an infinte loop
-                                    animal.DataStatusOnInParlour = AnimalDataStatus.DeleteAnimal;
+                                    animal.DataStatusOnInParlour = AnimalDataStatus.Deleted;
 
-                                    if (canDelete || animal.DataStatusOnOutOfParlour == AnimalDataStatus.DeleteAnimal)
+                                    if (canDelete || animal.DataStatusOnOutOfParlour == AnimalDataStatus.Deleted)
                                     {
                                         iAnimalCollection.Remove(animal);
                                     }
@@ -2749,9 +2749,9 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 {
                     if (FlagSet(recieved, MicroM5AnimalFlags.HeatAlert))
                     {
-                        if (female.Status != CalendarStatus.CalvingAlert)
+                        if (female.Status != CalendarStatus.InHeat)
                         {
-                            female.SetStatus(CalendarStatus.CalvingAlert, DateTime.Now, true, false);
+                            female.SetStatus(CalendarStatus.InHeat, DateTime.Now, true, false);
                         }
                     }
                 }
@@ -2925,7 +2925,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             {
                 FemaleAnimal female = animal as FemaleAnimal;
                 UpdateFlagField(ref flags, MicroM5AnimalFlags.HoldMilk, female.HoldMilk);
-                if (female.Status == CalendarStatus.CalvingAlert)
+                if (female.Status == CalendarStatus.InHeat)
                 {
                     flags |= (ulong)MicroM5AnimalFlags.HeatAlert;
                 }
@@ -2967,11 +2967,11 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             Array.Copy(BitConverter.GetBytes(animal.InParlourFeed), 0, record, 40, 4);
             Array.Copy(BitConverter.GetBytes(animal.TotalInParlourFeed), 0, record, 44, 4);
 
-            if (animal.MicroM5ReUploadFlag || animal.DataStatus == AnimalDataStatus.DeleteAnimal)
+            if (animal.MicroM5ReUploadFlag || animal.DataStatus == AnimalDataStatus.Deleted)
             {
                 record[58] = (byte)1;
                 // Overwrite flag, this allows data to be re-entered
-                if (animal.DataStatus == AnimalDataStatus.DeleteAnimal)
+                if (animal.DataStatus == AnimalDataStatus.Deleted)
                     Log.Information("MicroM5Provider: Delete Animal: " + animal.BrandNumber);
             }
 
@@ -3011,7 +3011,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 UpdateFlagField(ref flags, MicroM5AnimalFlags.HoldMilk, female.HoldMilk);
                 if (microStatus.microVersion < new Version(3,23))
                 {
-                    if (female.Status == CalendarStatus.CalvingAlert)
+                    if (female.Status == CalendarStatus.InHeat)
                     {
                         flags |= (ulong)MicroM5AnimalFlags.HeatAlert;
                     }
@@ -3079,11 +3079,11 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             record[67] = animal.Group.MilkingsPerDay;
 
 
-            if (animal.MicroM5ReUploadFlag || animal.DataStatus == AnimalDataStatus.DeleteAnimal)
+            if (animal.MicroM5ReUploadFlag || animal.DataStatus == AnimalDataStatus.Deleted)
             {
                 record[68] = (byte)1;
                 // Overwrite flag, this allows data to be re-entered
-                if (animal.DataStatus == AnimalDataStatus.DeleteAnimal)
+                if (animal.DataStatus == AnimalDataStatus.Deleted)
                     Log.Information("MicroM5Provider: Animal: " + animal.BrandNumber + " Deleted");
                 else
                     Log.Information("MicroM5Provider: Animal: "+animal.BrandNumber + " Resent");
@@ -3173,9 +3173,9 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     byte milkingCount = c.MilkingsCount;
                     switch( c.Mode)
                     {
-                        case CustomAttentionHistoryEventMode.Sorting:
+                        case CustomAttentionHistoryEventMode.DontSendToParlour:
                             continue;
-                        case CustomAttentionHistoryEventMode.Milkings:
+                        case CustomAttentionHistoryEventMode.NextXMilkings:
                             type |= MicroM5CustomAttentionTypes.NextXMilkings;
                             FemaleAnimal female = animal as FemaleAnimal;
                             if( female != null )
@@ -3189,7 +3189,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                                 }
                             }   
                             break;
-                        case CustomAttentionHistoryEventMode.DateTime:
+                        case CustomAttentionHistoryEventMode.DateControlled:
                             type |= MicroM5CustomAttentionTypes.DateTime;
                             break;
                     }

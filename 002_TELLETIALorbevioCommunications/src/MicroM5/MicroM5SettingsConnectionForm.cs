@@ -33,7 +33,7 @@ public class MicroM5SettingsConnectionForm : ConnectionControl
         this.InitializeComponent();
         this.function = d;
 
-    	if (d == MicroM5SettingsConnectionFormFunctions.GetFlags || d == MicroM5SettingsConnectionFormFunctions.GetSettings)
+    	if (d == MicroM5SettingsConnectionFormFunctions.GetEventLog || d == MicroM5SettingsConnectionFormFunctions.GetSettings)
         {
     	    this.Text = LocaleManager.GetUIString("MicroM5ConnectionForm_Download_Title");
             this.label_Header.Text = LocaleManager.GetUIString("ConnectionControl_Download_Header");
@@ -154,7 +154,7 @@ public class MicroM5SettingsConnectionForm : ConnectionControl
         {
             this.ShowInTaskbar = true;
             this.ShowIcon = true;
-            if (function == MicroM5SettingsConnectionFormFunctions.GetFlags)
+            if (function == MicroM5SettingsConnectionFormFunctions.GetEventLog)
             {
     			MicroDownloadEventLogButton_Click(this, System.EventArgs.Empty);
             }

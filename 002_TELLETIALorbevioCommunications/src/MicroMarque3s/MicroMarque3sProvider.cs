@@ -238,7 +238,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                 iTransmitBuffer.AddRange(new byte[] { 0xD0, 0x07 });
                 iTransmitBuffer.AddRange(Encoding.ASCII.GetBytes(animal.BrandNumber.PadLeft(4, '0')));
             }
-            else if (isFemale && female.Status == CalendarStatus.Youngstock)
+            else if (isFemale && female.Status == CalendarStatus.YoungStock)
             {
                 iLogString.AppendFormat("Information: YoungStock Animal {0} will be removed from the control", animal.BrandNumber);
                 iLogString.AppendLine();
@@ -285,19 +285,19 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                 // Animal['M8-D2']: Mastitis Treatment Days
                 if (isFemale)
                 {
-                    if (female.MastitisFrontLeft.IsTrue() && female.MastitisFrontLeft.Value == Flag.Positive)
+                    if (female.MastitisFrontLeft.IsTrue() && female.MastitisFrontLeft.Value == Flag.NonPersistentDate)
                     {
                         ts = female.MastitisFrontLeft.EndDate.Subtract(DateTime.Now);
                     }
-                    else if (female.MastitisFrontRight.IsTrue() && female.MastitisFrontRight.Value == Flag.Positive)
+                    else if (female.MastitisFrontRight.IsTrue() && female.MastitisFrontRight.Value == Flag.NonPersistentDate)
                     {
                         ts = female.MastitisFrontRight.EndDate.Subtract(DateTime.Now);
                     }
-                    else if (female.MastitisBackLeft.IsTrue() && female.MastitisBackLeft.Value == Flag.Positive)
+                    else if (female.MastitisBackLeft.IsTrue() && female.MastitisBackLeft.Value == Flag.NonPersistentDate)
                     {
                         ts = female.MastitisBackLeft.EndDate.Subtract(DateTime.Now);
                     }
-                    else if (female.MastitisBackRight.IsTrue() && female.MastitisBackRight.Value == Flag.Positive)
+                    else if (female.MastitisBackRight.IsTrue() && female.MastitisBackRight.Value == Flag.NonPersistentDate)
                     {
                         ts = female.MastitisBackRight.EndDate.Subtract(DateTime.Now);
                     }
@@ -604,27 +604,27 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                 // marked positive, so every quarter receives the new end date.
                                 if (female.Mastitis == false)
                                 {
-                                    female.MastitisFrontLeft.UpdateValue(Flag.Positive);
-                                    female.MastitisFrontRight.UpdateValue(Flag.Positive);
-                                    female.MastitisBackLeft.UpdateValue(Flag.Positive);
-                                    female.MastitisBackRight.UpdateValue(Flag.Positive);
+                                    female.MastitisFrontLeft.UpdateValue(Flag.NonPersistentDate);
+                                    female.MastitisFrontRight.UpdateValue(Flag.NonPersistentDate);
+                                    female.MastitisBackLeft.UpdateValue(Flag.NonPersistentDate);
+                                    female.MastitisBackRight.UpdateValue(Flag.NonPersistentDate);
                                 }
 
                                 if (female.MastitisFrontLeft.IsTrue())
                                 {
-                                    female.MastitisFrontLeft.UpdateValue(Flag.Positive, DateTime.Now, endTime);
+                                    female.MastitisFrontLeft.UpdateValue(Flag.NonPersistentDate, DateTime.Now, endTime);
                                 }
                                 if (female.MastitisFrontRight.IsTrue())
                                 {
-                                    female.MastitisFrontRight.UpdateValue(Flag.Positive, DateTime.Now, endTime);
+                                    female.MastitisFrontRight.UpdateValue(Flag.NonPersistentDate, DateTime.Now, endTime);
                                 }
                                 if (female.MastitisBackLeft.IsTrue())
                                 {
-                                    female.MastitisBackLeft.UpdateValue(Flag.Positive, DateTime.Now, endTime);
+                                    female.MastitisBackLeft.UpdateValue(Flag.NonPersistentDate, DateTime.Now, endTime);
                                 }
                                 if (female.MastitisBackRight.IsTrue())
                                 {
-                                    female.MastitisBackRight.UpdateValue(Flag.Positive, DateTime.Now, endTime);
+                                    female.MastitisBackRight.UpdateValue(Flag.NonPersistentDate, DateTime.Now, endTime);
                                 }
                             }
                         }
@@ -644,7 +644,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                         // above 0x40 reads as "R" and the low 6 bits give the stall.
                         if (iRecieveBuffer.Length >= 71)
                         {
-                            if (iMicroMarque3sParlourType == MicroMarque3sParlourType.CircularParlour)
+                            if (iMicroMarque3sParlourType == MicroMarque3sParlourType.Rotary)
                             {
                                 teatPositions[0] = string.Format("{0}{1}", (iRecieveBuffer[65] & 0x3F), (iRecieveBuffer[65] > 0x40 ? "R" : "L"));
                                 teatPositions[1] = string.Format("{0}{1}", (iRecieveBuffer[66] & 0x3F), (iRecieveBuffer[66] > 0x40 ? "R" : "L"));

@@ -512,7 +512,7 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                     else if (attentionType == 5) // B Feed Uneaten
                     {
                         float feedLevel = (float)level / 10f;
-                        if (MicroSettings.Instance.OutOfParlourSystemType == MicroSettings.OutOfParlourSystemTypes.AFeedOnly)
+                        if (MicroSettings.Instance.OutOfParlourSystemType == MicroSettings.OutOfParlourSystemTypes.FeederAOnly)
                         {
                             iLogFile.WriteLine(string.Format("Animal {0} has {1:F2} uneaten feed B (Ignored because system is A feed only)", data, feedLevel));
                         }
@@ -547,7 +547,7 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                         if (number > 100)
                         {
                             number -= 100;
-                            if (MicroSettings.Instance.OutOfParlourSystemType == MicroSettings.OutOfParlourSystemTypes.AFeedOnly)
+                            if (MicroSettings.Instance.OutOfParlourSystemType == MicroSettings.OutOfParlourSystemTypes.FeederAOnly)
                             {
                                 iLogFile.WriteLine(string.Format("Fused stall: {0} Feeder B (Ignored because system is A feed only)",
                                      number));
@@ -595,7 +595,7 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                     else if (attentionType == 14) // Low Feed
                     {
                         float sfv = float.Parse(data);
-                        if (MicroSettings.Instance.OutOfParlourSystemType == MicroSettings.OutOfParlourSystemTypes.AFeedOnly)
+                        if (MicroSettings.Instance.OutOfParlourSystemType == MicroSettings.OutOfParlourSystemTypes.FeederAOnly)
                         {
                             iLogFile.WriteLine(string.Format("Low feed B: {0} (Ignored because system is A feed only)", sfv));
                         }
@@ -612,9 +612,9 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
 
                     if (attention != null)
                     {
-                        // Source File marks these attentions so that the next attention download
+                        // Source OutOfParlour marks these attentions so that the next attention download
                         // can clear them before adding new ones.
-                        attention.Source = AttentionSource.File;
+                        attention.Source = AttentionSource.OutOfParlour;
                         attention.TimeStamp = timeStamp;
                         iAnimalCollection.AttentionCollection.Add(attention);
                     }
@@ -785,7 +785,7 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                 iLogString.AppendLine();
                 // The log file is recreated on every upload, so only the most recent run's log is
                 // kept.
-                iLogFile = new StreamWriter(new FileStream(Path.Combine(Paths.GetFolderPath(Paths.FolderPaths.Log), "MkOOPUploadLog.txt"), FileMode.Create, FileAccess.ReadWrite));
+                iLogFile = new StreamWriter(new FileStream(Path.Combine(Paths.GetFolderPath(Paths.FolderPaths.Logs), "MkOOPUploadLog.txt"), FileMode.Create, FileAccess.ReadWrite));
                 iLogFile.WriteLine("Upload started at {0}", DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss.fffff"));
                 iLogFile.WriteLine();
                 iLogFile.WriteLine("Upload(deleteOnly: {0})", deleteOnly);
@@ -981,7 +981,7 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
         {
             try
             {
-                iLogFile = new StreamWriter(new FileStream(Path.Combine(Paths.GetFolderPath(Paths.FolderPaths.Log), "MkOOPDownloadLog.txt"), FileMode.Create, FileAccess.ReadWrite));
+                iLogFile = new StreamWriter(new FileStream(Path.Combine(Paths.GetFolderPath(Paths.FolderPaths.Logs), "MkOOPDownloadLog.txt"), FileMode.Create, FileAccess.ReadWrite));
                 iLogFile.WriteLine("Download started at {0}", DateTime.Now.ToString());
                 iLogFile.WriteLine();
                 iLogFile.WriteLine("Download()");
@@ -1169,7 +1169,7 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                 if (iLogFile == null)
                 {
                     createdLogFile = true;
-                    iLogFile = new StreamWriter(new FileStream(Path.Combine(Paths.GetFolderPath(Paths.FolderPaths.Log), "MkOOPDownloadLog.txt"), FileMode.Create, FileAccess.ReadWrite));
+                    iLogFile = new StreamWriter(new FileStream(Path.Combine(Paths.GetFolderPath(Paths.FolderPaths.Logs), "MkOOPDownloadLog.txt"), FileMode.Create, FileAccess.ReadWrite));
                     iLogFile.WriteLine("Download Attentiosn started at {0}", DateTime.Now.ToString());
                     iLogFile.WriteLine();
                     iLogFile.WriteLine("DownloadAttentionList()");
@@ -1193,8 +1193,8 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                 string message = LocaleManager.GetUIString("Mk3OutOfParlourProvider_Label_DownloadingAttentions");
                 OnProgressChanged(new CommunicationsProgressChangedEventArgs(message));
 
-                // Clear All Attentions with a source of File
-                iAnimalCollection.AttentionCollection.Clear(AttentionSource.File, DateTime.Now);
+                // Clear All Attentions with a source of OutOfParlour
+                iAnimalCollection.AttentionCollection.Clear(AttentionSource.OutOfParlour, DateTime.Now);
 
 
                 iTransmitBuffer.Clear();

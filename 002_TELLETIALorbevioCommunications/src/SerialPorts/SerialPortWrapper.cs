@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
-using TELLETIA.Micro.Services;
 using TELLETIA.Micro.Settings;
 
 namespace TELLETIA.Lorbevio.Communications.SerialPorts

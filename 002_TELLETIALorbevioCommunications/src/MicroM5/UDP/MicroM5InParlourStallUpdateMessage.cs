@@ -1,5 +1,4 @@
 using TELLETIA.Micro.Data;
-using TELLETIA.Micro.Data.Strutures;
 
 namespace TELLETIA.Lorbevio.Communications.MicroM5.UDP
 {

@@ -1,5 +1,4 @@
 using TELLETIA.Micro.Data;
-using TELLETIA.Micro.Data.Strutures;
 using System;
 using System.Text;
 
