@@ -12,7 +12,6 @@ namespace TELLETIA.Lorbevio.Communications
         protected CommunicationDirections iDirection;
         protected AnimalCollection iAnimalCollection;
         protected bool iConnectAndUpload;
-        protected bool iIsConnected;
 
         public ConnectionControl()
         {

@@ -186,9 +186,9 @@ public class MicroM5ConnectionForm : ConnectionControl
 
     private void ConnectionControl_FormClosing(object sender, FormClosingEventArgs e)
     {
-        // Closing is held off only while iIsConnected is set. The cancel handler then gets the
+        // Closing is held off while the provider is connected. The cancel handler then gets the
         // closing arguments, so it does not call Close again.
-        if (this.iIsConnected)
+        if (this.m_MicroMarque4Provider.IsConnected)
         {
             e.Cancel = true;
             this.MicroCancelButton_Click(sender, e);

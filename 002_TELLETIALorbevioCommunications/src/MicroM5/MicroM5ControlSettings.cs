@@ -97,9 +97,9 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             // The enum is cast to ushort so it takes exactly two bytes, matching the ReadUInt16 in
             // ReadStream.
             Array.Copy(BitConverter.GetBytes((ushort)AnimalDisplayTotal), 0, output, 8, 2);           
-            // BitConverter.GetBytes(bool) returns a single byte, so copying two bytes from it
-            // throws ArgumentException whenever this line runs.
-            Array.Copy(BitConverter.GetBytes(EnableDHCPServer), 0, output, 10, 2);           
+            // BitConverter.GetBytes(bool) returns a single byte; offset 11 stays zero, so the flag
+            // takes the two bytes ReadBoolean expects.
+            Array.Copy(BitConverter.GetBytes(EnableDHCPServer), 0, output, 10, 1);           
             Array.Copy(BitConverter.GetBytes((ushort)AnimalType), 0, output, 12, 2);
 
             Array.Copy(BitConverter.GetBytes(SETTINGS_FOOTER), 0, output, 16, 2);

@@ -80,6 +80,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
         public MicroM5OutOfParlourSettings()
         {
             // sensible defaults
+            Version = OOP_SETTINGS_VERSION;
             oopType = OOP_SYSTEM_TYPES.OOP_SYSTEM_TYPE__NONE;
             stalls = 4;
             feedersToRun = 4;
@@ -185,20 +186,19 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
         public override byte[] ToArray()
         {
-            // The block is 80 bytes: 12 header bytes, ten 8-byte periods at offsets 12 to 91, then
-            // 8 more bytes. Yet the lines below write from offset 52 up to 79, which overlaps the
-            // periods.
+            // The block is laid out as ReadStream reads it: 12 header bytes, ten 8-byte periods at
+            // offsets 12 to 91, 26 more bytes to 117, the maximum period feed from V1.02, then the
+            // footer.
+            int footer = Version >= 0x0102 ? 120 : 118;
             byte[] output = new byte[2 + 2 + 2 + 1 + 1 + 2 + 1 + 1
                 + ((2 + 2 + 1 + 1 + 1 + 1) * 10)         // OOP disabled periods
-                + 1 + 1 + 8 + 1 + 1                      // more data
-                ];
+                + 1 + 1 + 8 + 1 + 1 + 8 + 1 + 1 + 2 + 1 + 1 // more data
+                + (footer - 118) + 2];                   // maximum period feed, footer
             output.Initialize();
 
             // Write data
             Array.Copy(BitConverter.GetBytes(OOP_SETTINGS_HEADER), 0, output, 0, 2);
-            // The constant is written here, not the Version property, so a block read with a
-            // higher version comes back as 0x0100 and without maximumPeriodFeed.
-            Array.Copy(BitConverter.GetBytes(OOP_SETTINGS_VERSION), 0, output, 2, 2);
+            Array.Copy(BitConverter.GetBytes(Version), 0, output, 2, 2);
             Array.Copy(BitConverter.GetBytes((ushort)oopType), 0, output, 4, 2);
             output[6] = stalls;
             output[7] = feedersToRun;
@@ -211,7 +211,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             // writes run past the end of output.
             foreach (OOP_DISABLED_PERIOD disabledPeriod in disabledPeriods)
             {
-                Array.Copy(BitConverter.GetBytes(disabledPeriod.active), 0, output, curpos + 0, 2);
+                Array.Copy(BitConverter.GetBytes(disabledPeriod.active), 0, output, curpos + 0, 1);
                 Array.Copy(BitConverter.GetBytes((ushort)disabledPeriod.dayOfWeek), 0, output, curpos + 2, 2);
                 output[curpos + 4] = disabledPeriod.startHour;
                 output[curpos + 5] = disabledPeriod.startMinute;
@@ -221,21 +221,26 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 curpos += 8;
             }
 
-            output[52] = startOfDayHour;
-            output[53] = startOfDayMinute;
+            output[92] = startOfDayHour;
+            output[93] = startOfDayMinute;
             // A currentDay before 1970 gives negative seconds, and the cast to UInt64 does not
             // produce a meaningful value for it.
             TimeSpan currentDayOffset = currentDay.Subtract(new DateTime(1970, 1, 1));
-            Array.Copy(BitConverter.GetBytes((UInt64)currentDayOffset.TotalSeconds), 0, output, 54, 8);
-            output[62] = currentPeriod;
+            Array.Copy(BitConverter.GetBytes((UInt64)currentDayOffset.TotalSeconds), 0, output, 94, 8);
+            output[102] = currentPeriod;
             // 1 byte reserved - leave as 0
-            Array.Copy(BitConverter.GetBytes(masterTag), 0, output, 64, 8);
-            output[72] = visitCountWarning;
-            output[73] = visitLengthWarning;
-            Array.Copy(BitConverter.GetBytes((ushort)feederSetup), 0, output, 74, 2);
-            Array.Copy(BitConverter.GetBytes(uneatenFeedWarningLevel), 0, output, 76, 2);
+            Array.Copy(BitConverter.GetBytes(masterTag), 0, output, 104, 8);
+            output[112] = visitCountWarning;
+            output[113] = visitLengthWarning;
+            Array.Copy(BitConverter.GetBytes((ushort)feederSetup), 0, output, 114, 2);
+            output[116] = uneatenFeedWarningLevel;
+            // 1 byte reserved - leave as 0
+            if (Version >= 0x0102)
+            {
+                Array.Copy(BitConverter.GetBytes(maximumPeriodFeed), 0, output, 118, 2);
+            }
 
-            Array.Copy(BitConverter.GetBytes(OOP_SETTINGS_FOOTER), 0, output, 78, 2);
+            Array.Copy(BitConverter.GetBytes(OOP_SETTINGS_FOOTER), 0, output, footer, 2);
             return output;
         }
     }

@@ -118,10 +118,10 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
         public override byte[] ToArray()
         {
-            // Sized for the largest layout, 44 bytes: 24 bytes of base fields, 6 added in V1.01, 6
+            // Sized for the largest layout, 42 bytes: 24 bytes of base fields, 6 added in V1.01, 6
             // in V1.02, 4 in V2.69, then the 2-byte footer. The array is cut down below when
             // Version is older.
-            byte[] output = new byte[2 + 2 + 2 + 2 + 1 + 1 + 2 + 2 + 2 + 2 + 2 + 1 + 1  // same for V1.00 + V1.01 + V1.02 + V2.69
+            byte[] output = new byte[2 + 2 + 2 + 2 + 1 + 1 + 2 + 2 + 2 + 2 + 2 + 2 + 1 + 1  // same for V1.00 + V1.01 + V1.02 + V2.69
                 + 2 + 2 + 2                                                             // added in V1.01
                 + 2 + 4                                                                 // added in V1.02
                 + 4                                                                     // added in V2.69
@@ -132,18 +132,18 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
             Array.Copy(BitConverter.GetBytes(FEEDING_SETTINGS_HEADER), 0, output, 0, 2);
             Array.Copy(BitConverter.GetBytes(Version), 0, output, 2, 2);
-            // BitConverter.GetBytes(bool) returns a single byte, so copying two bytes from it
-            // throws ArgumentException whenever this line runs. The same applies to the other
-            // two-byte copies of bool values.
-            Array.Copy(BitConverter.GetBytes(EnableFeeding), 0, output, 4, 2);
+            // BitConverter.GetBytes(bool) returns a single byte; the byte after it stays zero, so
+            // each flag takes the two bytes ReadBoolean expects. The same applies to the other
+            // bool values.
+            Array.Copy(BitConverter.GetBytes(EnableFeeding), 0, output, 4, 1);
             Array.Copy(BitConverter.GetBytes((ushort)FeederControlType), 0, output, 6, 2);
             output[8] = FeedersToRun;
             output[9] = GlobalCalibration;
-            Array.Copy(BitConverter.GetBytes(EnableFuseDetection), 0, output, 10, 2);
+            Array.Copy(BitConverter.GetBytes(EnableFuseDetection), 0, output, 10, 1);
             Array.Copy(BitConverter.GetBytes(FeedUnits), 0, output, 12, 2);
             Array.Copy(BitConverter.GetBytes(PulseOnTime), 0, output, 14, 2);
             Array.Copy(BitConverter.GetBytes(PulseOffTime), 0, output, 16, 2);
-            Array.Copy(BitConverter.GetBytes(StoredFeeding), 0, output, 18, 2);
+            Array.Copy(BitConverter.GetBytes(StoredFeeding), 0, output, 18, 1);
             Array.Copy(BitConverter.GetBytes(RotaryFeederCalibration), 0, output, 20, 2);
             output[22] = RotaryFeederOffset;
             output[23] = (byte)(ProtectDoubleFeed ? 1 : 0);

@@ -187,10 +187,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             RotaryExitBonkerOffset = 3;
             EnableMilkMeterHub = false;
             MPCRotaryAutoStartMilking = false;
-            // Five empty slots. ToArray reads .start and .end from each one, so a version-275
-            // write of a default object depends on ROTARY_PARLOUR_TABLE_STALL_GAP being a value
-            // type.
-            RotaryStallGaps = new ROTARY_PARLOUR_TABLE_STALL_GAP[5];
+            // Five empty gaps. ToArray reads .start and .end from each one.
+            RotaryStallGaps = new ROTARY_PARLOUR_TABLE_STALL_GAP[] { new ROTARY_PARLOUR_TABLE_STALL_GAP(), new ROTARY_PARLOUR_TABLE_STALL_GAP(), new ROTARY_PARLOUR_TABLE_STALL_GAP(), new ROTARY_PARLOUR_TABLE_STALL_GAP(), new ROTARY_PARLOUR_TABLE_STALL_GAP() };
             RotaryStallOffset = 0;
             MPCLockupStatus = 2433;
             MPCDumpMilkStatus = 0;
@@ -314,10 +312,9 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                                                 {
                                                     MPCEnableRotaryBridgeLowerACR = ReadBooleanByte();
                                                     MPCEnableRotaryBridgeRaiseACR = ReadBooleanByte();
-                                                    // The wire holds one byte here, and it is decoded as
-                                                    // a boolean. Any non-zero value maps to
-                                                    // retain-when-milking.
-                                                    MPCRotaryRetentionMode = ReadBooleanByte() == true ? ROTARY_PARLOUR_RETENTION_MODE.ROTARY_PARLOUR_RETENTION_MODE__RETAIN_WHEN_MILKING : ROTARY_PARLOUR_RETENTION_MODE.ROTARY_PARLOUR_RETENTION_MODE__NONE;
+                                                    // The wire holds the mode in one byte, as ToArray
+                                                    // writes it.
+                                                    MPCRotaryRetentionMode = (ROTARY_PARLOUR_RETENTION_MODE)ReadUInt8();
                                                     EnableRotaryExitBonker = ReadBooleanByte();
                                                     MPCRotaryBridgeLowerACROffset = ReadUInt8();
                                                     MPCRotaryBridgeRaiseACROffset = ReadUInt8();
@@ -343,9 +340,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                                                     MPCAlertStatus = ReadUInt32();
                                                     MPCAlertFlags = ReadUInt64();
                                                     // This uses ReadBoolean, not ReadBooleanByte like
-                                                    // the other flags, so the bytes it consumes depend
-                                                    // on the base reader. The writer reserves 0x0086 and
-                                                    // 0x0087 for it.
+                                                    // the other flags: two bytes, 0x0088 and 0x0089.
                                                     MicroEnableAttentions = ReadBoolean();
                                                     MicroAttentionStatus = ReadUInt32();
                                                     MicroAttentionFlags = ReadUInt64();
@@ -369,13 +364,13 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
         }
 
         /// <summary>
-        /// Builds the record in a 150-byte scratch buffer, which is the largest layout, then cuts
+        /// Builds the record in a 152-byte scratch buffer, which is the largest layout, then cuts
         /// it to the size for Version and puts the footer right after the last field.
         /// </summary>
         public override byte[] ToArray()
         {
-            // 150 bytes
-            var bytes = new byte[150];
+            // 152 bytes
+            var bytes = new byte[152];
             bytes.Initialize();
 
             // 0x0000 - ParlourSettingsHeader - 0x8BAD
@@ -429,25 +424,25 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             // 0x0018 - Pulse 8 Cont. Count - 1
             bytes[Convert.ToInt32(0x0018)] = Pulse8ControlCount;
 
+            // 0x0019 - Enable Power Flush - False
+            bytes[Convert.ToInt32(0x0019)] = (byte)(EnablePowerFlush ? 0x01 : 0x00);
+            // 0x001A - Enable Air Blast - False
+            bytes[Convert.ToInt32(0x001A)] = (byte)(EnableAirBlast ? 0x01 : 0x00);
+            // 0x001B - Enable Plant Washer - False
+            bytes[Convert.ToInt32(0x001B)] = (byte)(EnablePlantWasher ? 0x01 : 0x00);
+            // 0x001C - Enable Remote Vac. Sensor - False
+            bytes[Convert.ToInt32(0x001C)] = (byte)(EnableRemoteVacuumSensor ? 0x01 : 0x00);
+            // 0x001D - Enable Entry Exit Gate Control - False
+            bytes[Convert.ToInt32(0x001D)] = (byte)(EnableEntryExitGateControl ? 0x01 : 0x00);
+
             // bytesLength is the footer offset for the version being written. Each version block
             // raises it to the end of its own fields.
-            var bytesLength = 0x001A;
+            var bytesLength = 0x001E;
             if (Version >= 259)
             {
-                // 0x28 sits just past the Feed On Milking Start byte at 0x27, so a version-259
-                // record still has that slot (left zero) before its footer.
-                bytesLength = 0x0028;
+                // The post milking checks end at 0x27.
+                bytesLength = 0x0027;
 
-                // 0x0019 - Enable Power Flush - False
-                bytes[Convert.ToInt32(0x0019)] = (byte)(EnablePowerFlush ? 0x01 : 0x00);
-                // 0x001A - Enable Air Blast - False
-                bytes[Convert.ToInt32(0x001A)] = (byte)(EnableAirBlast ? 0x01 : 0x00);
-                // 0x001B - Enable Plant Washer - False
-                bytes[Convert.ToInt32(0x001B)] = (byte)(EnablePlantWasher ? 0x01 : 0x00);
-                // 0x001C - Enable Remote Vac. Sensor - False
-                bytes[Convert.ToInt32(0x001C)] = (byte)(EnableRemoteVacuumSensor ? 0x01 : 0x00);
-                // 0x001D - Enable Entry Exit Gate Control - False
-                bytes[Convert.ToInt32(0x001D)] = (byte)(EnableEntryExitGateControl ? 0x01 : 0x00);
                 // 0x001E - Post Milking Check - Yield - Enabled
                 bytes[Convert.ToInt32(0x001E)] = (byte)(PostMilkingCheck_Yield.enabled ? 0x01 : 0x00);
                 // 0x001F - Post Milking Check - Yield - Days To Average
@@ -469,6 +464,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
                 if (Version >= 260)
                 {
+                    bytesLength = 0x0028;
+
                     // 0x0027 - Feed On Milking Start - False
                     bytes[Convert.ToInt32(0x0027)] = (byte)(FeedOnMilkingStart ? 0x01 : 0x00);
 
@@ -486,15 +483,16 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
                         if (Version >= 262)
                         {
-                            // The version-262 size already includes the milk pump count slot at
-                            // 0x41. For version 262 or 263 that byte stays zero.
-                            bytesLength = 0x0042;
+                            // Versions 262 and 263 end after this byte.
+                            bytesLength = 0x0041;
 
                             // 0x0040 - Allow Attention to Unlinked Tag - False
                             bytes[Convert.ToInt32(0x0040)] = (byte)(AllowUnlinkedTagAttention ? 0x01 : 0x00);
 
                             if (Version >= 264)
                             {
+                                bytesLength = 0x0042;
+
                                 // 0x0041 - Milk Pump Control Count - 1
                                 bytes[Convert.ToInt32(0x0041)] = MilkPumpControlCount;
 
@@ -532,10 +530,10 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
                                                 if (Version >= 275)
                                                 {
-                                                    // 0x94 = 148, the offset just past the attention
-                                                    // flags at 0x8C plus 8. With the 2-byte footer that
-                                                    // makes the full 150 bytes.
-                                                    bytesLength = 0x0094;
+                                                    // 0x96 = 150, the offset just past the attention
+                                                    // flags at 0x8E plus 8. With the 2-byte footer that
+                                                    // makes the full 152 bytes.
+                                                    bytesLength = 0x0096;
 
                                                     // 0x0052 - Enable Rotary Bridge Lowering Detection
                                                     bytes[Convert.ToInt32(0x0052)] = (byte)(MPCEnableRotaryBridgeLowerACR ? 0x01 : 0x00);
@@ -565,27 +563,27 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                                                         bytes[Convert.ToInt32(0x005C + (idx * 2))] = rotaryStallGap.start;
                                                         bytes[Convert.ToInt32(0x005C + (idx * 2) + 1)] = rotaryStallGap.end;
                                                     }
-                                                    // 0x0068 - Rotary Stall Offset
-                                                    bytes[Convert.ToInt32(0x0068)] = RotaryStallOffset;
-                                                    // 0x0069 - Padding[0]
-                                                    // 0x006A - Lockup Pending Lockup Controls
-                                                    Array.Copy(BitConverter.GetBytes(MPCLockupStatus), 0, bytes, 0x006A, 4);
-                                                    // 0x006E - Lockup Pending Dump Milk Controls
-                                                    Array.Copy(BitConverter.GetBytes(MPCDumpMilkStatus), 0, bytes, 0x006E, 4);
-                                                    // 0x0072 - Lockup Pending Do Not Milk Controls
-                                                    Array.Copy(BitConverter.GetBytes(MPCDoNotMilkStatus), 0, bytes, 0x0072, 4);
-                                                    // 0x0076 - Lockup Pending Do Not Milk Flags
-                                                    Array.Copy(BitConverter.GetBytes(MPCDoNotMilkFlags), 0, bytes, 0x0076, 4);
-                                                    // 0x007A - Alert Pending Controls
-                                                    Array.Copy(BitConverter.GetBytes(MPCAlertStatus), 0, bytes, 0x007A, 4);
-                                                    // 0x007E - Alert Flags
-                                                    Array.Copy(BitConverter.GetBytes(MPCAlertFlags), 0, bytes, 0x007E, 8);
-                                                    // 0x0086 - Enable Attentions
-                                                    bytes[Convert.ToInt32(0x0086)] = (byte)(MicroEnableAttentions ? 0x01 : 0x00);
-                                                    // 0x0088 - Pending Attention Controls (was led event controls)
-                                                    Array.Copy(BitConverter.GetBytes(MicroAttentionStatus), 0, bytes, 0x0088, 4);
-                                                    // 0x008C - Attention Flags (was led event flags)
-                                                    Array.Copy(BitConverter.GetBytes(MicroAttentionFlags), 0, bytes, 0x008C, 8);
+                                                    // 0x0066 - Rotary Stall Offset
+                                                    bytes[Convert.ToInt32(0x0066)] = RotaryStallOffset;
+                                                    // 0x0067 - Padding[0]
+                                                    // 0x0068 - Lockup Pending Lockup Controls
+                                                    Array.Copy(BitConverter.GetBytes(MPCLockupStatus), 0, bytes, 0x0068, 4);
+                                                    // 0x006C - Lockup Pending Dump Milk Controls
+                                                    Array.Copy(BitConverter.GetBytes(MPCDumpMilkStatus), 0, bytes, 0x006C, 4);
+                                                    // 0x0070 - Lockup Pending Do Not Milk Controls
+                                                    Array.Copy(BitConverter.GetBytes(MPCDoNotMilkStatus), 0, bytes, 0x0070, 4);
+                                                    // 0x0074 - Lockup Pending Do Not Milk Flags
+                                                    Array.Copy(BitConverter.GetBytes(MPCDoNotMilkFlags), 0, bytes, 0x0074, 8);
+                                                    // 0x007C - Alert Pending Controls
+                                                    Array.Copy(BitConverter.GetBytes(MPCAlertStatus), 0, bytes, 0x007C, 4);
+                                                    // 0x0080 - Alert Flags
+                                                    Array.Copy(BitConverter.GetBytes(MPCAlertFlags), 0, bytes, 0x0080, 8);
+                                                    // 0x0088 - Enable Attentions, two bytes
+                                                    bytes[Convert.ToInt32(0x0088)] = (byte)(MicroEnableAttentions ? 0x01 : 0x00);
+                                                    // 0x008A - Pending Attention Controls (was led event controls)
+                                                    Array.Copy(BitConverter.GetBytes(MicroAttentionStatus), 0, bytes, 0x008A, 4);
+                                                    // 0x008E - Attention Flags (was led event flags)
+                                                    Array.Copy(BitConverter.GetBytes(MicroAttentionFlags), 0, bytes, 0x008E, 8);
                                                 }
                                             }
                                         }
@@ -598,7 +596,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             }
 
             // The buffer is cut to the footer offset plus 2, e.g. 0x42 + 2 = 68 bytes for version
-            // 262. At version 275 or above it is already 150 bytes and is not copied.
+            // 264. At version 275 or above it is already 152 bytes and is not copied.
             if (bytes.Length != (bytesLength + 0x0002))
             {
                 var newBytes = new Byte[bytesLength + 0x0002];

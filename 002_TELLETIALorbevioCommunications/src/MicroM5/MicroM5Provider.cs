@@ -349,7 +349,9 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     UdpClientWrapper udp = udpClients[i];
                     if (udp.client.Available > 0)
                     {
-                        byte[] recieved = udp.client.Receive(ref target);
+                        // The replier's endpoint is kept apart, so resends still go to the broadcast address
+                        IPEndPoint replier = new IPEndPoint(IPAddress.Any, 0);
+                        byte[] recieved = udp.client.Receive(ref replier);
                         string message = Encoding.ASCII.GetString(recieved, 0, recieved.Length);
 
                         // Bail out if this isn't a micro broadcast
@@ -359,7 +361,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                         // The response has the serial number on the end
                         string serialNo = "";
                         try { serialNo = message.Split(':')[1]; }catch{}
-                        MicroHostInformation newM5Control = new MicroHostInformation(target.Address, serialNo);
+                        MicroHostInformation newM5Control = new MicroHostInformation(replier.Address, serialNo);
 
                         if (!microM5Controls.Contains(newM5Control))
                         {
@@ -399,7 +401,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
                 OnProgressChanged(new CommunicationsProgressChangedEventArgs(LocaleManager.GetUIString("MicroM5Provider_Label_Searching")));
                 iIsConnecting = true;
-                IEnumerable<MicroHostInformation> controls = FindControls();
+                // Listed once: each enumeration of FindControls is a new broadcast
+                IEnumerable<MicroHostInformation> controls = FindControls().ToList();
 
                 if (controls.Count() == 1)
                 {
@@ -1475,8 +1478,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 animal.outOfParlourFeeds[i] = new MicroM5OOPFeed();
 
                 animal.outOfParlourFeeds[i].daily = BitConverter.ToSingle(buffer, readIndex);
-                animal.outOfParlourFeeds[i].total = BitConverter.ToSingle(buffer, readIndex + 8);
-                animal.outOfParlourFeeds[i].period = BitConverter.ToSingle(buffer, readIndex + 12);
+                animal.outOfParlourFeeds[i].total = BitConverter.ToSingle(buffer, readIndex + 4);
+                animal.outOfParlourFeeds[i].period = BitConverter.ToSingle(buffer, readIndex + 8);
                 readIndex += 12;
             }
 
@@ -2388,6 +2391,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 }
             }
 
+            // Saves are held off for the whole download and the herd is saved once, on every return
+            iAnimalCollection.DisableSaves();
             try
             {
                 if (microStatus.microVersion >= new Version(2, 60))
@@ -2468,7 +2473,6 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                             Log.Information("MicroM5Provider: Animal index downloaded, there are {entries} animals to download", entries.Count);
                         }
 
-                        iAnimalCollection.DisableSaves();
                         for (int j = 0; j < entries.Count; j++)
                         {
                             OnProgressChanged(new CommunicationsProgressChangedEventArgs(LocaleManager.GetUIString("MicroM5Provider_Label_DownloadingAnimals"), j, entries.Count));
@@ -2509,10 +2513,10 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                         return false;
                     }
                 }
-                iAnimalCollection.EnableSaves();
             }
             finally
             {
+                iAnimalCollection.EnableSaves();
                 if (!isConnected && IsConnected)
                     Disconnect();
             }
@@ -3433,7 +3437,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
                 if (RecieveEventLog(EventLogEntries))
                 {
-                    OnProgressChanged(new CommunicationsProgressChangedEventArgs(LocaleManager.GetUIString("MicroM5Provider_Label_DownloadingAnimals"), 1, 1));
+                    OnProgressChanged(new CommunicationsProgressChangedEventArgs(LocaleManager.GetUIString("MicroM5Provider_Label_DownloadComplete"), 1, 1));
                     return true;
                 }
                 else
@@ -3509,7 +3513,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
             if (iIsConnected == true)
             {
-                DateTime start = DateTime.Now;
+                DateTime start;
                 bool foundSettings = false;
                 int stall = 1;
                 int max = MicroM5ControlParlourSettings.Stalls[1];
@@ -3518,6 +3522,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     foundSettings = false;
                     for (int retry = 0; retry < 10 && foundSettings == false; retry++)
                     {
+                        start = DateTime.Now;
                         Send(MicroM5Commands.GetRotaryParlourStallInfo, new byte[] { (byte)stall });
                         int readPosition = 0;
                         byte[] buffer = new byte[1024];
@@ -3558,7 +3563,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     }
                 }
 
-                return stall > max && foundSettings;
+                // With no stalls to ask for there is nothing to get
+                return stall > max && (foundSettings || max == 0);
             }
             return false;
         }
@@ -3570,7 +3576,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             if (iIsConnected == true)
             {
 
-                DateTime start = DateTime.Now;
+                DateTime start;
                 bool foundSettings = false;
 
 
@@ -3619,6 +3625,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     foundSettings = false;
                     for (int retry = 0; retry < 10 && foundSettings == false; retry++)
                     {
+                        start = DateTime.Now;
                         Send(MicroM5Commands.GetParlourFeederCalibration, new byte[] { data.Item1, data.Item2 });
                         int readPosition = 0;
                         byte[] buffer = new byte[1024];
@@ -3698,7 +3705,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     MicroM5Commands.GetOutOfParlourSettings
                 });
 
-                DateTime start = DateTime.Now;
+                DateTime start;
                 int stepCount = 0;
                 bool foundSettings = false;
                 foreach (var command in commands)
@@ -3706,6 +3713,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     foundSettings = false;
                     for (int retry = 0; retry < 10 && foundSettings == false; retry++)
                     {
+                        // Each attempt has its own ten seconds
+                        start = DateTime.Now;
                         Send(command);
                         int readPosition = 0;
                         byte[] buffer = new byte[1024 * 10];
@@ -3849,7 +3858,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     }
                 }
 
-                DateTime start = DateTime.Now;
+                DateTime start;
                 int stepCount = 0;
                 bool success = false;
                 foreach (var command in commands)
@@ -3857,6 +3866,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     success = false;
                     for (int retry = 0; retry < 10 && success == false; retry++)
                     {
+                        // Each attempt has its own ten seconds
+                        start = DateTime.Now;
                         Send(command.Item1, command.Item2.ToArray() );
                         byte[] buffer = new byte[1024 * 10];
                         while (success == false)

@@ -11,8 +11,9 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 {
 
 /// <summary>
-/// Dialog for settings and flag transfers. GetFlags and GetSettings show download text; every other
-/// function shows upload text.
+/// Dialog for the event log and the controller settings. GetEventLog downloads the event log,
+/// GetSettings downloads the settings into the provider and SetSettings uploads the provider's
+/// settings; the first two show download text, SetSettings upload text.
 /// </summary>
 public class MicroM5SettingsConnectionForm : ConnectionControl
 {
@@ -28,6 +29,17 @@ public class MicroM5SettingsConnectionForm : ConnectionControl
 		}
 	}
 
+	/// <summary>
+	/// The provider whose MicroM5Control* settings GetSettings fills and SetSettings sends.
+	/// </summary>
+	public MicroM5Provider Provider
+	{
+		get
+		{
+			return m_MicroMarque4Provider;
+		}
+	}
+
     public MicroM5SettingsConnectionForm(MicroM5SettingsConnectionFormFunctions d, Boolean initiate)
     {
         this.InitializeComponent();
@@ -38,7 +50,10 @@ public class MicroM5SettingsConnectionForm : ConnectionControl
     	    this.Text = LocaleManager.GetUIString("MicroM5ConnectionForm_Download_Title");
             this.label_Header.Text = LocaleManager.GetUIString("ConnectionControl_Download_Header");
             this.button_Start.Text = LocaleManager.GetUIString("Button_Text_Download");
-            this.button_Start.Click += new EventHandler(this.MicroDownloadEventLogButton_Click);
+            if (d == MicroM5SettingsConnectionFormFunctions.GetSettings)
+                this.button_Start.Click += new EventHandler(this.MicroDownloadSettingsButton_Click);
+            else
+                this.button_Start.Click += new EventHandler(this.MicroDownloadEventLogButton_Click);
         }
         else
         {
@@ -106,7 +121,7 @@ public class MicroM5SettingsConnectionForm : ConnectionControl
         this.button_Start.Enabled = false;
         Application.DoEvents();
 
-        if (!this.m_MicroMarque4Provider.DownloadEventLog()) pictureBox1.Image = Resources.error;
+        if (!this.m_MicroMarque4Provider.UploadMicroM5ControlSettings()) pictureBox1.Image = Resources.error;
         else pictureBox1.Image = Resources.clean;
         // Relabelled because after the run this button serves to close the dialog.
         this.button_Cancel.Text = LocaleManager.GetUIString("Button_Text_Close");
@@ -118,6 +133,16 @@ public class MicroM5SettingsConnectionForm : ConnectionControl
         Application.DoEvents();
 
         if (!this.m_MicroMarque4Provider.DownloadEventLog()) pictureBox1.Image = Resources.error;
+        else pictureBox1.Image = Resources.clean;
+        this.button_Cancel.Text = LocaleManager.GetUIString("Button_Text_Close");
+    }
+
+    private void MicroDownloadSettingsButton_Click(object sender, EventArgs e)
+    {
+        this.button_Start.Enabled = false;
+        Application.DoEvents();
+
+        if (!this.m_MicroMarque4Provider.DownloadMicroM5ControlSettings()) pictureBox1.Image = Resources.error;
         else pictureBox1.Image = Resources.clean;
         this.button_Cancel.Text = LocaleManager.GetUIString("Button_Text_Close");
     }
@@ -160,7 +185,7 @@ public class MicroM5SettingsConnectionForm : ConnectionControl
             }
 			else if (function == MicroM5SettingsConnectionFormFunctions.GetSettings)
 			{
-				MicroDownloadEventLogButton_Click(this, System.EventArgs.Empty);
+				MicroDownloadSettingsButton_Click(this, System.EventArgs.Empty);
 			}
 			else if (function == MicroM5SettingsConnectionFormFunctions.SetSettings)
 			{

@@ -144,9 +144,8 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
 
 		private void ConnectionControl_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Checks the dialog's own iIsConnected, not the provider's, and turns a close attempt
-			// into a cancel request instead.
-			if (iIsConnected)
+			// While the provider is connected a close attempt becomes a cancel request instead.
+			if (iOutOfParlourProvider.IsConnected)
 			{
 				e.Cancel = true;
 				MicroCancelButton_Click(sender, e);
