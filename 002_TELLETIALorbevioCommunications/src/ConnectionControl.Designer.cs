@@ -75,7 +75,6 @@ namespace TELLETIA.Lorbevio.Communications
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.ShowIcon = false;
-            this.ShowInTaskbar = false;
             this.Name = "ConnectionControl";
             this.panel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
