@@ -123,6 +123,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                 }
             }
 
+            iIsConnecting = false;
             return false;
         }
 
@@ -532,6 +533,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                 }
                 iLogString.AppendFormat("Information: Recieve Animal {0}", brandNo);
                 iLogString.AppendLine();
+                // The brand comes padded to four digits with zeros; the herd's brands have none.
+                brandNo = brandNo.TrimStart('0');
                 int index = iAnimalCollection.IndexOf(brandNo);
                 if (index >= 0)
                 {
@@ -884,13 +887,13 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                         iNumberOfCowsInMicroMarque3s = int.Parse(Encoding.ASCII.GetString(iRecieveBuffer, 30, 3));
                         try
                         {
-                            // Byte 33 is cast to both the animal type and the parlour type.
+                            // Byte 33 is the animal type and byte 34 the parlour type.
                             if (iRecieveBuffer.Length > 35 && iMicroMarque3sVersion >= 463)
                             {
                                 iMicroMarque3sAnimalType = (MicroMarque3sAnimalType)iRecieveBuffer[33];
                                 iLogString.AppendFormat("Information: Animal Type is supported and listed as {0}", iMicroMarque3sAnimalType.ToString());
                                 iLogString.AppendLine();
-                                iMicroMarque3sParlourType = (MicroMarque3sParlourType)iRecieveBuffer[33];
+                                iMicroMarque3sParlourType = (MicroMarque3sParlourType)iRecieveBuffer[34];
                                 iLogString.AppendFormat("Information: Parlour Type is supported and listed as {0}", iMicroMarque3sParlourType.ToString());
                                 iLogString.AppendLine();
                             }

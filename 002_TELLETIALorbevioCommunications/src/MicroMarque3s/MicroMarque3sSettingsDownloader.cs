@@ -475,7 +475,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
         }
 
         /// <summary>
-        /// Repeats the reset key until the cow-number window shows the home text. This leaves the
+        /// Repeats the reset key until the display shows the home text. This leaves the
         /// terminal on a known screen before EndCommunications.
         /// </summary>
         protected void ResetControl()
@@ -483,7 +483,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
             iLogFile.WriteLine("ResetControl()");
             OnProgressChanged(new CommunicationsProgressChangedEventArgs(LocaleManager.GetUIString("MicroMarque3sSettingsDownloader_ResetControl")));
             MicroMarque3sTerminalData data = new MicroMarque3sTerminalData();
-            while (data.CowNumberWindow != " TELLETIA")
+            while (!data.DisplayDigits.ToString().StartsWith(" TELLETIA"))
             {
                 ProcessTerminalData(data, new byte[] { 0x8A, 0x7F, 0x7F, 0x78, 0x00, (byte)'0', (byte)'0', (byte)'0', (byte)'0' });
                 iLogFile.WriteLine("ResetControl() -> Program Mode = {0}, Display = \"{1}\", Flags = \"{2}\", Side = \"{3}\"", data.ProgramMode, data.DisplayDigits.ToString(), data.Flags, data.Side);
@@ -1547,14 +1547,13 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
         }
         
         /// <summary>
-        /// Returns setting 701, or Herringbone when absent. The cast requires the setting to have
-        /// been read already.
+        /// Returns setting 701, or Herringbone when absent or not read (701 needs firmware 463).
         /// </summary>
         private MicroMarque3sParlourType GetParlourType()
         {
             foreach (MicroMarque3sSetting s in iMicroSubroutines)
             {
-                if (s.Subroutine == 701)
+                if (s.Subroutine == 701 && s.Value != null)
                 {
                     return (MicroMarque3sParlourType)s.Value;
                 }

@@ -120,9 +120,10 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s {
                         setting.Value = flags;
                         setting.Executed = true;
                       } catch { }
-                    } else if (setting.ExpectedType == typeof(MicroMarque3sGateInformationSetting)) {
+                    } else if (setting.ExpectedType == typeof(MicroMarque3sGateInformationSetting)
+                      || setting.ExpectedType == typeof(MicroMarque3sParlourType) || setting.ExpectedType == typeof(MicroMarque3sAnimalType)) {
                       try {
-                        setting.Value = (MicroMarque3sGateInformationSetting)Enum.Parse(typeof(MicroMarque3sGateInformationSetting), line[2], true);
+                        setting.Value = Enum.Parse(setting.ExpectedType, line[2], true);
                         setting.Executed = true;
                       } catch { }
                     } else if (setting.ExpectedType == typeof(MicroMarque3sGateFlagsSetting)) {

@@ -321,6 +321,8 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                 string brand = Encoding.ASCII.GetString(iRecieveBuffer, 2, 4);
                 iLogFile.WriteLine("RecieveAnimal() -> Cow: {0}", brand);
                 if (brand == "0000") return false;
+                // The brand comes padded to four digits with zeros; the herd's brands have none.
+                brand = brand.TrimStart('0');
 
                 FemaleAnimal animal;
                 int iAnimal = iAnimalCollection.IndexOf(brand);
@@ -353,13 +355,12 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                 // byte-to-int conversion.
                 animal.OutOfParlourFeed.Visits = int.Parse(iRecieveBuffer[8].ToString());
 
-                // Feed fields come back as three ASCII digits in tenths, so "123" gives 12.3.
-                // Totals at offsets 21 and 25 are parsed without dividing by 10, unlike the
-                // scaling used on upload.
+                // Feed fields come back as ASCII digits in tenths, so "123" gives 12.3, and the
+                // four-digit totals at offsets 21 and 25 likewise, as they are sent.
                 animal.OutOfParlourFeed.FeedA = float.Parse(Encoding.ASCII.GetString(iRecieveBuffer, 9, 3)) / 10f;
                 animal.OutOfParlourFeed.FeedB = float.Parse(Encoding.ASCII.GetString(iRecieveBuffer, 12, 3)) / 10f;
-                animal.OutOfParlourFeed.TotalFeedA = float.Parse(Encoding.ASCII.GetString(iRecieveBuffer, 21, 4));
-                animal.OutOfParlourFeed.TotalFeedB = float.Parse(Encoding.ASCII.GetString(iRecieveBuffer, 25, 4));
+                animal.OutOfParlourFeed.TotalFeedA = float.Parse(Encoding.ASCII.GetString(iRecieveBuffer, 21, 4)) / 10f;
+                animal.OutOfParlourFeed.TotalFeedB = float.Parse(Encoding.ASCII.GetString(iRecieveBuffer, 25, 4)) / 10f;
                 if (flagOptions.AllowTagCodeChanges)
                 {
                     // The tag at offset 35 is taken only when the import filter allows tag
@@ -411,7 +412,7 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                 Animal animal = null;
                 if (int.TryParse(data, out number))
                 {
-                    int index = iAnimalCollection.IndexOf(data);
+                    int index = iAnimalCollection.IndexOf(data.TrimStart('0'));
                     if (index >= 0)
                         animal = iAnimalCollection[index];
                 }
@@ -846,19 +847,17 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                                 PurgeBuffer();
                                 if (animal.DataStatus == AnimalDataStatus.Added)
                                 {
-                                    // An ack for an Added animal marks it as Deleted on the
-                                    // out-of-parlour side, using the same status value as for
-                                    // deletions.
-                                    animal.DataStatusOnOutOfParlour = AnimalDataStatus.Deleted;
+                                    // An ack for an Added animal marks it as current on the
+                                    // out-of-parlour side.
+                                    animal.DataStatusOnOutOfParlour = AnimalDataStatus.Current;
                                 }
                                 else if (animal.DataStatus == AnimalDataStatus.Deleted)
                                 {
                                     animal.DataStatusOnOutOfParlour = AnimalDataStatus.Deleted;
 
-                                    // The second condition is always true inside this branch, so
-                                    // acked deleted animals are always removed from the
-                                    // collection.
-                                    if (iAllowDelete || animal.DataStatus == AnimalDataStatus.Deleted)
+                                    // Without leave to delete, the animal stays until the in-parlour
+                                    // control has deleted it too.
+                                    if (iAllowDelete || animal.DataStatusOnInParlour == AnimalDataStatus.Deleted)
                                     {
                                         // If the animal is a dead or sold animal remove it from the collection.
                                         iAnimalCollection.RemoveAt(currentAniamlIndex);
