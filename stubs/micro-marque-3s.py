@@ -94,7 +94,7 @@ class MicroMarque3s:
         elif command == 0x03:
             self.next_record = max(0, self.next_record - 1)
         elif command == 0x09:
-            brands = sorted(cows, key=lambda b: (len(b.lstrip("0")), b))
+            brands = sorted(cows)
             self.next_record += 1
             if self.next_record > len(brands):
                 return with_checksum(b"\xd0\x06" + b"0000")
@@ -158,8 +158,7 @@ class MicroMarque3s:
         if self.screen == 606:
             return [(n, "L") for n in range(1, math.ceil(stalls / 12) + 1)]
         one_side = self.settings["701"] == "SSH" if self.screen == 987 else self.settings["312"] == "YES"
-        return [(n, s) for n in range(1, stalls + 1) for s in ("L",) if one_side] + \
-               [(n, s) for n in range(1, stalls + 1) for s in ("L", "R") if not one_side]
+        return [(n, s) for n in range(1, stalls + 1) for s in (("L",) if one_side else ("L", "R"))]
 
     def move(self, key):
         places = self.places()
