@@ -47,6 +47,27 @@ namespace TELLETIA.Lorbevio
             this.disconnectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.checkForUpdatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.controllersToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.microM5ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.getFromMicroM5ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.sendToMicroM5ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.sendWarningFlagsToMicroM5ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.getMicroM5AttentionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.refreshFromMicroM5ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.getMicroM5EventLogToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.getMicroM5SettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.sendMicroM5SettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.microM5LiveLinkToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.microMarque3sToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.getFromMicroMarque3sToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.sendToMicroMarque3sToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.sendWarningFlagsToMicroMarque3sToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.getMicroMarque3sSettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.sendMicroMarque3sSettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.outOfParlourToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.getFromOutOfParlourToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.sendToOutOfParlourToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.getOutOfParlourAttentionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.listView_Animals = new System.Windows.Forms.ListView();
             this.columnHeader_Brand = new System.Windows.Forms.ColumnHeader();
             this.columnHeader_Tag = new System.Windows.Forms.ColumnHeader();
@@ -68,6 +89,7 @@ namespace TELLETIA.Lorbevio
             // 
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
+            this.controllersToolStripMenuItem,
             this.stickReadersToolStripMenuItem,
             this.helpToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
@@ -166,6 +188,174 @@ namespace TELLETIA.Lorbevio
             this.exitToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
             this.exitToolStripMenuItem.Text = "E&xit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            // 
+            // controllersToolStripMenuItem
+            // 
+            this.controllersToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.microM5ToolStripMenuItem,
+            this.microMarque3sToolStripMenuItem,
+            this.outOfParlourToolStripMenuItem});
+            this.controllersToolStripMenuItem.Name = "controllersToolStripMenuItem";
+            this.controllersToolStripMenuItem.Size = new System.Drawing.Size(80, 20);
+            this.controllersToolStripMenuItem.Text = "&Controllers";
+            // 
+            // microM5ToolStripMenuItem
+            // 
+            this.microM5ToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.getFromMicroM5ToolStripMenuItem,
+            this.sendToMicroM5ToolStripMenuItem,
+            this.sendWarningFlagsToMicroM5ToolStripMenuItem,
+            this.getMicroM5AttentionsToolStripMenuItem,
+            this.refreshFromMicroM5ToolStripMenuItem,
+            this.getMicroM5EventLogToolStripMenuItem,
+            this.getMicroM5SettingsToolStripMenuItem,
+            this.sendMicroM5SettingsToolStripMenuItem,
+            this.microM5LiveLinkToolStripMenuItem});
+            this.microM5ToolStripMenuItem.Name = "microM5ToolStripMenuItem";
+            this.microM5ToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.microM5ToolStripMenuItem.Text = "Micro M5";
+            // 
+            // getFromMicroM5ToolStripMenuItem
+            // 
+            this.getFromMicroM5ToolStripMenuItem.Name = "getFromMicroM5ToolStripMenuItem";
+            this.getFromMicroM5ToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.getFromMicroM5ToolStripMenuItem.Text = "Get from Micro M5";
+            this.getFromMicroM5ToolStripMenuItem.Click += new System.EventHandler(this.getFromMicroM5ToolStripMenuItem_Click);
+            // 
+            // sendToMicroM5ToolStripMenuItem
+            // 
+            this.sendToMicroM5ToolStripMenuItem.Name = "sendToMicroM5ToolStripMenuItem";
+            this.sendToMicroM5ToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.sendToMicroM5ToolStripMenuItem.Text = "Send to Micro M5";
+            this.sendToMicroM5ToolStripMenuItem.Click += new System.EventHandler(this.sendToMicroM5ToolStripMenuItem_Click);
+            // 
+            // sendWarningFlagsToMicroM5ToolStripMenuItem
+            // 
+            this.sendWarningFlagsToMicroM5ToolStripMenuItem.Name = "sendWarningFlagsToMicroM5ToolStripMenuItem";
+            this.sendWarningFlagsToMicroM5ToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.sendWarningFlagsToMicroM5ToolStripMenuItem.Text = "Send Warning Flags";
+            this.sendWarningFlagsToMicroM5ToolStripMenuItem.Click += new System.EventHandler(this.sendWarningFlagsToMicroM5ToolStripMenuItem_Click);
+            // 
+            // getMicroM5AttentionsToolStripMenuItem
+            // 
+            this.getMicroM5AttentionsToolStripMenuItem.Name = "getMicroM5AttentionsToolStripMenuItem";
+            this.getMicroM5AttentionsToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.getMicroM5AttentionsToolStripMenuItem.Text = "Out of Parlour Attentions";
+            this.getMicroM5AttentionsToolStripMenuItem.Click += new System.EventHandler(this.getMicroM5AttentionsToolStripMenuItem_Click);
+            // 
+            // refreshFromMicroM5ToolStripMenuItem
+            // 
+            this.refreshFromMicroM5ToolStripMenuItem.Name = "refreshFromMicroM5ToolStripMenuItem";
+            this.refreshFromMicroM5ToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.refreshFromMicroM5ToolStripMenuItem.Text = "Get Selected Animal";
+            this.refreshFromMicroM5ToolStripMenuItem.Click += new System.EventHandler(this.refreshFromMicroM5ToolStripMenuItem_Click);
+            // 
+            // getMicroM5EventLogToolStripMenuItem
+            // 
+            this.getMicroM5EventLogToolStripMenuItem.Name = "getMicroM5EventLogToolStripMenuItem";
+            this.getMicroM5EventLogToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.getMicroM5EventLogToolStripMenuItem.Text = "Get Event Log";
+            this.getMicroM5EventLogToolStripMenuItem.Click += new System.EventHandler(this.getMicroM5EventLogToolStripMenuItem_Click);
+            // 
+            // getMicroM5SettingsToolStripMenuItem
+            // 
+            this.getMicroM5SettingsToolStripMenuItem.Name = "getMicroM5SettingsToolStripMenuItem";
+            this.getMicroM5SettingsToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.getMicroM5SettingsToolStripMenuItem.Text = "Get Settings";
+            this.getMicroM5SettingsToolStripMenuItem.Click += new System.EventHandler(this.getMicroM5SettingsToolStripMenuItem_Click);
+            // 
+            // sendMicroM5SettingsToolStripMenuItem
+            // 
+            this.sendMicroM5SettingsToolStripMenuItem.Name = "sendMicroM5SettingsToolStripMenuItem";
+            this.sendMicroM5SettingsToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.sendMicroM5SettingsToolStripMenuItem.Text = "Send Settings";
+            this.sendMicroM5SettingsToolStripMenuItem.Enabled = false;
+            this.sendMicroM5SettingsToolStripMenuItem.Click += new System.EventHandler(this.sendMicroM5SettingsToolStripMenuItem_Click);
+            // 
+            // microM5LiveLinkToolStripMenuItem
+            // 
+            this.microM5LiveLinkToolStripMenuItem.Name = "microM5LiveLinkToolStripMenuItem";
+            this.microM5LiveLinkToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.microM5LiveLinkToolStripMenuItem.Text = "Live Link";
+            this.microM5LiveLinkToolStripMenuItem.Click += new System.EventHandler(this.microM5LiveLinkToolStripMenuItem_Click);
+            // 
+            // microMarque3sToolStripMenuItem
+            // 
+            this.microMarque3sToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.getFromMicroMarque3sToolStripMenuItem,
+            this.sendToMicroMarque3sToolStripMenuItem,
+            this.sendWarningFlagsToMicroMarque3sToolStripMenuItem,
+            this.getMicroMarque3sSettingsToolStripMenuItem,
+            this.sendMicroMarque3sSettingsToolStripMenuItem});
+            this.microMarque3sToolStripMenuItem.Name = "microMarque3sToolStripMenuItem";
+            this.microMarque3sToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.microMarque3sToolStripMenuItem.Text = "Micro Marque 3s";
+            // 
+            // getFromMicroMarque3sToolStripMenuItem
+            // 
+            this.getFromMicroMarque3sToolStripMenuItem.Name = "getFromMicroMarque3sToolStripMenuItem";
+            this.getFromMicroMarque3sToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.getFromMicroMarque3sToolStripMenuItem.Text = "Get from Micro Marque 3s";
+            this.getFromMicroMarque3sToolStripMenuItem.Click += new System.EventHandler(this.getFromMicroMarque3sToolStripMenuItem_Click);
+            // 
+            // sendToMicroMarque3sToolStripMenuItem
+            // 
+            this.sendToMicroMarque3sToolStripMenuItem.Name = "sendToMicroMarque3sToolStripMenuItem";
+            this.sendToMicroMarque3sToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.sendToMicroMarque3sToolStripMenuItem.Text = "Send to Micro Marque 3s";
+            this.sendToMicroMarque3sToolStripMenuItem.Click += new System.EventHandler(this.sendToMicroMarque3sToolStripMenuItem_Click);
+            // 
+            // sendWarningFlagsToMicroMarque3sToolStripMenuItem
+            // 
+            this.sendWarningFlagsToMicroMarque3sToolStripMenuItem.Name = "sendWarningFlagsToMicroMarque3sToolStripMenuItem";
+            this.sendWarningFlagsToMicroMarque3sToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.sendWarningFlagsToMicroMarque3sToolStripMenuItem.Text = "Send Warning Flags";
+            this.sendWarningFlagsToMicroMarque3sToolStripMenuItem.Click += new System.EventHandler(this.sendWarningFlagsToMicroMarque3sToolStripMenuItem_Click);
+            // 
+            // getMicroMarque3sSettingsToolStripMenuItem
+            // 
+            this.getMicroMarque3sSettingsToolStripMenuItem.Name = "getMicroMarque3sSettingsToolStripMenuItem";
+            this.getMicroMarque3sSettingsToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.getMicroMarque3sSettingsToolStripMenuItem.Text = "Get Settings";
+            this.getMicroMarque3sSettingsToolStripMenuItem.Click += new System.EventHandler(this.getMicroMarque3sSettingsToolStripMenuItem_Click);
+            // 
+            // sendMicroMarque3sSettingsToolStripMenuItem
+            // 
+            this.sendMicroMarque3sSettingsToolStripMenuItem.Name = "sendMicroMarque3sSettingsToolStripMenuItem";
+            this.sendMicroMarque3sSettingsToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.sendMicroMarque3sSettingsToolStripMenuItem.Text = "Send Settings";
+            this.sendMicroMarque3sSettingsToolStripMenuItem.Click += new System.EventHandler(this.sendMicroMarque3sSettingsToolStripMenuItem_Click);
+            // 
+            // outOfParlourToolStripMenuItem
+            // 
+            this.outOfParlourToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.getFromOutOfParlourToolStripMenuItem,
+            this.sendToOutOfParlourToolStripMenuItem,
+            this.getOutOfParlourAttentionsToolStripMenuItem});
+            this.outOfParlourToolStripMenuItem.Name = "outOfParlourToolStripMenuItem";
+            this.outOfParlourToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.outOfParlourToolStripMenuItem.Text = "Mk3 Out of Parlour";
+            // 
+            // getFromOutOfParlourToolStripMenuItem
+            // 
+            this.getFromOutOfParlourToolStripMenuItem.Name = "getFromOutOfParlourToolStripMenuItem";
+            this.getFromOutOfParlourToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.getFromOutOfParlourToolStripMenuItem.Text = "Get from Out of Parlour";
+            this.getFromOutOfParlourToolStripMenuItem.Click += new System.EventHandler(this.getFromOutOfParlourToolStripMenuItem_Click);
+            // 
+            // sendToOutOfParlourToolStripMenuItem
+            // 
+            this.sendToOutOfParlourToolStripMenuItem.Name = "sendToOutOfParlourToolStripMenuItem";
+            this.sendToOutOfParlourToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.sendToOutOfParlourToolStripMenuItem.Text = "Send to Out of Parlour";
+            this.sendToOutOfParlourToolStripMenuItem.Click += new System.EventHandler(this.sendToOutOfParlourToolStripMenuItem_Click);
+            // 
+            // getOutOfParlourAttentionsToolStripMenuItem
+            // 
+            this.getOutOfParlourAttentionsToolStripMenuItem.Name = "getOutOfParlourAttentionsToolStripMenuItem";
+            this.getOutOfParlourAttentionsToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
+            this.getOutOfParlourAttentionsToolStripMenuItem.Text = "Out of Parlour Attentions";
+            this.getOutOfParlourAttentionsToolStripMenuItem.Click += new System.EventHandler(this.getOutOfParlourAttentionsToolStripMenuItem_Click);
             // 
             // stickReadersToolStripMenuItem
             // 
@@ -329,6 +519,27 @@ namespace TELLETIA.Lorbevio
         private System.Windows.Forms.ToolStripMenuItem uninstallTaupro2ToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem controllersToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem microM5ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem getFromMicroM5ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem sendToMicroM5ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem sendWarningFlagsToMicroM5ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem getMicroM5AttentionsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem refreshFromMicroM5ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem getMicroM5EventLogToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem getMicroM5SettingsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem sendMicroM5SettingsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem microM5LiveLinkToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem microMarque3sToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem getFromMicroMarque3sToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem sendToMicroMarque3sToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem sendWarningFlagsToMicroMarque3sToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem getMicroMarque3sSettingsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem sendMicroMarque3sSettingsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem outOfParlourToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem getFromOutOfParlourToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem sendToOutOfParlourToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem getOutOfParlourAttentionsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem stickReadersToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem connectAllflexToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem connectDatamarsToolStripMenuItem;

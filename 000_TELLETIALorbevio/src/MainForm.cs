@@ -1,8 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using TELLETIA.Localization;
+using TELLETIA.Lorbevio.Communications;
+using TELLETIA.Lorbevio.Communications.MicroM5;
+using TELLETIA.Lorbevio.Communications.MicroM5.UDP;
+using TELLETIA.Lorbevio.Communications.MicroMarque3s;
+using TELLETIA.Lorbevio.Communications.Mk3OutOfParlour;
 using TELLETIA.Lorbevio.DataImporters;
 using TELLETIA.Lorbevio.DataImporters.Danish;
 using TELLETIA.Lorbevio.DataImporters.Spainish;
@@ -25,6 +31,8 @@ namespace TELLETIA.Lorbevio
         private IStickReader iStickReader;
         private TELLETIACloudDataService iCloudService;
         private Task<TELLETIACloudDataServiceResult> iCloudLogIn;
+        private MicroM5Provider iMicroM5Settings;
+        private MicroM5UDPHelper iMicroM5LiveLink;
 
         public MainForm(AnimalCollection animals)
         {
@@ -37,6 +45,14 @@ namespace TELLETIA.Lorbevio
             columnHeader_Status.Text = LocaleManager.GetUIString("CowData_CowStatus");
             columnHeader_DaysInMilk.Text = LocaleManager.GetUIString("CowData_DaysInMilk");
             columnHeader_LactationTotal.Text = LocaleManager.GetUIString("CowData_LactationTotal");
+            getFromMicroM5ToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_DownloadButton_GetFromMicroM5");
+            sendToMicroM5ToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_UploadButton_SendToMicroM5");
+            getMicroM5AttentionsToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_NavigationMenu_Feeding_OutOfParlourAttentions");
+            getFromMicroMarque3sToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_DownloadButton_GetFromMicroMarque3s");
+            sendToMicroMarque3sToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_UploadButton_SendToMicroMarque3s");
+            getFromOutOfParlourToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_DownloadButton_GetFromOutOfParlour");
+            sendToOutOfParlourToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_UploadButton_SendToOutOfParlour");
+            getOutOfParlourAttentionsToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_NavigationMenu_Feeding_OutOfParlourAttentions");
             toolStripStatusLabel_StickReader.Text = LocaleManager.GetUIString("StickReaderMessage_NotConnected");
 
             // The update checker's events come on its web client's threads and are shown here.
@@ -247,6 +263,184 @@ namespace TELLETIA.Lorbevio
         }
         #endregion
 
+        #region Controllers
+        /// <summary>
+        /// Shows a controller's dialog, where Start runs its job, then the herd as the job left it.
+        /// </summary>
+        private void RunController(Form dialog)
+        {
+            using (dialog)
+            {
+                dialog.ShowDialog(this);
+            }
+            ShowAnimals();
+        }
+
+        private void getFromMicroM5ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new MicroM5ConnectionForm(CommunicationDirections.Get, MicroM5ProviderControls.AllControls, iAnimals, false, false));
+        }
+
+        private void sendToMicroM5ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new MicroM5ConnectionForm(CommunicationDirections.Send, MicroM5ProviderControls.AllControls, iAnimals, false, true));
+        }
+
+        private void sendWarningFlagsToMicroM5ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new MicroM5ConnectionForm(CommunicationDirections.SendWarningFlags, MicroM5ProviderControls.AllControls, iAnimals, false, false));
+        }
+
+        private void getMicroM5AttentionsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new MicroM5ConnectionForm(CommunicationDirections.GetOutOfParlourAttentionList, MicroM5ProviderControls.OutOfParlour, iAnimals, false, false));
+        }
+
+        private void refreshFromMicroM5ToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (listView_Animals.SelectedItems.Count == 1)
+                DownloadFromMicroM5(((Animal)listView_Animals.SelectedItems[0].Tag).BrandNumber, null);
+        }
+
+        /// <summary>
+        /// Downloads one animal from the Micro M5 at host, or from the one found on the network.
+        /// </summary>
+        private void DownloadFromMicroM5(string brand, MicroHostInformation host)
+        {
+            MicroM5Provider provider = new MicroM5Provider(iAnimals, MicroM5ProviderControls.AllControls, false, false, true);
+            if (host != null ? provider.Connect(host) : provider.Connect())
+            {
+                provider.DownloadAnimal(brand);
+                provider.Disconnect();
+            }
+            toolStripStatusLabel_Status.Text = provider.ErrorInformation;
+            ShowAnimals();
+        }
+
+        private void getMicroM5EventLogToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (MicroM5SettingsConnectionForm dialog = new MicroM5SettingsConnectionForm(MicroM5SettingsConnectionFormFunctions.GetEventLog, false))
+            {
+                dialog.ShowDialog(this);
+                if (dialog.EventLogEntries != null)
+                    toolStripStatusLabel_Status.Text = getMicroM5EventLogToolStripMenuItem.Text + ": " + dialog.EventLogEntries.Count;
+            }
+        }
+
+        /// <summary>
+        /// The settings downloaded from the Micro M5 are kept until they are sent back.
+        /// </summary>
+        private void getMicroM5SettingsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (MicroM5SettingsConnectionForm dialog = new MicroM5SettingsConnectionForm(MicroM5SettingsConnectionFormFunctions.GetSettings, false))
+            {
+                dialog.ShowDialog(this);
+                if (dialog.Provider.MicroM5ControlSettings != null)
+                    iMicroM5Settings = dialog.Provider;
+            }
+            sendMicroM5SettingsToolStripMenuItem.Enabled = iMicroM5Settings != null;
+        }
+
+        private void sendMicroM5SettingsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            using (MicroM5SettingsConnectionForm dialog = new MicroM5SettingsConnectionForm(MicroM5SettingsConnectionFormFunctions.SetSettings, false))
+            {
+                MicroM5Provider provider = dialog.Provider;
+                provider.MicroM5ControlSettings = iMicroM5Settings.MicroM5ControlSettings;
+                provider.MicroM5ControlParlourSettings = iMicroM5Settings.MicroM5ControlParlourSettings;
+                provider.MicroM5ControlFeedingSettings = iMicroM5Settings.MicroM5ControlFeedingSettings;
+                provider.MicroM5ControlSortingSettings = iMicroM5Settings.MicroM5ControlSortingSettings;
+                provider.MicroM5ControlOutOfParlourSettings = iMicroM5Settings.MicroM5ControlOutOfParlourSettings;
+                provider.MicroM5ControlRotaryStallInfo = iMicroM5Settings.MicroM5ControlRotaryStallInfo;
+                provider.MicroM5ControlParlourFeedingCalibration = iMicroM5Settings.MicroM5ControlParlourFeedingCalibration;
+                dialog.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Listens for the Micro M5's live messages.
+        /// </summary>
+        private void microM5LiveLinkToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (iMicroM5LiveLink == null)
+            {
+                iMicroM5LiveLink = new MicroM5UDPHelper(iAnimals);
+                iMicroM5LiveLink.MessageRecieved += MicroM5LiveLink_MessageRecieved;
+            }
+            else
+            {
+                iMicroM5LiveLink.Close();
+                iMicroM5LiveLink = null;
+            }
+            microM5LiveLinkToolStripMenuItem.Checked = iMicroM5LiveLink != null;
+        }
+
+        /// <summary>
+        /// A flags message is applied to its cow, and an animal the control changed, or one the
+        /// herd lacks, is downloaded from that control.
+        /// </summary>
+        private void MicroM5LiveLink_MessageRecieved(object sender, MicroM5MessageBase e)
+        {
+            BeginInvoke(new MethodInvoker(() =>
+            {
+                MicroM5AnimalFlagUpdateMessage flags = e as MicroM5AnimalFlagUpdateMessage;
+                if (flags != null && flags.Animal is FemaleAnimal)
+                {
+                    MicroM5Provider.UpdateAnimalFlags(flags.Flags, (FemaleAnimal)flags.Animal);
+                    ShowAnimals();
+                }
+                else if (e.GetType() == typeof(MicroM5AnimalMessage) || e is MicroM5NewAnimalMessage)
+                {
+                    string brand = e is MicroM5NewAnimalMessage ? ((MicroM5NewAnimalMessage)e).Brand : ((MicroM5AnimalMessage)e).Animal.BrandNumber;
+                    DownloadFromMicroM5(brand, new MicroHostInformation(e.IPAddress, e.IPAddress.ToString()));
+                }
+            }));
+        }
+
+        private void getFromMicroMarque3sToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new MicroMarque3sConnectionForm(CommunicationDirections.Get, iAnimals, false, false));
+        }
+
+        private void sendToMicroMarque3sToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new MicroMarque3sConnectionForm(CommunicationDirections.Send, iAnimals, false, true));
+        }
+
+        private void sendWarningFlagsToMicroMarque3sToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new MicroMarque3sConnectionForm(CommunicationDirections.SendWarningFlags, iAnimals, false, false));
+        }
+
+        /// <summary>
+        /// The settings are downloaded to the settings file, and sent back from it.
+        /// </summary>
+        private void getMicroMarque3sSettingsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new MicroMarque3sSettingsConnectionForm(new List<MicroMarque3sSetting>(), CommunicationDirections.Get, false, false));
+        }
+
+        private void sendMicroMarque3sSettingsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new MicroMarque3sSettingsConnectionForm(MicroMarque3sSettingsSerializer.Deserialize(MicroMarque3sSettingsDownloader.DefaultLogFilePath), CommunicationDirections.Send, false, false));
+        }
+
+        private void getFromOutOfParlourToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new Mk3OutOfParlourConnectionForm(CommunicationDirections.Get, iAnimals, false, false));
+        }
+
+        private void sendToOutOfParlourToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new Mk3OutOfParlourConnectionForm(CommunicationDirections.Send, iAnimals, false, true));
+        }
+
+        private void getOutOfParlourAttentionsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RunController(new Mk3OutOfParlourConnectionForm(CommunicationDirections.GetOutOfParlourAttentionList, iAnimals, false, false));
+        }
+        #endregion
+
         #region Stick reader
         private void connectAllflexToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -373,6 +567,8 @@ namespace TELLETIA.Lorbevio
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             DisconnectStickReader();
+            if (iMicroM5LiveLink != null)
+                iMicroM5LiveLink.Close();
             ProgramUpdateChecker.SoftwareUpdateAvailable -= ProgramUpdateChecker_SoftwareUpdateAvailable;
             ProgramUpdateChecker.NoSoftwareUpdateAvailable -= ProgramUpdateChecker_NoSoftwareUpdateAvailable;
             ProgramUpdateChecker.DownloadProgressChanged -= ProgramUpdateChecker_DownloadProgressChanged;

@@ -275,6 +275,67 @@ namespace TELLETIA.Tests
             }
         }
 
+        /// <summary>
+        /// The Controllers menu opens the controller's dialog on the herd; Start runs the job and
+        /// the list shows the herd the control sent.
+        /// </summary>
+        [Fact]
+        public void HerdGotFromTheMicroMarque3sIsListed()
+        {
+            MainForm form = Show(AnimalCollection.Load(NewHerdPath()));
+            try
+            {
+                using (new SerialBus("micro-marque-3s.py", "LastGoodMicroMarque3sCommPort", new JObject { ["cows"] = new JObject { ["0042"] = new JObject(), ["0050"] = new JObject() } }))
+                {
+                    SerialBus.SetSetting("IgnoreTimeErrorOnMicroMarque3s", true);
+                    ToolStripMenuItem controllers = (ToolStripMenuItem)form.MainMenuStrip.Items["controllersToolStripMenuItem"];
+                    ToolStripItem get = ((ToolStripMenuItem)controllers.DropDownItems["microMarque3sToolStripMenuItem"]).DropDownItems["getFromMicroMarque3sToolStripMenuItem"];
+                    Assert.Equal(LocaleManager.GetUIString("MainForm_DownloadButton_GetFromMicroMarque3s"), get.Text);
+                    SerialBus.RunDialog(get.PerformClick, () => Application.OpenForms.OfType<TELLETIA.Lorbevio.Communications.ConnectionControl>().FirstOrDefault(), out _);
+                }
+                ListView list = (ListView)form.Controls["listView_Animals"];
+                Assert.Equal(new[] { "42", "50" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(b => b));
+            }
+            finally
+            {
+                form.Close();
+                SerialBus.SetSetting("IgnoreTimeErrorOnMicroMarque3s", false);
+            }
+        }
+
+        /// <summary>
+        /// With the live link on, a flags message of the Micro M5 is applied to the cow, and an
+        /// animal the control changed is downloaded from the control that sent the message.
+        /// </summary>
+        [Fact]
+        public void MicroM5LiveLinkAppliesFlagsAndGetsTheChangedAnimal()
+        {
+            AnimalCollection herd = AnimalCollection.Load(NewHerdPath());
+            FemaleAnimal cow = new FemaleAnimal("42");
+            herd.Add(cow);
+            MainForm form = Show(herd);
+            ToolStripMenuItem liveLink = (ToolStripMenuItem)((ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["controllersToolStripMenuItem"])
+                .DropDownItems["microM5ToolStripMenuItem"]).DropDownItems["microM5LiveLinkToolStripMenuItem"];
+            try
+            {
+                using (MicroM5Tests.StandIn m5 = new MicroM5Tests.StandIn(MicroM5Tests.Seed))
+                {
+                    liveLink.PerformClick();
+                    m5.Type("flags 42 0x40");
+                    Assert.True(Pump(() => cow.MastitisBackLeft.IsTrue(), 5000));
+                    m5.Type("changed 42");
+                    Assert.True(Pump(() => cow.TagCode == "0964000012345678", 10000));
+                    Assert.Equal(12.5f, cow.MilkRecordings.LactationCurve.Cast<LactationCurveDataItem>().First().Value);
+                }
+            }
+            finally
+            {
+                if (liveLink.Checked)
+                    liveLink.PerformClick();
+                form.Close();
+            }
+        }
+
         private static AnimalCollection GetHerd(MainForm form)
         {
             return (AnimalCollection)typeof(MainForm).GetField("iAnimals", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);

@@ -29,7 +29,7 @@ namespace TELLETIA.Tests
     /// </summary>
     public class MicroM5Tests
     {
-        private const string Seed = @"{""animals"": [
+        internal const string Seed = @"{""animals"": [
             {""brand"": ""42"", ""eid"": ""0964000012345678"", ""uid"": ""000102030405060708090a0b0c0d"", ""flags"": 20, ""feed"": 8.5, ""lactation"": 2,
              ""milkings"": [[1700100000, 12.5, 3, ""L"", 5.5, 400, 2.0]], ""oop_feeds"": [[4.0, 30.0, 1.0], [2.0, 10.0, 0.5]]},
             {""brand"": ""43"", ""eid"": ""0964000012345679""},
@@ -367,7 +367,7 @@ namespace TELLETIA.Tests
         /// <summary>
         /// stubs/micro-m5.py with the given herd, stopped when disposed.
         /// </summary>
-        private sealed class StandIn : IDisposable
+        internal sealed class StandIn : IDisposable
         {
             private readonly Process process;
             private readonly string store;

@@ -81,6 +81,14 @@ namespace TELLETIA.Tests
         /// </summary>
         public static string RunDialog(ConnectionControl dialog, out bool closedByCancel)
         {
+            return RunDialog(() => { using (dialog) dialog.ShowDialog(); }, () => dialog, out closedByCancel);
+        }
+
+        /// <summary>
+        /// The same for the dialog that show opens, as the main window's menu does.
+        /// </summary>
+        public static string RunDialog(Action show, Func<Form> opened, out bool closedByCancel)
+        {
             bool closed = false;
             string header = null;
             // The job runs inside the tick that presses Start; Mono fires no timer again while its
@@ -95,7 +103,8 @@ namespace TELLETIA.Tests
             var user = new System.Windows.Forms.Timer { Interval = 50 };
             user.Tick += (s, e) =>
             {
-                if (!dialog.Visible)
+                Form dialog = opened();
+                if (dialog == null || !dialog.Visible)
                     return;
                 user.Stop();
                 Press(dialog, "button_Start");
@@ -107,8 +116,7 @@ namespace TELLETIA.Tests
             };
             clock.Start();
             user.Start();
-            using (dialog)
-                dialog.ShowDialog();
+            show();
             user.Dispose();
             clock.Dispose();
             closedByCancel = closed;
