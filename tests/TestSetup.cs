@@ -35,5 +35,16 @@ namespace TELLETIA.Tests
             Directory.CreateDirectory(folder);
             return folder;
         }
+
+        /// <summary>
+        /// The stubs/ folder of the checkout, found above the tests' output folder.
+        /// </summary>
+        public static string FindStubs()
+        {
+            DirectoryInfo folder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(folder.FullName, "stubs")))
+                folder = folder.Parent;
+            return Path.Combine(folder.FullName, "stubs");
+        }
     }
 }

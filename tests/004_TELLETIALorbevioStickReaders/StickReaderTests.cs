@@ -22,7 +22,7 @@ namespace TELLETIA.Tests
     {
         private const string Device = "/dev/ttyUSB90";
         private const string DeviceEnd = "/tmp/telletia-serial/ttyUSB90";
-        private static readonly string Stubs = FindStubs();
+        private static readonly string Stubs = TestSetup.FindStubs();
 
         [Fact]
         public void AllflexReaderFindsTheStandInAndReadsItsTag()
@@ -212,14 +212,6 @@ namespace TELLETIA.Tests
             byte[] target = new byte[256];
             int length = readlink(path, target, target.Length);
             return length < 0 ? null : Encoding.UTF8.GetString(target, 0, length);
-        }
-
-        private static string FindStubs()
-        {
-            DirectoryInfo folder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(folder.FullName, "stubs")))
-                folder = folder.Parent;
-            return Path.Combine(folder.FullName, "stubs");
         }
 
         [DllImport("libc", SetLastError = true)]

@@ -246,7 +246,7 @@ namespace TELLETIA.Tests
 
             public StandIn(string options)
             {
-                string script = Path.Combine(FindStubs(), "herdcloud-server.py");
+                string script = Path.Combine(TestSetup.FindStubs(), "herdcloud-server.py");
                 process = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" --port 0 " + options) { UseShellExecute = false, RedirectStandardOutput = true });
                 Root = process.StandardOutput.ReadLine();
                 Assert.StartsWith("http://127.0.0.1:", Root);
@@ -259,14 +259,6 @@ namespace TELLETIA.Tests
                 process.Kill();
                 process.WaitForExit();
                 process.Dispose();
-            }
-
-            private static string FindStubs()
-            {
-                DirectoryInfo folder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-                while (!Directory.Exists(Path.Combine(folder.FullName, "stubs")))
-                    folder = folder.Parent;
-                return Path.Combine(folder.FullName, "stubs");
             }
         }
     }
