@@ -376,7 +376,7 @@ namespace TELLETIA.Tests
             {
                 store = Path.Combine(TestSetup.NewFolder(), "micro-m5.json");
                 File.WriteAllText(store, seed);
-                string script = Path.Combine(FindStubs(), "micro-m5.py");
+                string script = Path.Combine(SerialBus.Stubs, "micro-m5.py");
                 process = Process.Start(new ProcessStartInfo(program, prefix + "\"" + script + "\" --store \"" + store + "\" " + options)
                     { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
                 Assert.StartsWith("Micro M5 stand-in", process.StandardOutput.ReadLine());
@@ -402,14 +402,6 @@ namespace TELLETIA.Tests
                 process.Kill();
                 process.WaitForExit();
                 process.Dispose();
-            }
-
-            private static string FindStubs()
-            {
-                DirectoryInfo folder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-                while (!Directory.Exists(Path.Combine(folder.FullName, "stubs")))
-                    folder = folder.Parent;
-                return Path.Combine(folder.FullName, "stubs");
             }
         }
 

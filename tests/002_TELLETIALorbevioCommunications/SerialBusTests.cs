@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using TELLETIA.Localization;
@@ -25,7 +24,7 @@ namespace TELLETIA.Tests
     {
         public const string Port = "/dev/ttyUSB91";
         private const string DeviceEnd = "/tmp/telletia-serial/ttyUSB91";
-        private static readonly string Stubs = FindStubs();
+        internal static readonly string Stubs = FindStubs();
         private readonly Process iLink, iDevice;
 
         public string StatePath { get; } = Path.Combine(TestSetup.NewFolder(), "state.json");
@@ -38,14 +37,13 @@ namespace TELLETIA.Tests
         public SerialBus(string script, string lastGoodPortSetting, JObject state = null)
         {
             SetSetting(lastGoodPortSetting, Port);
-            iLink = Start("sh", Quote(Path.Combine(Stubs, "serial-link.sh")) + " " + Port + " " + DeviceEnd);
-            Assert.True(WaitFor(() => File.Exists(Port) && File.Exists(DeviceEnd), 5000), "the serial link did not start");
+            iLink = StickReaderTests.StartLink(Port, DeviceEnd);
             if (script != null)
             {
                 File.WriteAllText(StatePath, (state ?? new JObject()).ToString());
                 iDevice = Start("python3", Quote(Path.Combine(Stubs, script)) + " " + DeviceEnd + " --state " + Quote(StatePath));
                 string pts = ReadLink(DeviceEnd);
-                Assert.True(WaitFor(() => Directory.GetFiles("/proc/" + iDevice.Id + "/fd").Any(fd => ReadLink(fd) == pts), 5000), "the stand-in did not start");
+                Assert.True(StickReaderTests.WaitFor(() => Directory.GetFiles("/proc/" + iDevice.Id + "/fd").Any(fd => ReadLink(fd) == pts), 5000), "the stand-in did not start");
             }
         }
 
@@ -58,11 +56,7 @@ namespace TELLETIA.Tests
                 iDevice.Kill();
                 iDevice.WaitForExit();
             }
-            if (!iLink.HasExited)
-            {
-                kill(iLink.Id, 15); // SIGTERM, so socat removes its links
-                iLink.WaitForExit();
-            }
+            StickReaderTests.StopLink(iLink);
         }
 
         /// <summary>
@@ -135,18 +129,6 @@ namespace TELLETIA.Tests
 
         private static string Quote(string path) => "\"" + path + "\"";
 
-        internal static bool WaitFor(Func<bool> condition, int milliseconds)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (watch.ElapsedMilliseconds > milliseconds)
-                    return false;
-                Thread.Sleep(10);
-            }
-            return true;
-        }
-
         private static string ReadLink(string path)
         {
             byte[] target = new byte[256];
@@ -164,9 +146,6 @@ namespace TELLETIA.Tests
 
         [DllImport("libc", SetLastError = true)]
         private static extern int readlink(string path, byte[] buffer, int size);
-
-        [DllImport("libc")]
-        private static extern int kill(int pid, int signal);
     }
 
     /// <summary>
