@@ -189,11 +189,11 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             // The block is laid out as ReadStream reads it: 12 header bytes, ten 8-byte periods at
             // offsets 12 to 91, 26 more bytes to 117, the maximum period feed from V1.02, then the
             // footer.
-            int footer = Version >= 0x0102 ? 120 : 118;
             byte[] output = new byte[2 + 2 + 2 + 1 + 1 + 2 + 1 + 1
                 + ((2 + 2 + 1 + 1 + 1 + 1) * 10)         // OOP disabled periods
                 + 1 + 1 + 8 + 1 + 1 + 8 + 1 + 1 + 2 + 1 + 1 // more data
-                + (footer - 118) + 2];                   // maximum period feed, footer
+                + (Version >= 0x0102 ? 2 : 0)            // maximum period feed
+                + 2];                                    // footer
             output.Initialize();
 
             // Write data
@@ -240,7 +240,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 Array.Copy(BitConverter.GetBytes(maximumPeriodFeed), 0, output, 118, 2);
             }
 
-            Array.Copy(BitConverter.GetBytes(OOP_SETTINGS_FOOTER), 0, output, footer, 2);
+            Array.Copy(BitConverter.GetBytes(OOP_SETTINGS_FOOTER), 0, output, output.Length - 2, 2);
             return output;
         }
     }
