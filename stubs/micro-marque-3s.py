@@ -18,7 +18,7 @@ sides, and the identification screens show the devices on the bus. The state fil
 """
 import datetime
 import math
-from meridian_bus import EPOCH, ack, clock, decode, digits, encode, main, nak, set_clock, timestamp, with_checksum
+from meridian_bus import EPOCH, ack, checksum, clock, decode, digits, encode, main, nak, set_clock, timestamp, with_checksum
 
 FIELDS = [("group", 1, "byte"), ("feed", 1, "byte"), ("mastitis_days", 2, "number"), ("yield", 3, "number"),
           ("yesterday", 3, "number"), ("total_feed", 5, "number"), ("lactation_total", 6, "number"),
@@ -77,7 +77,7 @@ class MicroMarque3s:
         if packet[0] == 0x8A:
             return self.key(packet) if packet[1] in (0x7D, 0x7F) and len(packet) >= 10 else None
         command, cows = packet[1], self.state["cows"]
-        if command in (0x05, 0x06, 0x07, 0x0B) and packet[-2] != with_checksum(packet[:-2])[-2]:
+        if command in (0x05, 0x06, 0x07, 0x0B) and packet[-2] != checksum(packet[:-2]):
             return nak(0xD0)
         if command == 0x0A:
             return self.info()

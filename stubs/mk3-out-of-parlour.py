@@ -13,7 +13,7 @@ with its visits and visit time, ending with cow "0000") and its attention list (
 feeder counts itself) and "attentions" (each with "type", "data" (a brand or a stall, interface or
 feed-level number), "minutes" (past midnight of the day before), "level" and "tag").
 """
-from meridian_bus import EPOCH, ack, clock, decode, digits, encode, main, nak, set_clock, timestamp, with_checksum
+from meridian_bus import EPOCH, ack, checksum, clock, decode, digits, encode, main, nak, set_clock, timestamp, with_checksum
 
 FIELDS = [("group", 1, "byte"), ("", 1, "byte"), ("visits", 1, "byte"), ("feed_a", 3, "number"),
           ("feed_b", 3, "number"), ("uneaten_a", 3, "number"), ("uneaten_b", 3, "number"),
@@ -32,7 +32,7 @@ class Mk3OutOfParlour:
 
     def answer(self, packet):
         command, cows = packet[1], self.state["cows"]
-        if command in (0x06, 0x0B, 0x1F) and packet[-2] != with_checksum(packet[:-2])[-2]:
+        if command in (0x06, 0x0B, 0x1F) and packet[-2] != checksum(packet[:-2]):
             return nak(0xD2)
         if command == 0x0A:
             return with_checksum(b"\xd2\x0a" + digits(self.state["version"], 3)
