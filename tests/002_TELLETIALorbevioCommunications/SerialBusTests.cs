@@ -24,7 +24,7 @@ namespace TELLETIA.Tests
     {
         public const string Port = "/dev/ttyUSB91";
         private const string DeviceEnd = "/tmp/telletia-serial/ttyUSB91";
-        internal static readonly string Stubs = FindStubs();
+        internal static readonly string Stubs = TestSetup.FindStubs();
         private readonly Process iLink, iDevice;
 
         public string StatePath { get; } = Path.Combine(TestSetup.NewFolder(), "state.json");
@@ -134,14 +134,6 @@ namespace TELLETIA.Tests
             byte[] target = new byte[256];
             int length = readlink(path, target, target.Length);
             return length < 0 ? null : Encoding.UTF8.GetString(target, 0, length);
-        }
-
-        private static string FindStubs()
-        {
-            DirectoryInfo folder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(folder.FullName, "stubs")))
-                folder = folder.Parent;
-            return Path.Combine(folder.FullName, "stubs");
         }
 
         [DllImport("libc", SetLastError = true)]
