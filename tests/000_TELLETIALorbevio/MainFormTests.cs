@@ -5,7 +5,6 @@ using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using TELLETIA.Localization;
@@ -368,15 +367,11 @@ namespace TELLETIA.Tests
         /// </summary>
         private static bool Pump(Func<bool> condition, int milliseconds = 30000)
         {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition())
+            return StickReaderTests.WaitFor(() =>
             {
-                if (watch.ElapsedMilliseconds > milliseconds)
-                    return false;
                 Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return true;
+                return condition();
+            }, milliseconds);
         }
 
         /// <summary>
