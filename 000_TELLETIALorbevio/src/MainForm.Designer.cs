@@ -36,6 +36,8 @@ namespace TELLETIA.Lorbevio
             this.importToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.taurusToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.archiveAnimalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.restoreAnimalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.taurusTemplateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.installTaupro2ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uninstallTaupro2ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -107,6 +109,8 @@ namespace TELLETIA.Lorbevio
             this.importToolStripMenuItem,
             this.exportToolStripMenuItem,
             this.taurusToolStripMenuItem,
+            this.archiveAnimalToolStripMenuItem,
+            this.restoreAnimalToolStripMenuItem,
             this.toolStripSeparator1,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
@@ -176,6 +180,19 @@ namespace TELLETIA.Lorbevio
             this.uninstallTaupro2ToolStripMenuItem.Size = new System.Drawing.Size(200, 22);
             this.uninstallTaupro2ToolStripMenuItem.Text = "Uninstall TAUPRO2";
             this.uninstallTaupro2ToolStripMenuItem.Click += new System.EventHandler(this.uninstallTaupro2ToolStripMenuItem_Click);
+            // 
+            // archiveAnimalToolStripMenuItem
+            // 
+            this.archiveAnimalToolStripMenuItem.Name = "archiveAnimalToolStripMenuItem";
+            this.archiveAnimalToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.archiveAnimalToolStripMenuItem.Text = "&Archive Animal";
+            this.archiveAnimalToolStripMenuItem.Click += new System.EventHandler(this.archiveAnimalToolStripMenuItem_Click);
+            // 
+            // restoreAnimalToolStripMenuItem
+            // 
+            this.restoreAnimalToolStripMenuItem.Name = "restoreAnimalToolStripMenuItem";
+            this.restoreAnimalToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.restoreAnimalToolStripMenuItem.Text = "&Restore Animal";
             // 
             // toolStripSeparator1
             // 
@@ -517,6 +534,8 @@ namespace TELLETIA.Lorbevio
         private System.Windows.Forms.ToolStripMenuItem taurusTemplateToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem installTaupro2ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem uninstallTaupro2ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem archiveAnimalToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem restoreAnimalToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem controllersToolStripMenuItem;

@@ -39,6 +39,7 @@ namespace TELLETIA.Lorbevio
             InitializeComponent();
             exitToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_MainMenu_FileMenu_Exit");
             checkForUpdatesToolStripMenuItem.Text = LocaleManager.GetUIString("MainForm_Updates_CheckForUpdates");
+            restoreAnimalToolStripMenuItem.Text = LocaleManager.GetUIString("ArchivedAnimalsForm_Animal_Restore");
             columnHeader_Brand.Text = LocaleManager.GetUIString("CowData_CowNumber");
             columnHeader_Tag.Text = LocaleManager.GetUIString("CowData_TagCode");
             columnHeader_Group.Text = LocaleManager.GetUIString("CowData_Group");
@@ -108,6 +109,12 @@ namespace TELLETIA.Lorbevio
                     female != null ? female.MilkRecordings.LactationTotal.ToString("0.0") : string.Empty }) { Tag = animal });
             }
             listView_Animals.EndUpdate();
+
+            // Restore offers the herd's archived animals by brand.
+            restoreAnimalToolStripMenuItem.DropDownItems.Clear();
+            foreach (ArchivedAnimalInfo info in iAnimals.ArchivedAnimals)
+                restoreAnimalToolStripMenuItem.DropDownItems.Add(info.BrandNumber, null, (s, e) => { iAnimals.Restore(info); ShowAnimals(); });
+            restoreAnimalToolStripMenuItem.Enabled = restoreAnimalToolStripMenuItem.DropDownItems.Count > 0;
         }
 
         private async void Animal_UploadRequested(object sender, SynchronisationEventArgs e)
@@ -124,8 +131,17 @@ namespace TELLETIA.Lorbevio
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (openFileDialog1.ShowDialog(this) == DialogResult.OK)
+            if (openFileDialog1.ShowDialog(this) != DialogResult.OK)
+                return;
+            try
+            {
                 OpenHerd(AnimalCollection.Load(openFileDialog1.FileName));
+            }
+            catch (Exception ex)
+            {
+                // The open herd stays.
+                MessageBox.Show(this, LocaleManager.GetUIString("Program_Error_FileLoadError") + "\r\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
@@ -134,6 +150,15 @@ namespace TELLETIA.Lorbevio
             statusStrip1.Refresh();
             iAnimals.Save();
             toolStripStatusLabel_Status.Text = string.Empty;
+        }
+
+        private void archiveAnimalToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (listView_Animals.SelectedItems.Count == 1)
+            {
+                iAnimals.Archive((Animal)listView_Animals.SelectedItems[0].Tag);
+                ShowAnimals();
+            }
         }
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using TELLETIA.Localization;
 using TELLETIA.Lorbevio.DataImporters.Taurus;
 using TELLETIA.Micro.Data;
 using TELLETIA.Micro.PremiumServices;
@@ -34,7 +35,16 @@ namespace TELLETIA.Lorbevio
             // TAUPRO2 starts the program with -taurus and the herd-management PC's exchange files
             // (input, output, errors), then its parlour flags, which the Taurus settings also hold.
             bool taurusExchange = args.Length >= 4 && args[0] == "-taurus";
-            AnimalCollection animals = AnimalCollection.Load(args.Length > 0 && !taurusExchange ? args[0] : Paths.GetFolderPath(Paths.FolderPaths.AnimalCollectionFile));
+            AnimalCollection animals;
+            try
+            {
+                animals = AnimalCollection.Load(args.Length > 0 && !taurusExchange ? args[0] : Paths.GetFolderPath(Paths.FolderPaths.AnimalCollectionFile));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(LocaleManager.GetUIString("Program_Error_FileLoadError") + "\r\n" + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             if (taurusExchange)
             {
                 new TaurusDataExchange(animals).Exchange(args[1], args[2], args[3]);

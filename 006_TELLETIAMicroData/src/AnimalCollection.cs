@@ -116,6 +116,31 @@ namespace TELLETIA.Micro.Data
         }
 
         /// <summary>
+        /// Writes the animal's archive file and keeps its information in the archive list in
+        /// place of the animal.
+        /// </summary>
+        public void Archive(Animal animal)
+        {
+            iArchivedAnimals.Add(new ArchivedAnimalInfo(animal));
+            Remove(animal);
+        }
+
+        /// <summary>
+        /// Puts an archived animal back in the herd and drops it from the archive list; an archive
+        /// file that cannot be read leaves both as they are.
+        /// </summary>
+        public void Restore(ArchivedAnimalInfo info)
+        {
+            Animal animal = Animal.RestoreAnimal(info);
+            if (animal != null)
+            {
+                animal.InitialiseAnimalHistoryEventCollection(iMedicineCollection);
+                iArchivedAnimals.Remove(info);
+                Add(animal);
+            }
+        }
+
+        /// <summary>
         /// Sorts the animals by brand number: shorter brands first, then character by character.
         /// </summary>
         public void Sort()

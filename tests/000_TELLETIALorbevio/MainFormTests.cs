@@ -247,6 +247,92 @@ namespace TELLETIA.Tests
             Assert.False(mainFormOpened);
         }
 
+        /// <summary>
+        /// File > Open, answered with a file that is no herd, says so and keeps the open herd.
+        /// </summary>
+        [Fact]
+        public void OpenOnAFileThatIsNoHerdSaysSoAndKeepsTheOpenHerd()
+        {
+            AnimalCollection herd = AnimalCollection.Load(NewHerdPath());
+            herd.Add(new FemaleAnimal("42"));
+            string notAHerd = Path.Combine(TestSetup.NewFolder(), "Notes.dat");
+            File.WriteAllText(notAHerd, "not a herd");
+            MainForm form = Show(herd);
+            try
+            {
+                OpenFileDialog dialog = (OpenFileDialog)typeof(MainForm).GetField("openFileDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 };
+                user.Tick += delegate
+                {
+                    if (Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "DialogForm"))
+                    {
+                        user.Dispose();
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = notAHerd;
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                    }
+                };
+                user.Start();
+                List<string> asked = Answer("OK");
+                Click(form, "openToolStripMenuItem");
+
+                Assert.True(Pump(() => asked.Count == 1));
+                Assert.StartsWith(LocaleManager.GetUIString("Program_Error_FileLoadError") + "\r\n", asked[0]);
+                Assert.Same(herd, GetHerd(form));
+                Assert.Equal("42", ((ListView)form.Controls["listView_Animals"]).Items.Cast<ListViewItem>().Single().Text);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// Archive takes the selected animal out of the herd into the herd's archive list, and
+        /// Restore, offered by brand, puts it back; the herd file keeps each change.
+        /// </summary>
+        [Fact]
+        public void ArchivedAnimalLeavesTheHerdAndIsRestoredByBrand()
+        {
+            string path = NewHerdPath();
+            AnimalCollection herd = AnimalCollection.Load(path);
+            FemaleAnimal cow = new FemaleAnimal("42");
+            herd.Add(cow);
+            herd.Add(new FemaleAnimal("43"));
+            MainForm form = Show(herd);
+            try
+            {
+                ((ListView)form.Controls["listView_Animals"]).Items[0].Selected = true;
+                Click(form, "archiveAnimalToolStripMenuItem");
+                Click(form, "saveToolStripMenuItem");
+            }
+            finally
+            {
+                form.Close();
+            }
+            AnimalCollection archived = AnimalCollection.Load(path);
+            Assert.True(archived.AnimalIsArchivedAnimal("42", cow.ShortUniqueID));
+            Assert.Equal(-1, archived.IndexOf("42"));
+
+            form = Show(archived);
+            try
+            {
+                ListView list = (ListView)form.Controls["listView_Animals"];
+                Assert.Equal(new[] { "43" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                ToolStripMenuItem restore = (ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["fileToolStripMenuItem"]).DropDownItems["restoreAnimalToolStripMenuItem"];
+                restore.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "42").PerformClick();
+                Assert.Equal(new[] { "43", "42" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.False(restore.Enabled);
+                Click(form, "saveToolStripMenuItem");
+            }
+            finally
+            {
+                form.Close();
+            }
+            AnimalCollection restored = AnimalCollection.Load(path);
+            Assert.Empty(restored.ArchivedAnimals);
+            Assert.Equal(cow.UniqueIdentifier, restored[restored.IndexOf("42")].UniqueIdentifier);
+        }
+
         [Fact]
         public void ImportAndExportMenusListTheImportersAndAnImportIsShown()
         {
@@ -384,7 +470,7 @@ namespace TELLETIA.Tests
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is MainForm || f is FirstRunWizard));
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
                 if (box != null)
                 {
                     asked.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));

@@ -118,6 +118,32 @@ namespace TELLETIA.Tests
             Assert.False(loaded.IsBackupPackage);
         }
 
+        /// <summary>
+        /// The out-of-parlour downloads keep these attentions, which hold nothing of their own, in
+        /// the herd file.
+        /// </summary>
+        [Fact]
+        public void HerdWithTheNoVisitAndAntennaAttentionsSavesAndLoads()
+        {
+            string path = NewHerdPath();
+            AnimalCollection herd = AnimalCollection.Load(path);
+            FemaleAnimal cow = new FemaleAnimal("5");
+            herd.DisableSaves();
+            herd.Add(cow);
+            herd.AttentionCollection.AddRange(new AttentionBase[]
+            {
+                new M5.AnimalNoVisitsAttention() { Animal = cow },
+                new M5.StallAntennaAttention() { StallNumber = 3 },
+                new M5.StallNoVisitsAttention() { StallNumber = 4 },
+                new TELLETIA.Micro.Data.Attentions.MicroMarque3s.AnimalNoVisitsAttention() { Animal = cow },
+                new TELLETIA.Micro.Data.Attentions.MicroMarque3s.StallNoVisitsAttention() { StallNumber = 6 },
+            });
+            herd.EnableSaves();
+
+            AttentionCollection loaded = AnimalCollection.Load(path).AttentionCollection;
+            Assert.Equal(Enumerable.Range(0, 5).Select(i => herd.AttentionCollection[i].Description), Enumerable.Range(0, loaded.Count).Select(i => loaded[i].Description));
+        }
+
         [Fact]
         public void HerdFileOfTheOldCollectionTypeLoads()
         {

@@ -13,6 +13,8 @@ namespace TELLETIA.Micro.Data.Attentions.MicroM5
     {
         public AnimalNoVisitsAttention() { }
 
+        private AnimalNoVisitsAttention(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
         public override AttentionImageIndex ImageIndex
         {
             get

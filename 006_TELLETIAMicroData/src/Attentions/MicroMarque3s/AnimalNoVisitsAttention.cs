@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 using TELLETIA.Localization;
 
@@ -16,6 +17,9 @@ namespace TELLETIA.Micro.Data.Attentions.MicroMarque3s
 		/// needed.
 		/// </summary>
 		public AnimalNoVisitsAttention()
+		{ }
+		private AnimalNoVisitsAttention(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{ }
 		#endregion
 

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 using TELLETIA.Localization;
 
@@ -14,6 +15,9 @@ namespace TELLETIA.Micro.Data.Attentions.MicroMarque3s
 		/// Holds no data beyond the stall fields, so base serialization is enough.
 		/// </summary>
 		public StallNoVisitsAttention()
+		{ }
+		private StallNoVisitsAttention(SerializationInfo info, StreamingContext context)
+			: base(info, context)
 		{ }
 
 		public override AttentionImageIndex ImageIndex
