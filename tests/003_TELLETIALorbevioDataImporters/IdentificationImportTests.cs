@@ -204,6 +204,20 @@ namespace TELLETIA.Tests
         }
 
         [Fact]
+        public void OvinetImportedAgainFindsTheBrandWithoutItsLeadingZeros()
+        {
+            AnimalCollection herd = AnimalCollection.Load(null);
+            for (int i = 0; i < 2; i++)
+            {
+                ChooseSheetWhenShown<XLSXOptionsForm>();
+                new SpanishOvinetFileImporter(herd).Import(Sample("Ovinet.xlsx"));
+            }
+
+            // ES012345600001 is brand 1, held since the first import.
+            Assert.Equal(new[] { "1", "78901" }, herd.Select(a => a.BrandNumber));
+        }
+
+        [Fact]
         public void FelixcanBirthOfATagHeldByAMaleChangesNothing()
         {
             AnimalCollection herd = AnimalCollection.Load(null);

@@ -162,6 +162,9 @@ namespace TELLETIA.Tests
             string[] errors = ImportLines(herd, "XX", "DN201865002018590100020189606000201828063", "VN2018657    42012500");
 
             Assert.Equal(new[] { "VF092Illegal line type", "VF2018657    42012500103Incorrect format" }, errors.Where(l => l.StartsWith("VF")).Select(l => l.TrimEnd()));
+            // The feed line's errors come under that block's definition and section title.
+            Assert.Contains(errors, l => l.StartsWith("DF201865"));
+            Assert.Contains("CFFeed data errors", errors);
             bool changed = false;
             herd[0].UploadRequested += (s, e) => changed = true;
             herd[0].Name = "Daisy";

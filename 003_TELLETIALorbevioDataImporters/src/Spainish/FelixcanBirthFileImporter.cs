@@ -98,7 +98,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                         List<string> list = new List<string>
                         {
                             // look for just the NYD number
-                            tag.Substring(tag.Length - 5, 5)
+                            tag.Substring(tag.Length - 5, 5).TrimStart('0')
                         };
                         // Look for the NYD number with a letter
                         for (char c = 'A'; c != 'Z'; c++)

@@ -47,7 +47,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                     // stops before 'Z'), giving 26 candidates; a tag of fewer than five characters
                     // throws here.
                     List<string> brands = new List<string>();
-                    brands.Add(tag.Substring(tag.Length - 5, 5));
+                    brands.Add(tag.Substring(tag.Length - 5, 5).TrimStart('0'));
                     for (char b = 'A'; b != 'Z'; b++)
                     {
                         brands.Add(string.Format("{0}{1}", b, tag.Substring(tag.Length - 5, 5)));
@@ -154,7 +154,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 List<string> brands = new List<string>();
                                 // Numbers shorter than five characters throw here, and the catch
                                 // below turns that into FileFormatException for the whole file.
-                                brands.Add(national.Substring(national.Length - 5, 5));
+                                brands.Add(national.Substring(national.Length - 5, 5).TrimStart('0'));
                                 for (char b = 'A'; b != 'Z'; b++)
                                 {
                                     brands.Add(string.Format("{0}{1}", b, national.Substring(national.Length - 5, 5)));

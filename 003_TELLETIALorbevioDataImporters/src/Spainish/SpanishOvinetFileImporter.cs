@@ -108,7 +108,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 List<string> brands = new List<string>();
                                 // Candidate brands are the last five characters, then A through Y
                                 // plus those five: 26 in all.
-                                brands.Add(national.Substring(national.Length - 5, 5));
+                                brands.Add(national.Substring(national.Length - 5, 5).TrimStart('0'));
                                 for (char b = 'A'; b != 'Z'; b++)
                                 {
                                     brands.Add(string.Format("{0}{1}", b, national.Substring(national.Length - 5, 5)));

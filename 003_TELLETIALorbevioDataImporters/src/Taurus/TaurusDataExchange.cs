@@ -288,8 +288,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 
                                 // A definition line closes the previous definition's error block.
                                 // That block is kept only if it collected errors, and it is
-                                // replaced by an empty one with the same columns plus error code
-                                // and text.
+                                // replaced by an empty one with the same block and columns plus error
+                                // code and text.
                                 if (block.Type == TaurusBlockType.Definition)
                                 {
                                     if (errorBlock.HasErrors)
@@ -301,6 +301,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 
                                     errorBlock = new TaurusInputErrorBlock()
                                     {
+                                        BlockID = definition.BlockID,
                                         Type = TaurusBlockType.Definition,
                                         Status = TaurusBlockStatus.Faulty
                                     };
