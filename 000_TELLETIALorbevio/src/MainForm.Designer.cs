@@ -307,6 +307,7 @@ namespace TELLETIA.Lorbevio
             this.microMarque3sToolStripMenuItem.Name = "microMarque3sToolStripMenuItem";
             this.microMarque3sToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
             this.microMarque3sToolStripMenuItem.Text = "Micro Marque 3s";
+            this.microMarque3sToolStripMenuItem.DropDownOpening += new System.EventHandler(this.microMarque3sToolStripMenuItem_DropDownOpening);
             // 
             // getFromMicroMarque3sToolStripMenuItem
             // 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -301,24 +302,41 @@ namespace TELLETIA.Lorbevio
             ShowAnimals();
         }
 
+        private void RunMicroM5(MicroM5ConnectionForm dialog)
+        {
+            dialog.OnMultipleMicrosFound += MicroM5_OnMultipleMicrosFound;
+            RunController(dialog);
+        }
+
+        /// <summary>
+        /// Several Micro M5 controls answered: the user chooses the one to use, or cancels.
+        /// </summary>
+        private void MicroM5_OnMultipleMicrosFound(object sender, MultipleMicroControlsFoundEventArgs e)
+        {
+            using (MultipleMicroChoiceForm choice = new MultipleMicroChoiceForm(e))
+            {
+                choice.ShowDialog(this);
+            }
+        }
+
         private void getFromMicroM5ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RunController(new MicroM5ConnectionForm(CommunicationDirections.Get, MicroM5ProviderControls.AllControls, iAnimals, false, false));
+            RunMicroM5(new MicroM5ConnectionForm(CommunicationDirections.Get, MicroM5ProviderControls.AllControls, iAnimals, false, false));
         }
 
         private void sendToMicroM5ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RunController(new MicroM5ConnectionForm(CommunicationDirections.Send, MicroM5ProviderControls.AllControls, iAnimals, false, true));
+            RunMicroM5(new MicroM5ConnectionForm(CommunicationDirections.Send, MicroM5ProviderControls.AllControls, iAnimals, false, true));
         }
 
         private void sendWarningFlagsToMicroM5ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RunController(new MicroM5ConnectionForm(CommunicationDirections.SendWarningFlags, MicroM5ProviderControls.AllControls, iAnimals, false, false));
+            RunMicroM5(new MicroM5ConnectionForm(CommunicationDirections.SendWarningFlags, MicroM5ProviderControls.AllControls, iAnimals, false, false));
         }
 
         private void getMicroM5AttentionsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RunController(new MicroM5ConnectionForm(CommunicationDirections.GetOutOfParlourAttentionList, MicroM5ProviderControls.OutOfParlour, iAnimals, false, false));
+            RunMicroM5(new MicroM5ConnectionForm(CommunicationDirections.GetOutOfParlourAttentionList, MicroM5ProviderControls.OutOfParlour, iAnimals, false, false));
         }
 
         private void refreshFromMicroM5ToolStripMenuItem_Click(object sender, EventArgs e)
@@ -328,17 +346,23 @@ namespace TELLETIA.Lorbevio
         }
 
         /// <summary>
-        /// Downloads one animal from the Micro M5 at host, or from the one found on the network.
+        /// Downloads one animal from the Micro M5 at host, or from the one found on the network;
+        /// the provider's progress shows in the status bar, and a control it cannot find, or a
+        /// choice that was cancelled, is told only there.
         /// </summary>
         private void DownloadFromMicroM5(string brand, MicroHostInformation host)
         {
             MicroM5Provider provider = new MicroM5Provider(iAnimals, MicroM5ProviderControls.AllControls, false, false, true);
-            if (host != null ? provider.Connect(host) : provider.Connect())
+            provider.OnMultipleMicrosFound += MicroM5_OnMultipleMicrosFound;
+            provider.ProgressChanged += (s, e) => toolStripStatusLabel_Status.Text = e.Description;
+            bool connected = host != null ? provider.Connect(host) : provider.Connect();
+            if (connected)
             {
                 provider.DownloadAnimal(brand);
                 provider.Disconnect();
             }
-            toolStripStatusLabel_Status.Text = provider.ErrorInformation;
+            if (connected || !string.IsNullOrEmpty(provider.ErrorInformation))
+                toolStripStatusLabel_Status.Text = provider.ErrorInformation;
             ShowAnimals();
         }
 
@@ -346,6 +370,7 @@ namespace TELLETIA.Lorbevio
         {
             using (MicroM5SettingsConnectionForm dialog = new MicroM5SettingsConnectionForm(MicroM5SettingsConnectionFormFunctions.GetEventLog, false))
             {
+                dialog.OnMultipleMicrosFound += MicroM5_OnMultipleMicrosFound;
                 dialog.ShowDialog(this);
                 if (dialog.EventLogEntries != null)
                     toolStripStatusLabel_Status.Text = getMicroM5EventLogToolStripMenuItem.Text + ": " + dialog.EventLogEntries.Count;
@@ -359,6 +384,7 @@ namespace TELLETIA.Lorbevio
         {
             using (MicroM5SettingsConnectionForm dialog = new MicroM5SettingsConnectionForm(MicroM5SettingsConnectionFormFunctions.GetSettings, false))
             {
+                dialog.OnMultipleMicrosFound += MicroM5_OnMultipleMicrosFound;
                 dialog.ShowDialog(this);
                 if (dialog.Provider.MicroM5ControlSettings != null)
                     iMicroM5Settings = dialog.Provider;
@@ -370,6 +396,7 @@ namespace TELLETIA.Lorbevio
         {
             using (MicroM5SettingsConnectionForm dialog = new MicroM5SettingsConnectionForm(MicroM5SettingsConnectionFormFunctions.SetSettings, false))
             {
+                dialog.OnMultipleMicrosFound += MicroM5_OnMultipleMicrosFound;
                 MicroM5Provider provider = dialog.Provider;
                 provider.MicroM5ControlSettings = iMicroM5Settings.MicroM5ControlSettings;
                 provider.MicroM5ControlParlourSettings = iMicroM5Settings.MicroM5ControlParlourSettings;
@@ -438,8 +465,14 @@ namespace TELLETIA.Lorbevio
         }
 
         /// <summary>
-        /// The settings are downloaded to the settings file, and sent back from it.
+        /// The settings are downloaded to the settings file, and sent back from it: Send is
+        /// offered only while the file is there.
         /// </summary>
+        private void microMarque3sToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
+        {
+            sendMicroMarque3sSettingsToolStripMenuItem.Enabled = File.Exists(MicroMarque3sSettingsDownloader.DefaultLogFilePath);
+        }
+
         private void getMicroMarque3sSettingsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RunController(new MicroMarque3sSettingsConnectionForm(new List<MicroMarque3sSetting>(), CommunicationDirections.Get, false, false));

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using TELLETIA.Localization;
 using TELLETIA.Lorbevio;
+using TELLETIA.Lorbevio.Communications.MicroMarque3s;
 using TELLETIA.Lorbevio.StickReaders;
 using TELLETIA.Micro.Data;
 using TELLETIA.Micro.PremiumServices;
@@ -419,6 +420,101 @@ namespace TELLETIA.Tests
                     liveLink.PerformClick();
                 form.Close();
             }
+        }
+
+        /// <summary>
+        /// With two Micro M5 controls on the network, Get Selected Animal asks which one to use and
+        /// gets the animal from the one chosen. Discovery runs only in network namespaces, so the
+        /// window runs in the program's, in Mono's C# shell.
+        /// </summary>
+        [Fact]
+        public void SeveralMicroM5sAskWhichToUseAndTheChosenOneIsUsed()
+        {
+            string script = Path.Combine(TestSetup.NewFolder(), "choose.csx");
+            File.WriteAllText(script, @"using System.Linq; using System.Windows.Forms; using TELLETIA.Lorbevio; using TELLETIA.Micro.Data;
+                var herd = AnimalCollection.Load(null);
+                herd.Add(new FemaleAnimal(""42""));
+                var form = new MainForm(herd);
+                form.Show();
+                ((ListView)form.Controls[""listView_Animals""]).Items[0].Selected = true;
+                var user = new Timer { Interval = 50 };
+                user.Tick += (s, e) => {
+                    var choice = Application.OpenForms.OfType<MultipleMicroChoiceForm>().FirstOrDefault();
+                    if (choice == null) return;
+                    user.Stop();
+                    var controls = (ListBox)choice.Controls[""listBox_ComputerList""];
+                    System.Console.WriteLine(string.Join(""; "", controls.Items.Cast<string>().OrderBy(c => c)));
+                    controls.SelectedIndex = controls.Items.Cast<string>().ToList().FindIndex(c => c.StartsWith(""M5-0002""));
+                    ((Button)choice.Controls[""button_OK""]).PerformClick();
+                };
+                user.Start();
+                ((ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items[""controllersToolStripMenuItem""]).DropDownItems[""microM5ToolStripMenuItem""]).DropDownItems[""refreshFromMicroM5ToolStripMenuItem""].PerformClick();
+                System.Console.WriteLine(herd[0].TagCode);
+                ");
+            using (MicroM5Tests.Namespaces net = MicroM5Tests.Namespaces.Make(2))
+            {
+                if (net == null)
+                    return; // No namespaces here (not root).
+                using (new MicroM5Tests.StandIn(@"{""animals"": [{""brand"": ""42"", ""eid"": ""0964000000000001""}]}", "ip", "netns exec " + net.Controls[0] + " python3 ", "--bind 0.0.0.0 --serial M5-0001"))
+                using (new MicroM5Tests.StandIn(@"{""animals"": [{""brand"": ""42"", ""eid"": ""0964000000000002""}]}", "ip", "netns exec " + net.Controls[1] + " python3 ", "--bind 0.0.0.0 --serial M5-0002"))
+                {
+                    string[] lines = net.Run(script);
+                    Assert.Equal(new[] { "M5-0001 (10.231.8.2); M5-0002 (10.231.9.2)", "0964000000000002" }, lines.Skip(lines.Length - 2));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Get Selected Animal with no Micro M5 to be found says so in the status bar.
+        /// </summary>
+        [Fact]
+        public void GetSelectedAnimalWithNoMicroM5SaysItWasNotFound()
+        {
+            AnimalCollection herd = AnimalCollection.Load(NewHerdPath());
+            herd.Add(new FemaleAnimal("42"));
+            MainForm form = Show(herd);
+            try
+            {
+                ((ListView)form.Controls["listView_Animals"]).Items[0].Selected = true;
+                Controllers(form, "microM5ToolStripMenuItem").DropDownItems["refreshFromMicroM5ToolStripMenuItem"].PerformClick();
+                Assert.Equal(LocaleManager.GetUIString("MicroM5Provider_Error_CouldNotFindControl"), StatusLabel(form).Text);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// The Micro Marque 3s's Send Settings sends the settings file that Get Settings writes, so
+        /// it is offered only while that file is there.
+        /// </summary>
+        [Fact]
+        public void MicroMarque3sSendSettingsIsOfferedOnlyWithTheSettingsFile()
+        {
+            File.Delete(MicroMarque3sSettingsDownloader.DefaultLogFilePath);
+            MainForm form = Show(AnimalCollection.Load(NewHerdPath()));
+            try
+            {
+                ToolStripMenuItem microMarque3s = Controllers(form, "microMarque3sToolStripMenuItem");
+                microMarque3s.ShowDropDown();
+                Assert.False(microMarque3s.DropDownItems["sendMicroMarque3sSettingsToolStripMenuItem"].Enabled);
+                microMarque3s.HideDropDown();
+
+                MicroMarque3sSettingsSerializer.Serialize(MicroMarque3sSettingsDownloader.DefaultLogFilePath, new List<MicroMarque3sSetting>());
+                microMarque3s.ShowDropDown();
+                Assert.True(microMarque3s.DropDownItems["sendMicroMarque3sSettingsToolStripMenuItem"].Enabled);
+                microMarque3s.HideDropDown();
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        private static ToolStripMenuItem Controllers(MainForm form, string controller)
+        {
+            return (ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["controllersToolStripMenuItem"]).DropDownItems[controller];
         }
 
         private static AnimalCollection GetHerd(MainForm form)

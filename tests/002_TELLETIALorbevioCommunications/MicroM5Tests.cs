@@ -406,23 +406,28 @@ namespace TELLETIA.Tests
         }
 
         /// <summary>
-        /// Two network namespaces joined by a veth pair, the program's (10.231.8.1) and the
-        /// control's (10.231.8.2), each with its loopback; null where they cannot be made.
+        /// The program's network namespace and a control's for each control, each control's joined
+        /// to the program's by a veth pair of its own (the program 10.231.8.1 and the first control
+        /// 10.231.8.2, the next 10.231.9.1 and .2, ...), each with its loopback; null where they
+        /// cannot be made.
         /// </summary>
-        private sealed class Namespaces : IDisposable
+        internal sealed class Namespaces : IDisposable
         {
             public string Program { get; private set; }
-            public string Control { get; private set; }
+            public string[] Controls { get; private set; }
+            public string Control { get { return Controls[0]; } }
 
-            public static Namespaces Make()
+            public static Namespaces Make(int controls = 1)
             {
                 string id = "telletia-m5-" + Process.GetCurrentProcess().Id;
-                Namespaces net = new Namespaces { Program = id + "-p", Control = id + "-c" };
-                bool made = Ip("netns add " + net.Program) && Ip("netns add " + net.Control)
-                    && Ip("link add m5p netns " + net.Program + " type veth peer name m5c netns " + net.Control)
-                    && Ip("-n " + net.Program + " addr add 10.231.8.1/24 dev m5p") && Ip("-n " + net.Control + " addr add 10.231.8.2/24 dev m5c")
-                    && Ip("-n " + net.Program + " link set lo up") && Ip("-n " + net.Program + " link set m5p up")
-                    && Ip("-n " + net.Control + " link set lo up") && Ip("-n " + net.Control + " link set m5c up");
+                Namespaces net = new Namespaces { Program = id + "-p", Controls = Enumerable.Range(0, controls).Select(i => id + "-c" + i).ToArray() };
+                bool made = Ip("netns add " + net.Program) && Ip("-n " + net.Program + " link set lo up");
+                for (int i = 0; made && i < controls; i++)
+                    made = Ip("netns add " + net.Controls[i])
+                        && Ip("link add m5p" + i + " netns " + net.Program + " type veth peer name m5c netns " + net.Controls[i])
+                        && Ip("-n " + net.Program + " addr add 10.231." + (8 + i) + ".1/24 dev m5p" + i) && Ip("-n " + net.Controls[i] + " addr add 10.231." + (8 + i) + ".2/24 dev m5c")
+                        && Ip("-n " + net.Program + " link set m5p" + i + " up")
+                        && Ip("-n " + net.Controls[i] + " link set lo up") && Ip("-n " + net.Controls[i] + " link set m5c up");
                 if (made)
                     return net;
                 net.Dispose();
@@ -430,11 +435,12 @@ namespace TELLETIA.Tests
             }
 
             /// <summary>
-            /// Runs a C# script in the program's namespace and returns its lines.
+            /// Runs a C# script in the program's namespace, with the communications, the herd and the
+            /// main program, and returns its lines.
             /// </summary>
             public string[] Run(string script)
             {
-                ProcessStartInfo start = new ProcessStartInfo("ip", "netns exec " + Program + " csharp -r:TELLETIA.Lorbevio.Communications.dll -r:System.Windows.Forms.dll \"" + script + "\"")
+                ProcessStartInfo start = new ProcessStartInfo("ip", "netns exec " + Program + " csharp -r:TELLETIA.Lorbevio.Communications.dll -r:TELLETIA.Micro.Data.dll -r:TELLETIA.Lorbevio.exe -r:System.Windows.Forms.dll \"" + script + "\"")
                     { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory };
                 using (Process run = Process.Start(start))
                 {
@@ -447,7 +453,8 @@ namespace TELLETIA.Tests
             public void Dispose()
             {
                 Ip("netns del " + Program);
-                Ip("netns del " + Control);
+                foreach (string control in Controls)
+                    Ip("netns del " + control);
             }
 
             private static bool Ip(string arguments)

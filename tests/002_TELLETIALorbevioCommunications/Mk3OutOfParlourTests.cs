@@ -121,6 +121,22 @@ namespace TELLETIA.Tests
         }
 
         /// <summary>
+        /// The attention list alone disconnects when it is done, so the dialog's Close closes it.
+        /// </summary>
+        [Fact]
+        public void AttentionListAloneLeavesADialogThatCloses()
+        {
+            AnimalCollection herd = AnimalCollection.Load(null);
+            herd.Add(new FemaleAnimal("42"));
+            using (StandIn(new JObject { ["attentions"] = new JArray { new JObject { ["type"] = 2, ["data"] = "0042", ["minutes"] = 90 } } }))
+            {
+                SerialBus.RunDialog(new Mk3OutOfParlourConnectionForm(CommunicationDirections.GetOutOfParlourAttentionList, herd, false, false), out bool closed);
+                Assert.True(closed);
+            }
+            Assert.IsType<AnimalNoVisitsAttention>(herd.AttentionCollection[0]);
+        }
+
+        /// <summary>
         /// A feeder clock more than five minutes out opens the clock dialog; OK sets the feeder's
         /// clock to the computer's.
         /// </summary>

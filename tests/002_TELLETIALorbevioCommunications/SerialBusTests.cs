@@ -71,7 +71,8 @@ namespace TELLETIA.Tests
         /// <summary>
         /// Shows a connection dialog as the menu does and presses Start once it is shown, then
         /// Cancel (Close) when the job has ended; a clock dialog the job opens is answered OK.
-        /// Returns the dialog's last header text; closedByCancel tells whether Cancel closed it.
+        /// Returns the dialog's last header text; closedByCancel tells whether Cancel closed it (a
+        /// dialog that stays is disposed, which also ends one that refuses to close).
         /// </summary>
         public static string RunDialog(ConnectionControl dialog, out bool closedByCancel)
         {
@@ -106,7 +107,7 @@ namespace TELLETIA.Tests
                 Press(dialog, "button_Cancel");
                 closed = !dialog.Visible;
                 if (!closed)
-                    dialog.Close();
+                    dialog.Dispose();
             };
             clock.Start();
             user.Start();

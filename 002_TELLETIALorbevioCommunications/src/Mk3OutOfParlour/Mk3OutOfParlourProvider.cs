@@ -1156,13 +1156,15 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
 
         /// <summary>
         /// Can run on its own or as part of Download. It opens and closes its own log file only
-        /// when none is open, and it connects only when not already connected.
+        /// when none is open, and it connects, and then disconnects, only when not already
+        /// connected.
         /// </summary>
         public bool DownloadAttentionList()
         {
             // When called from Download, iLogFile is reused and left open so the caller's finally
             // block can write to it and close it.
             bool createdLogFile = false;
+            bool madeConnection = false;
             try
             {
                 if (iLogFile == null)
@@ -1187,6 +1189,7 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                         OnProgressChanged(new CommunicationsProgressChangedEventArgs(ErrorInformation, 0, 0));
                         return false;
                     }
+                    madeConnection = true;
                 }
 
                 string message = LocaleManager.GetUIString("Mk3OutOfParlourProvider_Label_DownloadingAttentions");
@@ -1303,6 +1306,8 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                 EventLogWriter.WriteEntry(iLogString.ToString(), EventLogEntryType.Information, EventLogWriterSources.TELLETIAOutOfParlour);
 
                 iLogFile.WriteLine("TELLETIA Out of Parlour Download Attentions Finished at: {0}", DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss.fffff"));
+                if (madeConnection)
+                    Disconnect();
                 // The log file is closed only when this method opened it. When called from
                 // Download, the file is left open for the caller to finish.
                 if (createdLogFile)
