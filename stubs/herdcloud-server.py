@@ -12,6 +12,8 @@ the --payload file (404 without one). It keeps the accounts, animals and groups 
 memory and, with --store, in that JSON file. A log-in's reply is the bearer token the other calls
 send. An account belongs to the server it registered on (--account ones to the production
 server); on the other one its calls are refused with ErrorTestAccount or ErrorProductionAccount.
+A name already registered is refused in the Result of a 200 reply (ErrorNameTaken), the only
+registration reply whose body the program reads.
 """
 import argparse, hashlib, json, os, secrets, threading
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
@@ -109,7 +111,7 @@ class Handler(BaseHTTPRequestHandler):
                 return self.reply(200, token, "text/plain")
             if call == "register":
                 if body["Name"] in store["accounts"]:
-                    return self.reply(409, {"Result": "ErrorNameTaken", "Message": body["Name"]})
+                    return self.reply(200, {"Result": "ErrorNameTaken", "Message": body["Name"]})
                 store["accounts"][body["Name"]] = {"Name": body["Name"], "Email": body["Email"], "Secret": body["Secret"],
                                                    "MicroSerial": body["MicroSerial"], "Test": test}
                 save()

@@ -201,7 +201,7 @@ namespace TELLETIA.Micro.PremiumServices
 
 		public async Task<TELLETIACloudDataRequestResponce> TryRegister(string name, string email, string password, string serial)
 		{
-			Settings = new TELLETIACloudDataServiceSettings { Name = name, Email = email, Password = password, Enabled = true };
+			Settings = new TELLETIACloudDataServiceSettings { Name = name, Email = email, Password = password, Enabled = true, Settings = Settings.Settings };
 			try {
 				var item = new TELLETIAUserRegistrationInfo { Name = name, Email = email, Secret = SHA256Hash(password), MicroSerial=serial };
 				string payload = JsonConvert.SerializeObject(item);

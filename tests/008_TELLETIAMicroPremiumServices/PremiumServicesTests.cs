@@ -141,6 +141,22 @@ namespace TELLETIA.Tests
             Assert.Contains("Exception", unreachable.Responce);
         }
 
+        /// <summary>
+        /// Registration keeps the application settings, so the new account and the same name again
+        /// both reach the stand-in, which takes the one and refuses the other.
+        /// </summary>
+        [Fact]
+        public async Task RegisterANewAccountAndThenTheSameNameAgain()
+        {
+            using (StandIn server = new StandIn(""))
+            {
+                PointAt(server.Root);
+                TELLETIACloudDataService service = new TELLETIACloudDataService(NewHerd());
+                Assert.Equal("OK", (await service.TryRegister("farmer", "farmer@example.com", "secret", "M5")).Result);
+                Assert.Equal("ErrorNameTaken", (await service.TryRegister("farmer", "farmer@example.com", "secret", "M5")).Result);
+            }
+        }
+
         [Fact]
         public async Task AnAnimalWhoseUploadIsRequestedAndItsGroupAreUploaded()
         {
