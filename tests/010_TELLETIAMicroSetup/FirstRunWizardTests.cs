@@ -82,6 +82,24 @@ namespace TELLETIA.Tests
         }
 
         /// <summary>
+        /// "I agree" shows the product key page with the focus in the key box, so the key can be
+        /// typed at once instead of pressing the buttons' mnemonics.
+        /// </summary>
+        [Fact]
+        public void ProductKeyPage_KeyBoxHasTheFocusWhenShown()
+        {
+            var wizard = new FirstRunWizard();
+            wizard.Show();
+            Button next = (Button)wizard.Controls["button_Next"];
+            next.Focus();
+            next.PerformClick();
+            next.PerformClick();
+
+            Assert.True(((Control)wizard.CurrentPage).Controls["textBox_ProductKey"].Focused);
+            wizard.Close();
+        }
+
+        /// <summary>
         /// The thank-you page's Finish closes the wizard with OK, which Licensing takes as done;
         /// Back and Cancel are off there.
         /// </summary>

@@ -45,7 +45,8 @@ namespace TELLETIA.Micro.Setup.SetupSteps
             // {0} is the product key and {1} is the system ID, so the user can request a code by
             // hand.
             label_ManualInput.Text = string.Format(label_ManualInput.Text, LicenceController.GetProductKey(), LicenceController.GetSystemID());
-            textBox_ProductActivationKey.Focus();
+            // The box can take the focus only once the wizard shows the page.
+            this.Load += delegate { textBox_ProductActivationKey.Focus(); };
         }
 
         private void CheckButtonDisplay()

@@ -28,7 +28,8 @@ namespace TELLETIA.Micro.Setup.SetupSteps
         public ProductKeyPage()
         {
             this.InitializeComponent();
-            textBox_ProductKey.Focus();
+            // The box can take the focus only once the wizard shows the page.
+            this.Load += delegate { textBox_ProductKey.Focus(); };
         }
 
         private void textBox_ProductKey_TextChanged(object sender, EventArgs e)
