@@ -374,8 +374,7 @@ namespace TELLETIA.Tests
                 using (new SerialBus("micro-marque-3s.py", "LastGoodMicroMarque3sCommPort", new JObject { ["cows"] = new JObject { ["0042"] = new JObject(), ["0050"] = new JObject() } }))
                 {
                     SerialBus.SetSetting("IgnoreTimeErrorOnMicroMarque3s", true);
-                    ToolStripMenuItem controllers = (ToolStripMenuItem)form.MainMenuStrip.Items["controllersToolStripMenuItem"];
-                    ToolStripItem get = ((ToolStripMenuItem)controllers.DropDownItems["microMarque3sToolStripMenuItem"]).DropDownItems["getFromMicroMarque3sToolStripMenuItem"];
+                    ToolStripItem get = Controllers(form, "microMarque3sToolStripMenuItem").DropDownItems["getFromMicroMarque3sToolStripMenuItem"];
                     Assert.Equal(LocaleManager.GetUIString("MainForm_DownloadButton_GetFromMicroMarque3s"), get.Text);
                     SerialBus.RunDialog(get.PerformClick, () => Application.OpenForms.OfType<TELLETIA.Lorbevio.Communications.ConnectionControl>().FirstOrDefault(), out _);
                 }
@@ -400,8 +399,7 @@ namespace TELLETIA.Tests
             FemaleAnimal cow = new FemaleAnimal("42");
             herd.Add(cow);
             MainForm form = Show(herd);
-            ToolStripMenuItem liveLink = (ToolStripMenuItem)((ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["controllersToolStripMenuItem"])
-                .DropDownItems["microM5ToolStripMenuItem"]).DropDownItems["microM5LiveLinkToolStripMenuItem"];
+            ToolStripMenuItem liveLink = (ToolStripMenuItem)Controllers(form, "microM5ToolStripMenuItem").DropDownItems["microM5LiveLinkToolStripMenuItem"];
             try
             {
                 using (MicroM5Tests.StandIn m5 = new MicroM5Tests.StandIn(MicroM5Tests.Seed))
