@@ -83,9 +83,9 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
             checkBox_EnableMPCSystem.Checked = M2BusSettings.EnableMilkingPointControlLink;
             checkBox_EnableRemoteVacuumSensor.Checked = M2BusSettings.EnableRemoteVacuumSensorLink;
             checkBox_EnableAirBlast.Checked = M2BusSettings.EnableAirblastLink;
-            // The control only accepts 1 to 256, so a count outside that range in the file makes
-            // this assignment throw.
-            numericUpDown_MPCCount.Value = M2BusSettings.MPCCount;
+            // The control only accepts 1 to 256, so a count outside that range in the file is
+            // shown at the nearest limit of the control.
+            numericUpDown_MPCCount.Value = Math.Min(Math.Max(M2BusSettings.MPCCount, numericUpDown_MPCCount.Minimum), numericUpDown_MPCCount.Maximum);
         }
 
         private void SaveData()

@@ -216,6 +216,10 @@ namespace TELLETIA.Tests
             {
                 // A controller settings file is not an M2Bus file.
                 Assert.Equal("Error loading wash settings file: Error: Footer is incorrect", Open(() => editor.OpenSettings(Path.Combine(folder, "settings.dat")), false));
+                // A count the control can't show opens at its nearest limit.
+                new AutoWashM2BusSettings { MPCCount = 0 }.Save(Path.Combine(folder, "m2bus.dat"));
+                Assert.Null(Open(() => editor.OpenSettings(Path.Combine(folder, "m2bus.dat")), true));
+                Assert.Equal(1, Field<NumericUpDown>(editor, "numericUpDown_MPCCount").Value);
             }
         }
 
