@@ -813,7 +813,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                 {
                     animal.OnChanged("RecieveAnimal");
                 }
-                return false;
+                throw;
             }
         }
 
