@@ -182,6 +182,11 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
             {
                 iRecieveBuffer = GetPacket();
 
+                if (iRecieveBuffer.Length == 0)
+                {
+                    break;
+                }
+
                 if ((iRecieveBuffer.Length == 3) && (iRecieveBuffer[2] == 9))
                 {
                     Poll = true;
