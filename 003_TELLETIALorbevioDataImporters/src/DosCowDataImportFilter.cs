@@ -414,6 +414,29 @@ namespace TELLETIA.Lorbevio.DataImporters
         private string iBackupPackagePath = string.Empty;
         private bool iIsFromBackupPackage = false;
 
+        private sealed class FilterTypeBinder : SerializationBinder
+        {
+            private static readonly Type[] AllowedTypes = new Type[]
+            {
+                typeof(DosCowDataImportFilterCollection),
+                typeof(DosCowDataImportFilter),
+                typeof(DosCowDataImportFilter.ImportFlagSkew),
+                typeof(ArrayList),
+                typeof(Version),
+                typeof(object[])
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                foreach (Type allowed in AllowedTypes)
+                {
+                    if (allowed.FullName == typeName)
+                        return allowed;
+                }
+                throw new SerializationException("Unexpected type in filter data: " + typeName);
+            }
+        }
+
         private DosCowDataImportFilterCollection()
         {
             iFilters = new ArrayList();
@@ -510,6 +533,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                     PackagePart part = package.GetPart(partPath);
 
                     BinaryFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new FilterTypeBinder();
                     using (var stream = part.GetStream())
                     {
                         coll = formatter.Deserialize(stream) as DosCowDataImportFilterCollection;
