@@ -48,10 +48,9 @@ namespace TELLETIA.Lorbevio.DataImporters
             int femaleIndex = -1;
             CalendarStatus statusEnum = CalendarStatus.Unknown;
 
-            // Fields are split on every comma, inside quotes or not, and quotes are stripped per
-            // field afterwards. A comma inside a name or other quoted text moves every later field
-            // to the wrong index.
-            string[] lineFields = csvLineData.Split(',');
+            // Fields are split on commas outside quotes, and quotes are stripped per field
+            // afterwards. A comma inside a name or other quoted text stays in its field.
+            string[] lineFields = SplitCsvLine(csvLineData);
 
             female = null;
             for (int i = 0; i < lineFields.Length; i++)
@@ -729,6 +728,31 @@ namespace TELLETIA.Lorbevio.DataImporters
             female.EnableChanges();
             female.OnChanged("ProcessCSVLine");
             return true;
+        }
+
+        private static string[] SplitCsvLine(string line)
+        {
+            var fields = new List<string>();
+            var current = new StringBuilder();
+            bool inQuotes = false;
+            foreach (char c in line)
+            {
+                if (c == '"')
+                {
+                    inQuotes = !inQuotes;
+                }
+                if (c == ',' && !inQuotes)
+                {
+                    fields.Add(current.ToString());
+                    current.Clear();
+                }
+                else
+                {
+                    current.Append(c);
+                }
+            }
+            fields.Add(current.ToString());
+            return fields.ToArray();
         }
 
         /// <summary>

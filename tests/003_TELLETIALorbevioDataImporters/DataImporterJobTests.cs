@@ -88,7 +88,8 @@ namespace TELLETIA.Tests
             FemaleAnimal daisy = Cow(herd, "42");
             Assert.Equal(12f, daisy.InParlourFeed);
             Assert.True(daisy.ArtificialInseminationFlag.IsTrue());
-            Assert.Equal("Daisy", daisy.Name);
+            // The comma in the quoted name stays in the name.
+            Assert.Equal("Daisy, Jr", daisy.Name);
             Assert.Equal("UK123456700042", daisy.NationalAnimalNumber);
             Assert.Equal(CalendarStatus.Calved, daisy.Status);
             Assert.Equal(3, daisy.LactationNumber);
