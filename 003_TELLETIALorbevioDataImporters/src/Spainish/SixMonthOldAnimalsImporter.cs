@@ -33,6 +33,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
             //  disable saves
             iAnimalCollection.DisableSaves();
 
+            try
+            {
             //  open filestream as reader
             using (StreamReader reader = new StreamReader(File.OpenRead(path)))
             {
@@ -88,7 +90,6 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                 }
                 catch (System.Exception)
                 {
-                    iAnimalCollection.EnableSaves();
                     throw new FileFormatException();
                 }
                 finally
@@ -97,9 +98,12 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                     reader.Close();
                 }
             }
-
+            }
+            finally
+            {
             //  re-enable saves
             iAnimalCollection.EnableSaves();
+            }
         }
 
 		public override void Export(string path)
