@@ -70,7 +70,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
 
                         string nin = line[options.NationalAnimalNumberColumn].ToUpper();
                         
-                        if (nin.Length > 0)
+                        if (nin.Length >= 5)
                         {
                             // Brands A to Z are tried in order, so ES0123456789 gives A56789, then
                             // B56789. The first free tag gets a new female. A tag already held by
