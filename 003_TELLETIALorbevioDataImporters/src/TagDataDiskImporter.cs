@@ -76,10 +76,10 @@ namespace TELLETIA.Lorbevio.DataImporters
                         // such as a header line's "Tag", is no tag, and its row is skipped.
                         if (tag.IndexOfAny("GHIJKLMNOPQRSTUVWXYZ".ToCharArray()) != -1)
                             continue;
-                        // When the first tag containing a hex letter appears, the reader rewinds
-                        // and every row is read again in EID mode. A row is the trigger only while
-                        // isEID is false, so the rescan happens once at most.
-                        if (!isEID && (tag.IndexOfAny(new char[] { 'A', 'B', 'C', 'D', 'E', 'F' }) != -1))
+                        // When the first tag of at least 16 characters containing a hex letter
+                        // appears, the reader rewinds and every row is read again in EID mode. A
+                        // row is the trigger only while isEID is false, so the rescan happens once at most.
+                        if (!isEID && tag.Length >= 16 && (tag.IndexOfAny(new char[] { 'A', 'B', 'C', 'D', 'E', 'F' }) != -1))
                         {
                             fs.Seek(0, SeekOrigin.Begin);
                             sr = new StreamReader(fs);
@@ -95,9 +95,16 @@ namespace TELLETIA.Lorbevio.DataImporters
                                 // bits of the byte at 6-7. The national ID is the low 38 bits of
                                 // the 10 digits at 6-15. The result is a 4-digit country code
                                 // followed by a 12-digit ID, 16 digits in all.
-                                byte tagSystemByte = byte.Parse(tag.Substring(4, 2), NumberStyles.HexNumber);
-                                UInt16 countryCode = (UInt16)((byte.Parse(tag.Substring(6, 2), NumberStyles.HexNumber) & 0xC0 | tagSystemByte << 8) >> 6);
-                                ulong animalEID = ulong.Parse(tag.Substring(6, 10), NumberStyles.HexNumber) & 0x3FFFFFFFFF;
+                                byte tagSystemByte;
+                                byte countryByte;
+                                ulong animalEID;
+                                if (tag.Length < 16
+                                    || !byte.TryParse(tag.Substring(4, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out tagSystemByte)
+                                    || !byte.TryParse(tag.Substring(6, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out countryByte)
+                                    || !ulong.TryParse(tag.Substring(6, 10), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out animalEID))
+                                    continue;
+                                UInt16 countryCode = (UInt16)((countryByte & 0xC0 | tagSystemByte << 8) >> 6);
+                                animalEID &= 0x3FFFFFFFFF;
                                 tag = countryCode.ToString("0000") + animalEID.ToString("000000000000");
                             }
                             else
