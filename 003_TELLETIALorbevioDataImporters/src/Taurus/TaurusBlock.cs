@@ -121,7 +121,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                     // Each element definition is 11 characters: an 8-digit element code, a 2-digit
                     // length and a 1-digit resolution. Groups start at offsets 8, 19, 30 and so
                     // on.
-                    for (int i = 8; i < line.Length; i += 11)
+                    for (int i = 8; i + 11 <= line.Length; i += 11)
                     {
                         // If any of the three numeric fields of a group fails to parse, that group
                         // is skipped without error and adds nothing to the expected length.
