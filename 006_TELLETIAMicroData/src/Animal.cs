@@ -835,6 +835,9 @@ namespace TELLETIA.Micro.Data
 
             info.AddValue("iShortUniqueID", iShortUniqueID, typeof(ShortUniqueID));
 
+            info.AddValue("iHeatAlert", iHeatAlert);
+            info.AddValue("iHealthAlert", iHealthAlert);
+
             info.AddValue("iDateLastSeenByOutOfParlour", iDateLastSeenByOutOfParlour);
 
 
@@ -888,7 +891,7 @@ namespace TELLETIA.Micro.Data
             }
             else if (obj is int)
             {
-                return iBrandNumber.CompareTo((int)obj);
+                return CompareTo((int)obj);
             }
             else if (obj.GetType() == typeof(string))
             {
@@ -923,7 +926,10 @@ namespace TELLETIA.Micro.Data
 
         public int CompareTo(int other)
         {
-            return iBrandNumber.CompareTo(other);
+            int thisnum = 0;
+            if (int.TryParse(iBrandNumber, out thisnum))
+                return thisnum.CompareTo(other);
+            return iBrandNumber.CompareTo(other.ToString());
         }
 
         public int CompareTo(String other)

@@ -98,7 +98,7 @@ namespace TELLETIA.Tests
             GroupCollection.Instance.Add(new Group(2, "Dry") { MilkingsPerDay = 1 });
             Medicine penicillin = Medicine.Create();
             herd.MedicineCollection.Add(penicillin);
-            FemaleAnimal cow = new FemaleAnimal("7") { Group = GroupCollection.Instance[1] };
+            FemaleAnimal cow = new FemaleAnimal("7") { Group = GroupCollection.Instance[1], HeatAlert = true };
             cow.MilkRecordings.Add(11.5f, "3", DateTime.Now.Date.AddHours(1));
             cow.AnimalHistoryEventCollection.Add(new Treatment(penicillin));
 
@@ -114,6 +114,7 @@ namespace TELLETIA.Tests
             Assert.Equal("Dry", back.Group.Name);
             Assert.Equal(2, loaded.Groups.Count);
             Assert.Equal(11.5f, back.MilkRecordings.TodaysDailyYield);
+            Assert.True(back.HeatAlert);
             Assert.Same(loaded.MedicineCollection[0], ((Treatment)back.AnimalHistoryEventCollection[0]).Medicine);
             Assert.False(loaded.IsBackupPackage);
         }
