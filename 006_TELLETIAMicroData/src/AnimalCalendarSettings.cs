@@ -123,13 +123,15 @@ namespace TELLETIA.Micro.Data
                 // The binder limits the packet to this one type; any other type name makes
                 // deserialization fail, which surfaces as a FormatException.
                 format1.Binder = new SettingsBinder();
+                AnimalCalendarSettings shared = Instance;
                 AnimalCalendarSettings cs = (AnimalCalendarSettings)format1.Deserialize(ms1);
+                AnimalCalendarSettings.NestedCowCalendarSettings.instance = shared;
                 ms1.Close();
 
                 // Each value is copied into this object rather than replacing it, so existing
-                // references keep seeing the restored numbers. The period with the bull is not
-                // copied here.
+                // references keep seeing the restored numbers.
                 iDaysBeforePD = cs.DaysBeforePD;
+                iLengthOfPeriodWithMale = cs.LengthOfPeriodWithMale;
                 iDaysBeforeSteamingUp = cs.DaysBeforeSteamingUp;
                 iDaysBetweenHeatCycles = cs.DaysBetweenHeatCycles;
                 iDaysUntillCalving = cs.DaysUntillCalving;
@@ -187,8 +189,8 @@ namespace TELLETIA.Micro.Data
             try { iLengthOfPeriodWithMale = info.GetDouble("iLengthOfPeriodWithMale"); }
             catch { }
 
-            // Restoring from a packet also replaces the shared instance, so after Parse the object
-            // returned by Instance is the deserialized copy, not the one Parse was called on.
+            // A herd file's settings become the shared instance as they are read; Parse puts its
+            // own instance back.
             AnimalCalendarSettings.NestedCowCalendarSettings.instance = this;
         }
         #endregion
