@@ -119,18 +119,30 @@ namespace TELLETIA.Micro.Data.AnimalHistory
 		/// <param name="context">Serialization context</param>
 		private AnimalBirthEvent(SerializationInfo info, StreamingContext context) 
 		{
-			// A missing key stops reading at that point; fields after it keep their defaults, and
-			// offspring stays null if the failure comes before it is read.
+			// A missing key leaves that field at its default (an empty offspring array for offspring);
+			// the remaining keys are still read.
 			try 
 			{
-                iStatusChangedTimeStamp = info.GetDateTime("iStatusChangedTimeStamp");
-                iIsPredicted = info.GetBoolean("iIsPredicted");
-				iBirthEase = (TELLETIA.Micro.Data.AnimalHistory.AnimalBirthEase) info.GetValue("iBirthEase", typeof(TELLETIA.Micro.Data.AnimalHistory.AnimalBirthEase));
-				iOffspring = (OffspringInfo []) info.GetValue("iOffspring", typeof(OffspringInfo []));
-				iMother = (Guid)info.GetValue("iMother", typeof(Guid));
-				iFather = (Guid)info.GetValue("iFather", typeof(Guid));
+                iStatusChangedTimeStamp = (DateTime)GetOptional(info, "iStatusChangedTimeStamp", typeof(DateTime), iStatusChangedTimeStamp);
+                iIsPredicted = (bool)GetOptional(info, "iIsPredicted", typeof(bool), iIsPredicted);
+				iBirthEase = (TELLETIA.Micro.Data.AnimalHistory.AnimalBirthEase) GetOptional(info, "iBirthEase", typeof(TELLETIA.Micro.Data.AnimalHistory.AnimalBirthEase), iBirthEase);
+				iOffspring = (OffspringInfo []) GetOptional(info, "iOffspring", typeof(OffspringInfo []), new OffspringInfo[0]);
+				iMother = (Guid)GetOptional(info, "iMother", typeof(Guid), iMother);
+				iFather = (Guid)GetOptional(info, "iFather", typeof(Guid), iFather);
 			} 
 			catch (SerializationException) {}
+		}
+
+		private static object GetOptional(SerializationInfo info, string name, Type type, object fallback)
+		{
+			try
+			{
+				return info.GetValue(name, type);
+			}
+			catch (SerializationException)
+			{
+				return fallback;
+			}
 		}
 
 		#endregion
