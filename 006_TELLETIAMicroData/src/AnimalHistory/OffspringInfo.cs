@@ -176,19 +176,19 @@ namespace TELLETIA.Micro.Data.AnimalHistory
 		/// <param name="context">Serialization context</param>
 		private OffspringInfo(SerializationInfo info, StreamingContext context) 
 		{
-			// Keys are read in order; the first missing one ends the read, and every later field
-			// keeps its initial value, including a newly generated Identifier.
+			// Each key is read on its own; a missing or unreadable key leaves only that field
+			// at its initial value.
 			try 
 			{
-				iTimeStamp = info.GetDateTime("iTimeStamp");				
-				iIsPredicted = info.GetBoolean("iIsPredicted");
-				iOffspringSex = (TELLETIA.Micro.Data.AnimalHistory.OffspringSexs) info.GetValue("iOffspringSex", typeof(TELLETIA.Micro.Data.AnimalHistory.OffspringSexs));
-				iAlive = info.GetBoolean("iAlive");
-				iKeptInHerd = info.GetBoolean("iKeptInHerd");
-				iBrand = info.GetString("iBrand");
-				iNationalCode = info.GetString("iNationalCode");						
-				iName = info.GetString("iName");
-				iIdentifier = (System.Guid) info.GetValue("iIdentifier", typeof(System.Guid));
+				iTimeStamp = ReadValue(info, "iTimeStamp", iTimeStamp);				
+				iIsPredicted = ReadValue(info, "iIsPredicted", iIsPredicted);
+				iOffspringSex = ReadValue(info, "iOffspringSex", iOffspringSex);
+				iAlive = ReadValue(info, "iAlive", iAlive);
+				iKeptInHerd = ReadValue(info, "iKeptInHerd", iKeptInHerd);
+				iBrand = ReadValue(info, "iBrand", iBrand);
+				iNationalCode = ReadValue(info, "iNationalCode", iNationalCode);						
+				iName = ReadValue(info, "iName", iName);
+				iIdentifier = ReadValue(info, "iIdentifier", iIdentifier);
 			    // These keys were added later; HasValue lets older data load with not sent and
 			    // MinValue as the date.
 			    if (info.HasValue("iSentToSlaughterhouse"))
@@ -201,6 +201,18 @@ namespace TELLETIA.Micro.Data.AnimalHistory
 					iElectronicID = info.GetString("iElectronicID");
 			} 
 			catch {}
+		}
+
+		private static T ReadValue<T>(SerializationInfo info, String key, T fallback)
+		{
+			try
+			{
+				return info.HasValue(key) ? (T) info.GetValue(key, typeof(T)) : fallback;
+			}
+			catch
+			{
+				return fallback;
+			}
 		}
 
     }
