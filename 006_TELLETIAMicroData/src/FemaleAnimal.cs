@@ -231,12 +231,14 @@ namespace TELLETIA.Micro.Data
                         iNextHeatCycle = d.AddDays(AnimalCalendarSettings.Instance.DaysUntillFirstHeat);
                         break;
                     case CalendarStatus.InHeat:
+                        if (iCurrentHeatCycle != d) iPreviousHeatCycle = iCurrentHeatCycle;
                         iCurrentHeatCycle = d;
                         iNextHeatCycle = d.AddDays(AnimalCalendarSettings.Instance.DaysBetweenHeatCycles);
                         break;
                     case CalendarStatus.Served:
                         iServed++;
                         iServedDate = d;
+                        if (iCurrentHeatCycle != d) iPreviousHeatCycle = iCurrentHeatCycle;
                         iCurrentHeatCycle = d;
                         iNextHeatCycle = d.AddDays(AnimalCalendarSettings.Instance.DaysBetweenHeatCycles);
                         iPredictedNextCalvingDate = d.AddDays(AnimalCalendarSettings.Instance.DaysUntillCalving);
@@ -279,6 +281,7 @@ namespace TELLETIA.Micro.Data
                 {
                     iServed++;
                     iServedDate = d;
+                    if (iCurrentHeatCycle != d) iPreviousHeatCycle = iCurrentHeatCycle;
                     iCurrentHeatCycle = d;
                     iNextHeatCycle = d.AddDays(AnimalCalendarSettings.Instance.DaysBetweenHeatCycles);
                     iPredictedNextCalvingDate = d.AddDays(AnimalCalendarSettings.Instance.DaysUntillCalving);
@@ -533,6 +536,10 @@ namespace TELLETIA.Micro.Data
                 iThreeQuarterCowFrontLeft = a.ThreeQuarterCowFrontLeft;
                 iThreeQuarterCowBackLeft = a.ThreeQuarterCowBackLeft;
                 iThreeQuarterCowBackRight = a.ThreeQuarterCowBackRight;
+                iTestMilk = a.TestMilk;
+                iManualMilkerFlag = a.ManualMilkerFlag;
+                iDumpMilkFlag = a.DumpMilkFlag;
+                iColostrumFlag = a.ColostrumFlag;
                 iMilkRecordings = a.MilkRecordings.Clone();
                 iMilkRecordings.RecordingOwner = this;
                 base.Replace(a, save);
