@@ -186,8 +186,8 @@ namespace TELLETIA.Micro.Data.MovementServices
 		{
 			info.AddValue("iTransactionID", iTransactionID);
 			info.AddValue("iRowNumber", iRowNumber);
-			info.AddValue("iNationalAnimalNumber", iNationalAnimalNumber);
-			info.AddValue("iElectronicTagCode", iElectronicTagCode);
+			info.AddValue("iNationalAnimalNumber", NationalAnimalNumber);
+			info.AddValue("iElectronicTagCode", ElectronicTagCode);
 			info.AddValue("iEventDate", iEventDate);
 			info.AddValue("iAnimalGuid", iAnimalGuid, typeof(Guid));
 			info.AddValue("iState", iState, typeof(MovementServicesEventState));
