@@ -43,8 +43,8 @@ namespace TELLETIA.Micro.Data.Threading
         /// </summary>
         public Boolean ThreadIsMember(int Id)
         {
-            // The list has no lock, so calling this while another thread adds or removes entries
-            // can fail or miss entries.
+            // The list is locked so that adds and removes on other threads cannot interfere.
+            lock (iThreads)
             for (int i = 0; i < iThreads.Count; i++)
             { if (iThreads[i].Equals(Id)) { return true; } }
             return false;
@@ -55,6 +55,7 @@ namespace TELLETIA.Micro.Data.Threading
         /// </summary>
         public Boolean ThreadIsMember(String name)
         {
+            lock (iThreads)
             for (int i = 0; i < iThreads.Count; i++)
             { if (iThreads[i].Equals(name)) { return true; } }
             return false;
@@ -66,6 +67,7 @@ namespace TELLETIA.Micro.Data.Threading
         public Boolean TryGetThreadByOwner(Object owner, out SystemThread thread)
         {
             // Throws if a pool entry has a null owner; the first match wins.
+            lock (iThreads)
             for (int i = 0; i < iThreads.Count; i++)
             {
                 SystemThread st = iThreads[i];
@@ -85,6 +87,7 @@ namespace TELLETIA.Micro.Data.Threading
         public Boolean TryGetThreadById(int id, out SystemThread thread)
         {
             // Returns the first entry whose managed id matches.
+            lock (iThreads)
             for (int i = 0; i < iThreads.Count; i++)
             {
                 SystemThread st = iThreads[i];
@@ -104,6 +107,7 @@ namespace TELLETIA.Micro.Data.Threading
         public Boolean TryGetThreadByName(String name, out SystemThread thread)
         {
             // Matches any of the thread's names.
+            lock (iThreads)
             for (int i = 0; i < iThreads.Count; i++)
             {
                 SystemThread st = iThreads[i];
@@ -124,6 +128,7 @@ namespace TELLETIA.Micro.Data.Threading
         {
             // Scans by thread first, so the first matching thread wins even if a later name in the
             // array would match an earlier thread.
+            lock (iThreads)
             for (int i = 0; i < iThreads.Count; i++)
             {
                 SystemThread st = iThreads[i];
@@ -168,6 +173,7 @@ namespace TELLETIA.Micro.Data.Threading
         {
             // An owner that is already registered gets an extra name instead of a duplicate entry.
             SystemThread t = null;
+            lock (iThreads)
             if (TryGetThreadByOwner(owner, out t))
             {
                 t.Names.Add(name);
@@ -187,7 +193,7 @@ namespace TELLETIA.Micro.Data.Threading
         /// </summary>
         public void Add(SystemThread t)
         {
-            iThreads.Add(t);
+            lock (iThreads) iThreads.Add(t);
         }
 
         /// <summary>
@@ -197,6 +203,7 @@ namespace TELLETIA.Micro.Data.Threading
         {
             // Stepping the index back after RemoveAt keeps entries that slide into the removed
             // slot from being skipped.
+            lock (iThreads)
             for (int i = 0; i < iThreads.Count; i++)
             {
                 if (iThreads[i].ManagedThreadId == threadID)
@@ -213,6 +220,7 @@ namespace TELLETIA.Micro.Data.Threading
         public void Remove(String name)
         {
             // Removes every entry that has the name, even when the name is only one of several.
+            lock (iThreads)
             for (int i = 0; i < iThreads.Count; i++)
             {
                 if (iThreads[i].Names.Contains(name))
@@ -241,6 +249,7 @@ namespace TELLETIA.Micro.Data.Threading
         public void AbortAll()
         {
             // Threads that are aborted stay in the list until their own runner removes them.
+            lock (iThreads)
             for (int i = 0; i < iThreads.Count; i++)
             {
                 SystemThread t = (iThreads[i] as SystemThread);
