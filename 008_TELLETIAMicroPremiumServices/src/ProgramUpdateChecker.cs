@@ -201,7 +201,7 @@ namespace TELLETIA.Micro.PremiumServices
 		{
 			System.Diagnostics.Process P = new System.Diagnostics.Process();
 			P.StartInfo.FileName = "msiexec";
-			P.StartInfo.WorkingDirectory = @"C:\temp\";
+			P.StartInfo.WorkingDirectory = Paths.GetFolderPath(Paths.FolderPaths.TempFolder);
 			P.StartInfo.Arguments = string.Format(@" /passive /i ""{0}\TELLETIA.Lorbevio.Setup.msi"" ADDLOCAL=ALL", Paths.GetFolderPath(Paths.FolderPaths.TempFolder));
 			P.Start();
 		}
