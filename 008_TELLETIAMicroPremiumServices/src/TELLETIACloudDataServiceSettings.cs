@@ -152,6 +152,7 @@ namespace TELLETIA.Micro.PremiumServices
 					PackagePart part = package.GetPart(partUri);
 
 					BinaryFormatter bf = new BinaryFormatter();
+					bf.Binder = new BackupPackageBinder();
 
 					using ( Stream strm = part.GetStream())
 					{
@@ -173,6 +174,19 @@ namespace TELLETIA.Micro.PremiumServices
 				settings.Save();
 
 			return settings;
+		}
+
+		private sealed class BackupPackageBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName);
+				if (type == typeof(TELLETIACloudDataServiceSettings) || type == typeof(Dictionary<string, string>)
+					|| type == typeof(KeyValuePair<string, string>) || type == typeof(KeyValuePair<string, string>[])
+					|| type == typeof(string) || (type != null && type == EqualityComparer<string>.Default.GetType()))
+					return type;
+				throw new SerializationException("Unexpected type in backup package: " + typeName);
+			}
 		}
 	}
 }
