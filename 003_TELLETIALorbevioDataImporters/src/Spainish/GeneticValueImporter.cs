@@ -35,6 +35,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
             //  disable saves
             iAnimalCollection.DisableSaves();
 
+            try
+            {
             //  open filestream as reader
             using (StreamReader reader = new StreamReader(File.OpenRead(path)))
             {
@@ -103,7 +105,6 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                     // Every failure in the loop, including from progress handlers or the
                     // collection, surfaces as FileFormatException, and the inner exception is not
                     // kept.
-                    iAnimalCollection.EnableSaves();
                     throw new FileFormatException();
                 }
                 finally
@@ -115,8 +116,12 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                 }
             }
 
+            }
+            finally
+            {
             //  re-enable saves
             iAnimalCollection.EnableSaves();
+            }
         }
 
 		public override void Export(string path)

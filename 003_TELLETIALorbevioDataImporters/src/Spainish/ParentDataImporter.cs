@@ -33,6 +33,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
             //  disable saves
             iAnimalCollection.DisableSaves();
 
+            try
+            {
             //  open filestream as reader
             using (StreamReader reader = new StreamReader(File.OpenRead(path)))
             {
@@ -94,7 +96,6 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                 {
                     // The original exception is discarded, and callers only see
                     // FileFormatException.
-                    iAnimalCollection.EnableSaves();
                     throw new FileFormatException();
                 }
                 finally
@@ -104,8 +105,12 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                 }
             }
 
+            }
+            finally
+            {
             //  re-enable saves
             iAnimalCollection.EnableSaves();
+            }
         }
 
 		public override void Export(string path)
