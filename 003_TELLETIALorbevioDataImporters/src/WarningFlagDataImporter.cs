@@ -231,6 +231,8 @@ namespace TELLETIA.Lorbevio.DataImporters
             // itself is not reset, but it is only used after a new ALL line sets this flag.
             iProcessWithAll = false;
 
+            try
+            {
             using (StreamReader tmpStreamReader = new StreamReader(File.OpenRead(path), Encoding.ASCII))
             {
                 try
@@ -251,14 +253,16 @@ namespace TELLETIA.Lorbevio.DataImporters
                 {
                     // Any error while reading or handling a line is reported as a format error,
                     // and the first cause is lost.
-                    iAnimalCollection.EnableSaves();
                     throw (new FileFormatException());
                 }
                 tmpStreamReader.BaseStream.Close();
                 tmpStreamReader.Close();
             }
-
+            }
+            finally
+            {
             iAnimalCollection.EnableSaves();
+            }
         }
 
         /// <summary>
