@@ -1,57 +1,63 @@
-using System.Collections.Generic;
+using System;
 using System.IO;
-using System.Linq;
+using System.Windows.Forms;
 
 namespace TELLETIA.Lorbevio.AutoWash.FileEditor
 {
-    /// <summary>
-    /// A cleaning program held as an ordered list of fixed 30-byte steps.
-    /// </summary>
-    public class AutoWashProgram
+    static class Program
     {
-        public List<AutoWashProgramStep> Program { get; set; }
-
         /// <summary>
-        /// The default program has three steps: user stop, stop, and pause. The last two have no
-        /// bus devices.
+        /// The main entry point for the application.
         /// </summary>
-        public AutoWashProgram()
+        [STAThread]
+        static void Main()
         {
-            Program = new List<AutoWashProgramStep> ();
-            Program.Add(new AutoWashProgramStep { Header = AutoWashProgramStepHeader.HEADER_USER_STOP });
-            Program.Add(new AutoWashProgramStep { Header = AutoWashProgramStepHeader.HEADER_STOP, M2BusDevices = AutoWashProgramStepM2BusFlags.M2BUS_DEVICE__NONE });
-            Program.Add(new AutoWashProgramStep { Header = AutoWashProgramStepHeader.HEADER_PAUSE, M2BusDevices = AutoWashProgramStepM2BusFlags.M2BUS_DEVICE__NONE });
-        }
+            // Must run before any form is created, or visual styles and text rendering settings do
+            // not take effect.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
 
-        public AutoWashProgram(string path)
-        {
-            Program = new List<AutoWashProgramStep>();
-            using (FileStream f = new FileStream(path, FileMode.Open))
+            Form activeForm = null;
+            // Element 0 is the executable path, so the option is at index 1 and the file path at
+            // index 2.
+            string[] args = Environment.GetCommandLineArgs();
+
+            // With fewer than three elements an empty program editor opens. With three or more but
+            // an option other than "-open", no form runs.
+            if (args.Length >= 3)
             {
-                byte[] buffer = new byte[30];
-                // Steps are read in 30-byte blocks. A trailing block shorter than 30 bytes is read
-                // but dropped. For example, a 95-byte file gives three steps.
-                while (f.Position < f.Length)
+                string path = args[2];
+                if (args[1] == "-open")
                 {
-                    if (f.Read(buffer, 0, 30) == 30)
+                    // If the sent file exists attempt to load it
+                    if(File.Exists(path))
                     {
-                        Program.Add(new AutoWashProgramStep(buffer));
+                        // The extension match ignores case, so ".WCF" opens as well.
+                        string extension = Path.GetExtension(path).ToLowerInvariant();
+                        if(extension == ".wcf")
+                        {
+                            AutoWashProgramEditorForm editor = new AutoWashProgramEditorForm();
+                            editor.OpenWashProgram(path);
+                            activeForm = editor;
+                        }
+                        else if(extension == ".dat")
+                        {
+                            AutoWashSettingsEditorForm editor = new AutoWashSettingsEditorForm();
+                            editor.OpenSettings(path);
+                            activeForm = editor;
+                        }
                     }
                 }
-            }
-        }
 
-        public void Save(string path)
-        {
-            using (FileStream f = new FileStream(path, FileMode.Create))
+            }
+            else
             {
-                // Steps are written back to back with no header or footer, so the file length is
-                // the sum of the step sizes.
-                for (int i = 0; i < Program.Count; i++)
-                {
-                    byte[] buffer = Program[i].ToArray();
-                    f.Write(buffer, 0, buffer.Length);
-                }
+                activeForm = new AutoWashProgramEditorForm();
+            }
+
+            if(activeForm != null)
+            {
+                Application.Run(activeForm);
             }
         }
     }
