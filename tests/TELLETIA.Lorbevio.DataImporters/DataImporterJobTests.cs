@@ -43,7 +43,7 @@ namespace TELLETIA.Tests
 
         internal static string DataFile(string name)
         {
-            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "003_TELLETIALorbevioDataImporters", "Data", name);
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TELLETIA.Lorbevio.DataImporters", "Data", name);
         }
 
         internal static string NewFile(string name)
