@@ -19,7 +19,7 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
 
         private NumericUpDown numericUpDown_MPCCount;
 
-        private Label label_ConductivityMinimumChange;
+        private Label label_MPCCount;
 
         private Panel panel1;
         private Button button_Save;
@@ -179,7 +179,7 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
             this.checkBox_EnableRemoteVacuumSensor = new System.Windows.Forms.CheckBox();
             this.checkBox_EnableAirBlast = new System.Windows.Forms.CheckBox();
             this.numericUpDown_MPCCount = new System.Windows.Forms.NumericUpDown();
-            this.label_ConductivityMinimumChange = new System.Windows.Forms.Label();
+            this.label_MPCCount = new System.Windows.Forms.Label();
             this.checkBox_EnablePowerFlushSystem = new System.Windows.Forms.CheckBox();
             this.checkBox_EnablePulse8Control = new System.Windows.Forms.CheckBox();
             this.checkBox_EnableMilkPumpControl = new System.Windows.Forms.CheckBox();
@@ -203,7 +203,7 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
             this.groupBox_GeneralSettings.Controls.Add(this.checkBox_EnableRemoteVacuumSensor);
             this.groupBox_GeneralSettings.Controls.Add(this.checkBox_EnableAirBlast);
             this.groupBox_GeneralSettings.Controls.Add(this.numericUpDown_MPCCount);
-            this.groupBox_GeneralSettings.Controls.Add(this.label_ConductivityMinimumChange);
+            this.groupBox_GeneralSettings.Controls.Add(this.label_MPCCount);
             this.groupBox_GeneralSettings.Controls.Add(this.checkBox_EnablePowerFlushSystem);
             this.groupBox_GeneralSettings.Controls.Add(this.checkBox_EnablePulse8Control);
             this.groupBox_GeneralSettings.Controls.Add(this.checkBox_EnableMilkPumpControl);
@@ -276,14 +276,14 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
             0,
             0});
             // 
-            // label_ConductivityMinimumChange
+            // label_MPCCount
             // 
-            this.label_ConductivityMinimumChange.AutoSize = true;
-            this.label_ConductivityMinimumChange.Location = new System.Drawing.Point(296, 135);
-            this.label_ConductivityMinimumChange.Name = "label_ConductivityMinimumChange";
-            this.label_ConductivityMinimumChange.Size = new System.Drawing.Size(64, 13);
-            this.label_ConductivityMinimumChange.TabIndex = 3;
-            this.label_ConductivityMinimumChange.Text = "MPC Count:";
+            this.label_MPCCount.AutoSize = true;
+            this.label_MPCCount.Location = new System.Drawing.Point(296, 135);
+            this.label_MPCCount.Name = "label_MPCCount";
+            this.label_MPCCount.Size = new System.Drawing.Size(64, 13);
+            this.label_MPCCount.TabIndex = 3;
+            this.label_MPCCount.Text = "MPC Count:";
             // 
             // checkBox_EnablePowerFlushSystem
             // 

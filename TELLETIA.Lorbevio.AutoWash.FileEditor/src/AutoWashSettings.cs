@@ -317,7 +317,7 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
         /// </summary>
         public static Version[] GetSupportedVersions()
         {
-            var ret = new Version[]
+            return new Version[]
             {
                 new Version(1, 0),
                 new Version(1, 2),
@@ -330,8 +330,6 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
                 new Version(2, 0),
                 new Version(2, 1)
             };
-
-            return ret;
         }
 
         /// <summary>

@@ -66,8 +66,7 @@ namespace TELLETIA.Lorbevio.AutoWash.FileEditor
                 throw new ArgumentException("Error: Could not correctly read the file");
             }
 
-            UInt16 number = BitConverter.ToUInt16(data, 0);
-            return number;
+            return BitConverter.ToUInt16(data, 0);
         }
         protected static void WriteUInt16(FileStream fs, UInt16 value)
         {
