@@ -31,10 +31,10 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
         {
             get
             {
-                DateTime startTime = DateTime.Now;
-                startTime = startTime.Date;
-                startTime = startTime.AddHours(endHour);
-                return startTime.AddMinutes(endMinute);
+                DateTime endTime = DateTime.Now;
+                endTime = endTime.Date;
+                endTime = endTime.AddHours(endHour);
+                return endTime.AddMinutes(endMinute);
             }
         }
 

@@ -46,9 +46,9 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             bytes.Initialize();
 
             // 0x0000 - Stall
-            bytes[Convert.ToInt32(0x0000)] = Stall;
+            bytes[0x0000] = Stall;
             // 0x0001 - Side
-            bytes[Convert.ToInt32(0x0001)] = Side;
+            bytes[0x0001] = Side;
             // 0x0002 - Rationing Feeder
             Array.Copy(BitConverter.GetBytes((UInt16)((UInt16)((UInt16)FeederType & FEEDING_CALIBRATION_TYPE_MASK) | (UInt16)(Calibration & FEEDING_CALIBRATION_CALIBRATION_MASK))), 0, bytes, 0x0002, 2);
 

@@ -238,7 +238,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             {
                 // From 265 the same four bytes are four stall values, and MilkingsPerDay moves to
                 // a later field.
-                Stalls = new byte[] { ReadUInt8(), ReadUInt8(), Convert.ToByte(ReadUInt8()), Convert.ToByte(ReadUInt8()) };
+                Stalls = new byte[] { ReadUInt8(), ReadUInt8(), ReadUInt8(), ReadUInt8() };
             }
 
             AutoIdType = (AUTO_ID_TYPE)ReadUInt16();
@@ -374,7 +374,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             bytes.Initialize();
 
             // 0x0000 - ParlourSettingsHeader - 0x8BAD
-            Array.Copy(BitConverter.GetBytes((UInt16)PARLOUR_SETTINGS_HEADER), 0, bytes, 0x0000, 2);
+            Array.Copy(BitConverter.GetBytes(PARLOUR_SETTINGS_HEADER), 0, bytes, 0x0000, 2);
 
             // 0x0002 - ParlourSettingsVersion - 264
             Array.Copy(BitConverter.GetBytes(Version), 0, bytes, 0x0002, 2);
@@ -386,25 +386,25 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             // 0x09 left zero, as the reader expects.
             if (Version < 265)
             {
-                bytes[Convert.ToInt32(0x0006)] = Stalls[0];
-                bytes[Convert.ToInt32(0x0008)] = MilkingsPerDay;
+                bytes[0x0006] = Stalls[0];
+                bytes[0x0008] = MilkingsPerDay;
             }
             else
             {
-                bytes[Convert.ToInt32(0x0006)] = Stalls[0];
-                bytes[Convert.ToInt32(0x0007)] = Stalls[1];
-                bytes[Convert.ToInt32(0x0008)] = Stalls[2];
-                bytes[Convert.ToInt32(0x0009)] = Stalls[3];
+                bytes[0x0006] = Stalls[0];
+                bytes[0x0007] = Stalls[1];
+                bytes[0x0008] = Stalls[2];
+                bytes[0x0009] = Stalls[3];
             }
 
             // 0x000A - Auto ID Type - 0
             Array.Copy(BitConverter.GetBytes((UInt16)AutoIdType), 0, bytes, 0x000A, 2);
 
             // 0x000C - Multi-Reader - False
-            bytes[Convert.ToInt32(0x000C)] = (byte)(AutoIdMultiReader ? 0x01 : 0x00);
+            bytes[0x000C] = (byte)(AutoIdMultiReader ? 0x01 : 0x00);
 
             // 0x000D - Auto ID Lag - 2
-            bytes[Convert.ToInt32(0x000D)] = AutoIDLag;
+            bytes[0x000D] = AutoIDLag;
 
             // 0x000E - Pre-Feed Mode - 0
             Array.Copy(BitConverter.GetBytes((UInt16)AutoIDPreFeedMode), 0, bytes, 0x000E, 2);
@@ -422,18 +422,18 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             Array.Copy(BitConverter.GetBytes((UInt16)Pulse8ControlType), 0, bytes, 0x0016, 2);
 
             // 0x0018 - Pulse 8 Cont. Count - 1
-            bytes[Convert.ToInt32(0x0018)] = Pulse8ControlCount;
+            bytes[0x0018] = Pulse8ControlCount;
 
             // 0x0019 - Enable Power Flush - False
-            bytes[Convert.ToInt32(0x0019)] = (byte)(EnablePowerFlush ? 0x01 : 0x00);
+            bytes[0x0019] = (byte)(EnablePowerFlush ? 0x01 : 0x00);
             // 0x001A - Enable Air Blast - False
-            bytes[Convert.ToInt32(0x001A)] = (byte)(EnableAirBlast ? 0x01 : 0x00);
+            bytes[0x001A] = (byte)(EnableAirBlast ? 0x01 : 0x00);
             // 0x001B - Enable Plant Washer - False
-            bytes[Convert.ToInt32(0x001B)] = (byte)(EnablePlantWasher ? 0x01 : 0x00);
+            bytes[0x001B] = (byte)(EnablePlantWasher ? 0x01 : 0x00);
             // 0x001C - Enable Remote Vac. Sensor - False
-            bytes[Convert.ToInt32(0x001C)] = (byte)(EnableRemoteVacuumSensor ? 0x01 : 0x00);
+            bytes[0x001C] = (byte)(EnableRemoteVacuumSensor ? 0x01 : 0x00);
             // 0x001D - Enable Entry Exit Gate Control - False
-            bytes[Convert.ToInt32(0x001D)] = (byte)(EnableEntryExitGateControl ? 0x01 : 0x00);
+            bytes[0x001D] = (byte)(EnableEntryExitGateControl ? 0x01 : 0x00);
 
             // bytesLength is the footer offset for the version being written. Each version block
             // raises it to the end of its own fields.
@@ -444,30 +444,30 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 bytesLength = 0x0027;
 
                 // 0x001E - Post Milking Check - Yield - Enabled
-                bytes[Convert.ToInt32(0x001E)] = (byte)(PostMilkingCheck_Yield.enabled ? 0x01 : 0x00);
+                bytes[0x001E] = (byte)(PostMilkingCheck_Yield.enabled ? 0x01 : 0x00);
                 // 0x001F - Post Milking Check - Yield - Days To Average
-                bytes[Convert.ToInt32(0x001F)] = PostMilkingCheck_Yield.daysToAverage;
+                bytes[0x001F] = PostMilkingCheck_Yield.daysToAverage;
                 // 0x0020 - Post Milking Check - Yield - Percentage
-                bytes[Convert.ToInt32(0x0020)] = PostMilkingCheck_Yield.percentage;
+                bytes[0x0020] = PostMilkingCheck_Yield.percentage;
                 // 0x0021 - Post Milking Check - Conductivity - Enabled
-                bytes[Convert.ToInt32(0x0021)] = (byte)(PostMilkingCheck_Conductivity.enabled ? 0x01 : 0x00);
+                bytes[0x0021] = (byte)(PostMilkingCheck_Conductivity.enabled ? 0x01 : 0x00);
                 // 0x0022 - Post Milking Check - Conductivity - Days To Average
-                bytes[Convert.ToInt32(0x0022)] = PostMilkingCheck_Conductivity.daysToAverage;
+                bytes[0x0022] = PostMilkingCheck_Conductivity.daysToAverage;
                 // 0x0023 - Post Milking Check - Conductivity - Percentage
-                bytes[Convert.ToInt32(0x0023)] = PostMilkingCheck_Conductivity.percentage;
+                bytes[0x0023] = PostMilkingCheck_Conductivity.percentage;
                 // 0x0024 - Post Milking Check - Milking Time - Enabled
-                bytes[Convert.ToInt32(0x0024)] = (byte)(PostMilkingCheck_MilkingTime.enabled ? 0x01 : 0x00);
+                bytes[0x0024] = (byte)(PostMilkingCheck_MilkingTime.enabled ? 0x01 : 0x00);
                 // 0x0025 - Post Milking Check - Milking Time - Days To Average
-                bytes[Convert.ToInt32(0x0025)] = PostMilkingCheck_MilkingTime.daysToAverage;
+                bytes[0x0025] = PostMilkingCheck_MilkingTime.daysToAverage;
                 // 0x0026 - Post Milking Check - Milking Time - Percentage
-                bytes[Convert.ToInt32(0x0026)] = PostMilkingCheck_MilkingTime.percentage;
+                bytes[0x0026] = PostMilkingCheck_MilkingTime.percentage;
 
                 if (Version >= 260)
                 {
                     bytesLength = 0x0028;
 
                     // 0x0027 - Feed On Milking Start - False
-                    bytes[Convert.ToInt32(0x0027)] = (byte)(FeedOnMilkingStart ? 0x01 : 0x00);
+                    bytes[0x0027] = (byte)(FeedOnMilkingStart ? 0x01 : 0x00);
 
                     if (Version >= 261)
                     {
@@ -487,28 +487,28 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                             bytesLength = 0x0041;
 
                             // 0x0040 - Allow Attention to Unlinked Tag - False
-                            bytes[Convert.ToInt32(0x0040)] = (byte)(AllowUnlinkedTagAttention ? 0x01 : 0x00);
+                            bytes[0x0040] = (byte)(AllowUnlinkedTagAttention ? 0x01 : 0x00);
 
                             if (Version >= 264)
                             {
                                 bytesLength = 0x0042;
 
                                 // 0x0041 - Milk Pump Control Count - 1
-                                bytes[Convert.ToInt32(0x0041)] = MilkPumpControlCount;
+                                bytes[0x0041] = MilkPumpControlCount;
 
                                 if (Version >= 265)
                                 {
                                     bytesLength = 0x0044;
 
                                     // 0x0042 - Milkings Per Day - 2
-                                    bytes[Convert.ToInt32(0x0042)] = MilkingsPerDay;
+                                    bytes[0x0042] = MilkingsPerDay;
 
                                     if (Version >= 266)
                                     {
                                         bytesLength = 0x0048;
 
                                         // 0x0043 - Enable Slow Milker ACR Settings - False
-                                        bytes[Convert.ToInt32(0x0043)] = (byte)(MPCEnableSlowMilkerACRsettings ? 0x01 : 0x00);
+                                        bytes[0x0043] = (byte)(MPCEnableSlowMilkerACRsettings ? 0x01 : 0x00);
                                         // 0x0044 - Slow Milker ACR Value - 350
                                         Array.Copy(BitConverter.GetBytes(MPCSlowMilkerACRValue), 0, bytes, 0x0044, 2);
                                         // 0x0046 - Slow Milker ACR HoldOff - 180
@@ -536,35 +536,35 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                                                     bytesLength = 0x0096;
 
                                                     // 0x0052 - Enable Rotary Bridge Lowering Detection
-                                                    bytes[Convert.ToInt32(0x0052)] = (byte)(MPCEnableRotaryBridgeLowerACR ? 0x01 : 0x00);
+                                                    bytes[0x0052] = (byte)(MPCEnableRotaryBridgeLowerACR ? 0x01 : 0x00);
                                                     // 0x0053 - Enable Rotary Bridge Raising Detection
-                                                    bytes[Convert.ToInt32(0x0053)] = (byte)(MPCEnableRotaryBridgeRaiseACR ? 0x01 : 0x00);
+                                                    bytes[0x0053] = (byte)(MPCEnableRotaryBridgeRaiseACR ? 0x01 : 0x00);
                                                     // 0x0054 - Enable Retention When Milking
-                                                    bytes[Convert.ToInt32(0x0054)] = (byte)MPCRotaryRetentionMode;
+                                                    bytes[0x0054] = (byte)MPCRotaryRetentionMode;
                                                     // 0x0055 - Enable Exit Bonker
-                                                    bytes[Convert.ToInt32(0x0055)] = (byte)(EnableRotaryExitBonker ? 0x01 : 0x00);
+                                                    bytes[0x0055] = (byte)(EnableRotaryExitBonker ? 0x01 : 0x00);
                                                     // 0x0056 - Bridge Lowering Optical Offset
-                                                    bytes[Convert.ToInt32(0x0056)] = MPCRotaryBridgeLowerACROffset;
+                                                    bytes[0x0056] = MPCRotaryBridgeLowerACROffset;
                                                     // 0x0057 - Bridge Raising Optical Offset
-                                                    bytes[Convert.ToInt32(0x0057)] = MPCRotaryBridgeRaiseACROffset;
+                                                    bytes[0x0057] = MPCRotaryBridgeRaiseACROffset;
                                                     // 0x0058 - Retention Optical Offset
-                                                    bytes[Convert.ToInt32(0x0058)] = MPCRotaryRetentionOffset;
+                                                    bytes[0x0058] = MPCRotaryRetentionOffset;
                                                     // 0x0059 - Exit Bonker Optical Offset
-                                                    bytes[Convert.ToInt32(0x0059)] = RotaryExitBonkerOffset;
+                                                    bytes[0x0059] = RotaryExitBonkerOffset;
                                                     // 0x005A - Enabled Milk Meter Hub
-                                                    bytes[Convert.ToInt32(0x005A)] = (byte)(EnableMilkMeterHub ? 0x01 : 0x00);
+                                                    bytes[0x005A] = (byte)(EnableMilkMeterHub ? 0x01 : 0x00);
                                                     // 0x005B - Auto Start Milking
-                                                    bytes[Convert.ToInt32(0x005B)] = (byte)(MPCRotaryAutoStartMilking ? 0x01 : 0x00);
+                                                    bytes[0x005B] = (byte)(MPCRotaryAutoStartMilking ? 0x01 : 0x00);
                                                     // 0x005C - Rotary Stall Gaps
                                                     for (int idx = 0; idx < 5; ++idx)
                                                     {
                                                         // Throws for a gap array shorter than five entries.
                                                         var rotaryStallGap = RotaryStallGaps[idx];
-                                                        bytes[Convert.ToInt32(0x005C + (idx * 2))] = rotaryStallGap.start;
-                                                        bytes[Convert.ToInt32(0x005C + (idx * 2) + 1)] = rotaryStallGap.end;
+                                                        bytes[0x005C + (idx * 2)] = rotaryStallGap.start;
+                                                        bytes[0x005C + (idx * 2) + 1] = rotaryStallGap.end;
                                                     }
                                                     // 0x0066 - Rotary Stall Offset
-                                                    bytes[Convert.ToInt32(0x0066)] = RotaryStallOffset;
+                                                    bytes[0x0066] = RotaryStallOffset;
                                                     // 0x0067 - Padding[0]
                                                     // 0x0068 - Lockup Pending Lockup Controls
                                                     Array.Copy(BitConverter.GetBytes(MPCLockupStatus), 0, bytes, 0x0068, 4);
@@ -579,7 +579,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                                                     // 0x0080 - Alert Flags
                                                     Array.Copy(BitConverter.GetBytes(MPCAlertFlags), 0, bytes, 0x0080, 8);
                                                     // 0x0088 - Enable Attentions, two bytes
-                                                    bytes[Convert.ToInt32(0x0088)] = (byte)(MicroEnableAttentions ? 0x01 : 0x00);
+                                                    bytes[0x0088] = (byte)(MicroEnableAttentions ? 0x01 : 0x00);
                                                     // 0x008A - Pending Attention Controls (was led event controls)
                                                     Array.Copy(BitConverter.GetBytes(MicroAttentionStatus), 0, bytes, 0x008A, 4);
                                                     // 0x008E - Attention Flags (was led event flags)
@@ -605,7 +605,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             }
 
             // 0x0XXX - ParlourSettingsFooter - 0xBCCB
-            Array.Copy(BitConverter.GetBytes((UInt16)PARLOUR_SETTINGS_FOOTER), 0, bytes, bytesLength, 2);
+            Array.Copy(BitConverter.GetBytes(PARLOUR_SETTINGS_FOOTER), 0, bytes, bytesLength, 2);
 
             return bytes;
         }

@@ -952,7 +952,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
                     if (recordSize == 0)
                     {
-                        if (buffer[0] != 0x2 || buffer[1] != 0x15)
+                        if (buffer[0] != 0x2 || buffer[1] != (byte)MicroM5Commands.GetAnimalList)
                         {
                             Log.Error("MicroM5Provider: Recieving index command echo failed");
                             OnProgressChanged(new CommunicationsProgressChangedEventArgs(LocaleManager.GetUIString("MicroM5Provider_Error_DownloadingListError"), 0, 0));
@@ -993,8 +993,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                         if (commandID == 0x2FF)
                         {
                             MicroM5IndexEntry entry = new MicroM5IndexEntry();
-                            entry.brand = Encoding.ASCII.GetString(buffer, uByteIndex, 6).Trim('\0');
-                            uByteIndex += 6;
+                            entry.brand = Encoding.ASCII.GetString(buffer, uByteIndex, MicroM5BrandLength).Trim('\0');
+                            uByteIndex += MicroM5BrandLength;
 
                             entry.electronicID = BitConverter.ToUInt64(buffer, uByteIndex);
                             uByteIndex += 8;
@@ -1024,8 +1024,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
         {
             MicroM5Animal animal = new MicroM5Animal();
             animal.version = new Version(1, 0);
-            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, 6).Trim('\0');
-            readIndex += 6;
+            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, MicroM5BrandLength).Trim('\0');
+            readIndex += MicroM5BrandLength;
 
             animal.offsetInFile = BitConverter.ToUInt32(buffer, readIndex);
             readIndex += 4;
@@ -1127,8 +1127,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
         {
             MicroM5Animal animal = new MicroM5Animal();
             animal.version = new Version(1, 1);
-            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, 6).Trim('\0');
-            readIndex += 6;
+            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, MicroM5BrandLength).Trim('\0');
+            readIndex += MicroM5BrandLength;
 
             animal.offsetInFile = BitConverter.ToUInt32(buffer, readIndex);
             readIndex += 4;
@@ -1245,8 +1245,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
         {
             MicroM5Animal animal = new MicroM5Animal();
             animal.version = new Version(1, 2);
-            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, 6).Trim('\0');
-            readIndex += 6;
+            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, MicroM5BrandLength).Trim('\0');
+            readIndex += MicroM5BrandLength;
 
             animal.offsetInFile = BitConverter.ToUInt32(buffer, readIndex);
             readIndex += 4;
@@ -1399,8 +1399,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
         {
             MicroM5Animal animal = new MicroM5Animal();
             animal.version = new Version(1, 3);
-            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, 6).Trim('\0');
-            readIndex += 6;
+            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, MicroM5BrandLength).Trim('\0');
+            readIndex += MicroM5BrandLength;
 
             animal.offsetInFile = BitConverter.ToUInt32(buffer, readIndex);
             readIndex += 4;
@@ -1499,13 +1499,13 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 temp.feed = new MicroM5OOPDayFeedInfo[2];
                 for (int j = 0; j < temp.feed.Length; j++)
                 {
-                    MicroM5OOPDayFeedInfo airyTem = temp.feed[j];
-                    airyTem.daily = BitConverter.ToSingle(buffer, readIndex);
+                    MicroM5OOPDayFeedInfo dayFeed = temp.feed[j];
+                    dayFeed.daily = BitConverter.ToSingle(buffer, readIndex);
                     readIndex += 4;
-                    airyTem.uneaten = BitConverter.ToSingle(buffer, readIndex);
+                    dayFeed.uneaten = BitConverter.ToSingle(buffer, readIndex);
                     readIndex += 4;
 
-                    temp.feed[j] = airyTem;
+                    temp.feed[j] = dayFeed;
                 }
 
                 animal.oopDayInfo[i] = temp;
@@ -1571,8 +1571,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
         {
             MicroM5Animal animal = new MicroM5Animal();
             animal.version = new Version(1, 4);
-            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, 6).Trim('\0');
-            readIndex += 6;
+            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, MicroM5BrandLength).Trim('\0');
+            readIndex += MicroM5BrandLength;
 
             animal.offsetInFile = BitConverter.ToUInt32(buffer, readIndex);
             readIndex += 4;
@@ -1671,13 +1671,13 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 temp.feed = new MicroM5OOPDayFeedInfo[2];
                 for (int j = 0; j < temp.feed.Length; j++)
                 {
-                    MicroM5OOPDayFeedInfo airyTem = temp.feed[j];
-                    airyTem.daily = BitConverter.ToSingle(buffer, readIndex);
+                    MicroM5OOPDayFeedInfo dayFeed = temp.feed[j];
+                    dayFeed.daily = BitConverter.ToSingle(buffer, readIndex);
                     readIndex += 4;
-                    airyTem.uneaten = BitConverter.ToSingle(buffer, readIndex);
+                    dayFeed.uneaten = BitConverter.ToSingle(buffer, readIndex);
                     readIndex += 4;
 
-                    temp.feed[j] = airyTem;
+                    temp.feed[j] = dayFeed;
                 }
 
                 animal.oopDayInfo[i] = temp;
@@ -1743,8 +1743,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
         {
             MicroM5Animal animal = new MicroM5Animal();
             animal.version = new Version(1, 5);
-            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, 6).Trim('\0');
-            readIndex += 6;
+            animal.brand = Encoding.ASCII.GetString(buffer, readIndex, MicroM5BrandLength).Trim('\0');
+            readIndex += MicroM5BrandLength;
 
             Log.Information(String.Format("MicroM5Provider: Recieve Animal: {0} - Version: {1} at Index: {2}", animal.brand, animal.version, readIndex ));
 
@@ -1894,13 +1894,13 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 temp.feed = new MicroM5OOPDayFeedInfo[2];
                 for (int j = 0; j < temp.feed.Length; j++)
                 {
-                    MicroM5OOPDayFeedInfo airyTem = new MicroM5OOPDayFeedInfo();
-                    airyTem.daily = BitConverter.ToSingle(buffer, readIndex);
+                    MicroM5OOPDayFeedInfo dayFeed = new MicroM5OOPDayFeedInfo();
+                    dayFeed.daily = BitConverter.ToSingle(buffer, readIndex);
                     readIndex += 4;
-                    airyTem.uneaten = BitConverter.ToSingle(buffer, readIndex);
+                    dayFeed.uneaten = BitConverter.ToSingle(buffer, readIndex);
                     readIndex += 4;
 
-                    temp.feed[j] = airyTem;
+                    temp.feed[j] = dayFeed;
                 }
 
                 animal.oopDayInfo[i] = temp;
@@ -2025,7 +2025,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
                         if (recordSize == 0)
                         {
-                            if (buffer[0] != 0x2 || buffer[1] != 0x10)
+                            if (buffer[0] != 0x2 || buffer[1] != (byte)MicroM5Commands.GetAnimalDatabase)
                             {
                                 Log.Error("MicroM5Provider: Recieving database failed, command echo failed");
                                 ErrorInformation = LocaleManager.GetUIString("MicroM5Provider_Error_DownloadingAnimalDatabase");
@@ -2169,11 +2169,11 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     {
                         if (recordSize == 0)
                         {
-                            if (buffer[0] != 0x2 || buffer[1] != 0x12)
+                            if (buffer[0] != 0x2 || buffer[1] != (byte)MicroM5Commands.GetAnimalByID)
                             {
                                 // Shortcut here, the control will respond with a negative response here if the 
                                 // animal that was requestd wasn't found
-                                if (buffer[0] == 0x0 && buffer[1] == 0x12)
+                                if (buffer[0] == 0x0 && buffer[1] == (byte)MicroM5Commands.GetAnimalByID)
                                     return MicroM5RecieveAnimalResult.Failure_NoAnimal;
 
 
@@ -2238,12 +2238,12 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                         }
                     }
 
-                    byte[] brand = new byte[6];
+                    byte[] brand = new byte[MicroM5BrandLength];
                     brand.Initialize();
 
                     byte[] brandBytes = Encoding.ASCII.GetBytes(requestedBrand);
-                    if (brandBytes.Length > 6)
-                        Array.Copy(brandBytes, brandBytes.Length - 6, brand, 0, 6);
+                    if (brandBytes.Length > MicroM5BrandLength)
+                        Array.Copy(brandBytes, brandBytes.Length - MicroM5BrandLength, brand, 0, MicroM5BrandLength);
                     else
                         Array.Copy(brandBytes, brand, brandBytes.Length);
 
@@ -2271,13 +2271,13 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                             {
                                 if (recordSize == 0)
                                 {
-                                    if (buffer[0] != 0x2 || (buffer[1] != 0x12 && buffer[1] != 0x11))
+                                    if (buffer[0] != 0x2 || (buffer[1] != (byte)MicroM5Commands.GetAnimalByID && buffer[1] != (byte)MicroM5Commands.GetAnimalByBrand))
                                     {
                                         // Shortcut here, the control will respond with a negative response here if the 
                                         // animal that was requestd wasn't found
                                         if (buffer[0] == 0x0)
                                         {
-                                            if (buffer[1] == 0x12 || buffer[1] == 0x11)
+                                            if (buffer[1] == (byte)MicroM5Commands.GetAnimalByID || buffer[1] == (byte)MicroM5Commands.GetAnimalByBrand)
                                             {
                                                 Log.Error("MicroM5Provider: Failed to download animal: Animal {requestedBrand} did not exist on the control", requestedBrand);
                                                 return true;
@@ -2304,7 +2304,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                                    
                                     if (microStatus.microVersion >= new Version(3, 19))
                                     {
-                                        string brandCheck = Encoding.ASCII.GetString(buffer, bufferIndex, 6).Trim('\0');
+                                        string brandCheck = Encoding.ASCII.GetString(buffer, bufferIndex, MicroM5BrandLength).Trim('\0');
                                         if (brandCheck == requestedBrand)
                                         {
                                             Array.Copy(BitConverter.GetBytes((UInt16)0x31E), 0, buffer, readIndex, 2);
@@ -2319,7 +2319,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                                     else if (microStatus.microVersion >= new Version(3, 14))
                                     {
 
-                                        string brandCheck = Encoding.ASCII.GetString(buffer, bufferIndex, 6).Trim('\0');
+                                        string brandCheck = Encoding.ASCII.GetString(buffer, bufferIndex, MicroM5BrandLength).Trim('\0');
                                         if (brandCheck == requestedBrand)
                                         {
                                             Array.Copy(BitConverter.GetBytes((UInt16)0x31E), 0, buffer, readIndex, 2);
@@ -2334,7 +2334,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                                     else if (microStatus.microVersion >= new Version(3, 12))
                                     {
 
-                                        string brandCheck = Encoding.ASCII.GetString(buffer, bufferIndex, 6).Trim('\0');
+                                        string brandCheck = Encoding.ASCII.GetString(buffer, bufferIndex, MicroM5BrandLength).Trim('\0');
                                         if (brandCheck == requestedBrand)
                                         {
                                             Array.Copy(BitConverter.GetBytes((UInt16)0x31E), 0, buffer, readIndex, 2);
@@ -2908,15 +2908,15 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
             // Add brand
             byte[] brandBytes = Encoding.ASCII.GetBytes(animal.BrandNumber);
-            if (brandBytes.Length <= 6)
+            if (brandBytes.Length <= MicroM5BrandLength)
                 Array.Copy(brandBytes, record, brandBytes.Length);
             else
-                Array.Copy(brandBytes, brandBytes.Length - 6, record, 0, 6);
+                Array.Copy(brandBytes, brandBytes.Length - MicroM5BrandLength, record, 0, MicroM5BrandLength);
 
 
             // Add EID, Unique ID
             Array.Copy(BitConverter.GetBytes(MicroM5Provider.CompressEID(animal.TagCode)), 0, record, 6, 8);
-            Array.Copy(animal.ShortUniqueID.ToArray(), 0, record, 14, 14);
+            Array.Copy(animal.ShortUniqueID.ToArray(), 0, record, 14, MicroM5UniqueIDLength);
 
             // Male Flag
             record[28] = (byte)((animal is MaleAnimal) ? 1 : 0);
@@ -2990,15 +2990,15 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
             // Add brand
             byte[] brandBytes = Encoding.ASCII.GetBytes(animal.BrandNumber);
-            if (brandBytes.Length <= 6)
+            if (brandBytes.Length <= MicroM5BrandLength)
                 Array.Copy(brandBytes, record, brandBytes.Length);
             else
-                Array.Copy(brandBytes, brandBytes.Length - 6, record, 0, 6);
+                Array.Copy(brandBytes, brandBytes.Length - MicroM5BrandLength, record, 0, MicroM5BrandLength);
 
 
             // Add EID, Unique ID
             Array.Copy(BitConverter.GetBytes(MicroM5Provider.CompressEID(animal.TagCode)), 0, record, 6, 8);
-            Array.Copy(animal.ShortUniqueID.ToArray(), 0, record, 14, 14);
+            Array.Copy(animal.ShortUniqueID.ToArray(), 0, record, 14, MicroM5UniqueIDLength);
 
             // Male Flag
             record[28] = (byte)((animal is MaleAnimal) ? 1 : 0);
@@ -3158,10 +3158,10 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
             // Add brand
             byte[] brandBytes = Encoding.ASCII.GetBytes(animal.BrandNumber);
-            if (brandBytes.Length <= 6)
+            if (brandBytes.Length <= MicroM5BrandLength)
                 Array.Copy(brandBytes, record, brandBytes.Length);
             else
-                Array.Copy(brandBytes, brandBytes.Length - 6, record, 0, 6);
+                Array.Copy(brandBytes, brandBytes.Length - MicroM5BrandLength, record, 0, MicroM5BrandLength);
 
             Array.Copy(animal.ShortUniqueID.ToArray(), 0, record, 6, MicroM5UniqueIDLength);
 
@@ -3278,7 +3278,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
                         if (recordSize == 0)
                         {
-                            if (buffer[0] != 0x2 || buffer[1] != 0x03)
+                            if (buffer[0] != 0x2 || buffer[1] != (byte)MicroM5Commands.GetEventLog)
                             {
                                 ErrorInformation = LocaleManager.GetUIString("MicroM5Provider_Error_DownloadingLogError");
                                 OnProgressChanged(new CommunicationsProgressChangedEventArgs(ErrorInformation, 0, 0));
@@ -4055,7 +4055,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
 
                     if (recordSize == 0)
                     {
-                        if (buffer[0] != 0x2 || buffer[1] != 0x42)
+                        if (buffer[0] != 0x2 || buffer[1] != (byte)MicroM5Commands.GetOutOfParlourAttentionsList)
                         {
                             OnProgressChanged(new CommunicationsProgressChangedEventArgs(LocaleManager.GetUIString("MicroM5Provider_Error_DownloadingListError"), 0, 0));
                             return false;

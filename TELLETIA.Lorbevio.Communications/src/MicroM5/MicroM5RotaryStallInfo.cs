@@ -113,11 +113,11 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                 bytes.Initialize();
 
                 // 0x0000 - SampleRecordHeader
-                Array.Copy(BitConverter.GetBytes((UInt16)ROTARY_STALL_ID_HEADER), 0, bytes, 0x0000, 2);
+                Array.Copy(BitConverter.GetBytes(ROTARY_STALL_ID_HEADER), 0, bytes, 0x0000, 2);
                 // 0x0002 - SampleRecordVersion
-                Array.Copy(BitConverter.GetBytes((UInt16)ROTARY_STALL_ID_VERSION), 0, bytes, 0x0002, 2);
+                Array.Copy(BitConverter.GetBytes(ROTARY_STALL_ID_VERSION), 0, bytes, 0x0002, 2);
                 // 0x000E - SampleRecordFooter
-                Array.Copy(BitConverter.GetBytes((UInt16)ROTARY_STALL_ID_FOOTER), 0, bytes, 0x000E, 2);
+                Array.Copy(BitConverter.GetBytes(ROTARY_STALL_ID_FOOTER), 0, bytes, 0x000E, 2);
 
                 stream.Write(bytes, 0, bytes.Length);
 

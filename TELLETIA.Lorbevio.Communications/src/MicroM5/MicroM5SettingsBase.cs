@@ -113,7 +113,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             return BitConverter.ToUInt64(bytes, 0);
         }
 
-        protected void WriteUInt32(UInt64 value)
+        protected void WriteUInt64(UInt64 value)
         {
             Byte[] Bytes = BitConverter.GetBytes(value);
             stream.Write(Bytes, 0, 8);

@@ -114,7 +114,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
             QuickSortGate = 1;
             // Flag A pairs with output A, flag B with output B and so on, all on board 0. ToArray
             // reads exactly six entries, so this array must hold at least six.
-            GatePriorities = new SORTING_GATE_PRIORITIES[6]{ new SORTING_GATE_PRIORITIES(SORTING_SETTINGS_ANIMAL_FLAGS__SORT_FLAG_A, AUTOID_OUTPUTS__OUTPUT_A, 0),
+            GatePriorities = new SORTING_GATE_PRIORITIES[SORTING_SETTINGS__GATE_PRIORITY_LENGTH]{ new SORTING_GATE_PRIORITIES(SORTING_SETTINGS_ANIMAL_FLAGS__SORT_FLAG_A, AUTOID_OUTPUTS__OUTPUT_A, 0),
                                                               new SORTING_GATE_PRIORITIES(SORTING_SETTINGS_ANIMAL_FLAGS__SORT_FLAG_B, AUTOID_OUTPUTS__OUTPUT_B, 0),
                                                               new SORTING_GATE_PRIORITIES(SORTING_SETTINGS_ANIMAL_FLAGS__SORT_FLAG_C, AUTOID_OUTPUTS__OUTPUT_C, 0),
                                                               new SORTING_GATE_PRIORITIES(SORTING_SETTINGS_ANIMAL_FLAGS__SORT_FLAG_D, AUTOID_OUTPUTS__OUTPUT_D, 0),

@@ -664,7 +664,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                         // forward (0x11) if it is short.
                         while (stall != ration || side != heldSide)
                         {
-                            ProcessTerminalData(data, new byte[] { 0x8A, 0x7d, command, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
+                            ProcessTerminalData(data, new byte[] { 0x8A, 0x7d, command, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
                             iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}", setting.Subroutine.ToString(), data.ProgramMode, data.DisplayDigits.ToString(), data.Flags, data.Side, data.OpCode2);
 
                             side = data.Side;
@@ -732,7 +732,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                             // starting value.
                             while (subSetting != value)
                             {
-                                ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
+                                ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
                                 iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                         setting.Subroutine.ToString(),
                                         data.ProgramMode,
@@ -774,7 +774,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                 iLogFile.WriteLine("RunSubroutine({0}) -> '{1}' -> Setting is incorrect, changing", setting.Subroutine.ToString(), setting.Description);
                                 while (iSubSetting != iValue)
                                 {
-                                    ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
+                                    ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
                                     iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                         setting.Subroutine.ToString(),
                                         data.ProgramMode,
@@ -791,7 +791,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                     if (data.RequestValue)
                                     {
                                         byte[] displayFormat = Encoding.ASCII.GetBytes(((int)setting.Value).ToString("00000"));
-                                        ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x0F, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30, displayFormat[0], displayFormat[1], displayFormat[2], displayFormat[3], displayFormat[4] }, false, false);
+                                        ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x0F, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30, displayFormat[0], displayFormat[1], displayFormat[2], displayFormat[3], displayFormat[4] }, false, false);
                                         iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                             setting.Subroutine.ToString(),
                                             data.ProgramMode,
@@ -855,7 +855,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                             iLogFile.WriteLine("RunSubroutine({0}) -> '{1}' -> Setting is incorrect, changing", setting.Subroutine.ToString(), setting.Description);
                             while (subSetting != value)
                             {
-                                ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
+                                ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
                                 iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                     setting.Subroutine.ToString(),
                                     data.ProgramMode,
@@ -938,7 +938,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                 command = 0x47;
                             }
 
-                            ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, command, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
+                            ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, command, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
                             iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                 setting.Subroutine.ToString(),
                                 data.ProgramMode,
@@ -1029,7 +1029,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                 command = 0x15;
                             }
 
-                            ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, command, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
+                            ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, command, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
                             iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                 setting.Subroutine.ToString(),
                                 data.ProgramMode,
@@ -1087,7 +1087,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                             iLogFile.WriteLine("RunSubroutine({0}) -> '{1}' -> Setting is incorrect, changing", setting.Subroutine.ToString(), setting.Description);
                             while (subSetting != value)
                             {
-                                ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
+                                ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
                                 iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                    setting.Subroutine.ToString(),
                                    data.ProgramMode,
@@ -1142,7 +1142,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                             iLogFile.WriteLine("RunSubroutine({0}) -> '{1}' -> Setting is incorrect, changing", setting.Subroutine.ToString(), setting.Description);
                             while (subSetting != value)
                             {
-                                ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
+                                ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
                                 iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                    setting.Subroutine.ToString(),
                                    data.ProgramMode,
@@ -1181,12 +1181,12 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                 byte command = 0x00;
                 int stall = 0;
                 MicroMarque3sSide side = data.Side;
-                int cupUgI = 0;
+                int cupCalibration = 0;
                 int stalls = GetNumberOfStalls();
                 MicroMarque3sParlourType parlourType = GetParlourType();
 
                 int.TryParse(data.StallNumberWindow.TrimStart(new char[] { ' ' }), out stall);
-                int.TryParse(data.CowNumberWindow.TrimStart(new char[] { ' ' }), out cupUgI);
+                int.TryParse(data.CowNumberWindow.TrimStart(new char[] { ' ' }), out cupCalibration);
 
                 List<MicroMarque3sFeederCalibration> list = null;
 
@@ -1322,7 +1322,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                 {
                     // The entry built from the screen is looked up by the type's equality to find
                     // its slot in the list.
-                    MicroMarque3sFeederCalibration identifiedCup = new MicroMarque3sFeederCalibration(stall, side, cupUgI);
+                    MicroMarque3sFeederCalibration identifiedCup = new MicroMarque3sFeederCalibration(stall, side, cupCalibration);
                     int index = list.IndexOf(identifiedCup);
 
                     //No change means we are not writing, just getting value
@@ -1338,7 +1338,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                 setting.Description,
                                 stall,
                                 side == MicroMarque3sSide.Left ? "L" : "R",
-                                cupUgI);
+                                cupCalibration);
                         }
                         else
                         {
@@ -1349,7 +1349,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                 setting.Description,
                                 stall,
                                 side == MicroMarque3sSide.Left ? "L" : "R",
-                                cupUgI);
+                                cupCalibration);
                         }
                     }
                     else
@@ -1365,7 +1365,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                 setting.Description,
                                 stall,
                                 side == MicroMarque3sSide.Left ? "L" : "R",
-                                cupUgI);
+                                cupCalibration);
 
                         }
                         else if (list[index].Value != identifiedCup.Value)
@@ -1378,14 +1378,14 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                 setting.Description,
                                 stall,
                                 side == MicroMarque3sSide.Left ? "L" : "R",
-                                cupUgI);
+                                cupCalibration);
 
                             // CHANGE asks for a value, then the stored value is sent as five
                             // zero-padded digits (e.g. 180 goes as "00180"). The screen is re-read
                             // until the cow-number window shows it.
                             while (subSetting.Value != identifiedCup.Value)
                             {
-                                ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
+                                ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x15, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30 });
                                 iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                     setting.Subroutine.ToString(),
                                     data.ProgramMode,
@@ -1397,7 +1397,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                 if (data.RequestValue)
                                 {
                                     byte[] displayFormat = Encoding.ASCII.GetBytes(subSetting.Value.ToString("00000"));
-                                    ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x0F, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30, displayFormat[0], displayFormat[1], displayFormat[2], displayFormat[3], displayFormat[4] });
+                                    ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, 0x0F, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30, displayFormat[0], displayFormat[1], displayFormat[2], displayFormat[3], displayFormat[4] });
                                     iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                         setting.Subroutine.ToString(),
                                         data.ProgramMode,
@@ -1406,8 +1406,8 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                         data.Side,
                                         data.OpCode2);
 
-                                    int.TryParse(data.CowNumberWindow.TrimStart(new char[] { ' ' }), out cupUgI);
-                                    identifiedCup.Value = cupUgI;
+                                    int.TryParse(data.CowNumberWindow.TrimStart(new char[] { ' ' }), out cupCalibration);
+                                    identifiedCup.Value = cupCalibration;
                                 }
                             }
                             subSetting.Checked = true;
@@ -1421,7 +1421,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                                 setting.Description,
                                 stall,
                                 side == MicroMarque3sSide.Left ? "L" : "R",
-                                cupUgI);
+                                cupCalibration);
                         }
                     }
 
@@ -1469,7 +1469,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                             }
                             
                             
-                            ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, command, (byte)data.OpCode1, (byte)data.OpCode2, 0x30, 0x30, 0x30, 0x30 }, true, true);
+                            ProcessTerminalData(data, new byte[] { 0x8A, 0x7D, command, data.OpCode1, data.OpCode2, 0x30, 0x30, 0x30, 0x30 }, true, true);
                             iLogFile.WriteLine("RunSubroutine({0}) -> Program Mode = {1}, Display = \"{2}\", Flags = \"{3}\", Side = \"{4}\", OpCode2 = {5}",
                                 setting.Subroutine.ToString(),
                                 data.ProgramMode,
@@ -1481,7 +1481,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                             // Parse failures keep the previous stall and value.
                             int.TryParse(data.StallNumberWindow.TrimStart(new char[] { ' ' }), out stall);
                             //CupUGis may be present even if in single sided
-                            int.TryParse(data.CowNumberWindow.TrimStart(new char[] { ' ' }), out cupUgI);
+                            int.TryParse(data.CowNumberWindow.TrimStart(new char[] { ' ' }), out cupCalibration);
                         }
                     }                  
                 }
