@@ -1,5 +1,4 @@
 using TELLETIA.Micro.Data;
-using TELLETIA.Micro.Data.Synchronisation;
 using TELLETIA.Localization;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -57,7 +56,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                         iAnimalCollection[index] = a;
                         a.InitialiseAnimalHistoryEventCollection(iAnimalCollection.MedicineCollection);
                     }
-                    ((Synchronisable)a).OnChanged("Import");
+                    a.OnChanged("Import");
                     OnProgresschanged(i, tmpc.Count);
                 }
                 fileStream.Close();

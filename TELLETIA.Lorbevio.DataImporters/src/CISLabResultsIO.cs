@@ -85,8 +85,8 @@ namespace TELLETIA.Lorbevio.DataImporters {
 				animals[a.NationalNumber] = a;
 			}
 
-			foreach (var uad in animals) {
-				list.Add(uad.Value);
+			foreach (var entry in animals) {
+				list.Add(entry.Value);
 			}
 
 			return animals.Count;

@@ -329,8 +329,8 @@ namespace TELLETIA.Lorbevio.DataImporters
         {
             if (iIsSystemFilter)
             {
-                if (LocaleManager.TryGetUIString(iName, out string luka))
-                    return luka;
+                if (LocaleManager.TryGetUIString(iName, out string localizedName))
+                    return localizedName;
             }
 
             return iName;

@@ -1201,7 +1201,7 @@ namespace TELLETIA.Lorbevio.DataImporters
             stringBuilder.Append("\",");
             // The name is fixed at exactly 20 characters, padded with spaces or cut short. The
             // import trims the padding.
-            string text = female.Name.ToString();
+            string text = female.Name;
             if (text.Length < 20)
             {
                 text = text.PadRight(20, ' ');

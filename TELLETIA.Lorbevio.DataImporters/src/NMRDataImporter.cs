@@ -363,8 +363,8 @@ namespace TELLETIA.Lorbevio.DataImporters
                     cowNumber = GetString(); // BrandNumber
                     female = !(GetBoolean()); // Male vs Female
                     GetString(); // DairyCode
-                    int lactationNumber = GetInt32(); // LactationNumber, here are special cases when lactation number = 26, 28, 28 + n,  plaslactcurrent
-                    int plaslactcurrent = GetInt32(); // PreviouslyCurrentLactationNumber
+                    int lactationNumber = GetInt32(); // LactationNumber, here are special cases when lactation number = 26, 28, 28 + n,  previouslyCurrentLactationNumber
+                    int previouslyCurrentLactationNumber = GetInt32(); // PreviouslyCurrentLactationNumber
 
                     // Commit the changes made to the previous cow
                     thisCow.EnableChanges();
@@ -396,7 +396,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                     {
                         if (lactationNumber > 81)
                         {
-                            thisCow.LactationNumber = plaslactcurrent;
+                            thisCow.LactationNumber = previouslyCurrentLactationNumber;
                         }
                     }
                 }
@@ -410,7 +410,7 @@ namespace TELLETIA.Lorbevio.DataImporters
                     GetString(); // TempNotToUse Deprecated!!
                     // The yield field, divided by 10, is read for every recording so the quality
                     // fields after it keep their places.
-                    float yield = (float)GetSingle() / 10;
+                    float yield = GetSingle() / 10;
                     int mDataInd = thisCow.MilkRecordings.LactationCurve.IndexOf(dt, new TimeSpan(23, 59, 59));
                     LactationCurveDataItem mData = null;
                     if (mDataInd == -1)

@@ -213,16 +213,16 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                             {
                                 be.birth = birthDate;
 
-                                // Prepare the EID nor die variant
-                                string eidNorDie = eid.PadLeft(16, '0');
+                                // The EID padded to 16 digits
+                                string paddedEid = eid.PadLeft(16, '0');
 
-                                if (IndexedBirthEvents.TryGetValue(eidNorDie, out List<BirthEvent> beye))
+                                if (IndexedBirthEvents.TryGetValue(paddedEid, out List<BirthEvent> birthEvents))
                                 {
-                                    beye.Add(be);
+                                    birthEvents.Add(be);
                                 }
                                 else
                                 {
-                                    IndexedBirthEvents.Add(eidNorDie, new List<BirthEvent>() { be });
+                                    IndexedBirthEvents.Add(paddedEid, new List<BirthEvent>() { be });
                                 }
                             }
                             else
@@ -238,11 +238,11 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                         foreach (KeyValuePair<string, List<BirthEvent>> birthEvent in IndexedBirthEvents)
                         {
                             string eid = birthEvent.Key;
-                            List<BirthEvent> beye = birthEvent.Value;
+                            List<BirthEvent> birthEvents = birthEvent.Value;
 
                             // The whole group uses the first row's date, even when later rows give
                             // a different one.
-                            DateTime birthDate = beye[0].birth;
+                            DateTime birthDate = birthEvents[0].birth;
 
                             // Find the mother
                             if (this.FindMother(eid, out FemaleAnimal mother, true))
@@ -288,10 +288,10 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 // 2 - SexoCria
                                 // 3 - FechaPartoCria
 
-                                OffspringInfo[] offSpring = new OffspringInfo[beye.Count];
-                                for (int i = 0; i < beye.Count; i++)
+                                OffspringInfo[] offSpring = new OffspringInfo[birthEvents.Count];
+                                for (int i = 0; i < birthEvents.Count; i++)
                                 {
-                                    BirthEvent be = beye[i];
+                                    BirthEvent be = birthEvents[i];
 
                                     // An unrecognised sex code falls back to a normal male birth.
                                     bool BirthNormal = true;

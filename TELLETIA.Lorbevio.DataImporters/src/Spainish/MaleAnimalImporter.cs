@@ -112,11 +112,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                     }
                                     else
                                     {
-                                        //  compile first part of possible electronic id
-                                        string eid_pfx = nin;
-
                                         //  create possible tag code for animal
-                                        string tag_code = $"{eid_pfx[eid_pfx.Length - 5]}{eid_pfx.Substring(eid_pfx.Length - 3)}";
+                                        string tag_code = $"{nin[nin.Length - 5]}{nin.Substring(nin.Length - 3)}";
 
                                         //  try to locate en existing animal
                                         animal_index = iAnimalCollection.IndexOf(tag_code);

@@ -90,7 +90,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 for (char b = 'A'; b != 'Z'; b++)
                                 {
                                     string brand = string.Format("{0}{1}", b, national.Substring(national.Length - 5, 5));
-                                    string animalTag = "0000";
+                                    string countryCode = "0000";
 
                                     // The first two characters are read as an ISO 3166 alpha-2
                                     // code, and its numeric code fills four digits. Example: a
@@ -103,7 +103,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                             ISO3166Country iSO = ISO3166.FromAlpha2(national.Substring(0, 2));
                                             if (iSO != null)
                                             {
-                                                animalTag = string.Format("{0:0000}", iSO.NumericCode);
+                                                countryCode = string.Format("{0:0000}", iSO.NumericCode);
                                             }
                                         }
                                         catch { }
@@ -112,7 +112,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                     // Country digits plus the rest of the number padded to 12 make
                                     // a 16-character tag; numbers longer than 14 characters give a
                                     // longer tag.
-                                    string natTag = animalTag + national.Substring(2, national.Length - 2).PadLeft(12, '0');
+                                    string natTag = countryCode + national.Substring(2, national.Length - 2).PadLeft(12, '0');
                                     
 
                                     int animalIndex = iAnimalCollection.IndexOf(brand);

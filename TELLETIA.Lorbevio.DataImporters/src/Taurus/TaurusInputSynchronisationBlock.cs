@@ -125,7 +125,7 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
             }
 
             // Check we have found an event to parse
-            if (this.SynchronisationType == 0)
+            if (this.SynchronisationType == TaurusSynchronisationType.None)
                 throw new TaurusInputException(TaurusErrorType.IncorrectFormat, this.Payload);
 
             // Add and Change both need the new number and new tag, and both must be all digits.

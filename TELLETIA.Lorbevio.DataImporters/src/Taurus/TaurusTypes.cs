@@ -1047,11 +1047,11 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
 								break;
 
 							case TaurusElementType.HeatDate:
-								DateTime eru;
+								DateTime heatDate;
 
-								if ( DateTime.TryParseExact( e.Payload, "yyyyMMdd", CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal, out eru ) )
+								if ( DateTime.TryParseExact( e.Payload, "yyyyMMdd", CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal, out heatDate ) )
 								{
-									Female.CurrentHeatCycle = eru;
+									Female.CurrentHeatCycle = heatDate;
 								}
 								else
 								{
