@@ -684,10 +684,10 @@ namespace TELLETIA.Micro.Data
             // get data
             try
             {
-                iBirthDate = (DateTime)info.GetDateTime("iBirthDate");
-                iName = (String)info.GetString("iName");
-                iNationalAnimalNumber = (String)info.GetString("iNationalAnimalNumber");
-                iTagCode = (String)info.GetString("iTagCode");
+                iBirthDate = info.GetDateTime("iBirthDate");
+                iName = info.GetString("iName");
+                iNationalAnimalNumber = info.GetString("iNationalAnimalNumber");
+                iTagCode = info.GetString("iTagCode");
                 iDataStatus = (AnimalDataStatus)info.GetValue("iCowDataStatus", typeof(AnimalDataStatus));
                 iDataStatusOnInParlour = (AnimalDataStatus)info.GetValue("iCowDataStatusOnInParlour", typeof(AnimalDataStatus));
                 iDataStatusOnOutOfParlour = (AnimalDataStatus)info.GetValue("iCowDataStatusOnOutOfParlour", typeof(AnimalDataStatus));
@@ -708,8 +708,8 @@ namespace TELLETIA.Micro.Data
                 iDateLastSeenBySortGate = info.GetDateTime("iDateLastSeenBySortGate");
                 iFootAttention = (WarningFlag)info.GetValue("iFootAttention", typeof(WarningFlag));
 
-                iInParlourFeed = (float)info.GetSingle("iInParlourFeed");
-                iTotalInParlourFeed = (float)info.GetSingle("iTotalInParlourFeed");
+                iInParlourFeed = info.GetSingle("iInParlourFeed");
+                iTotalInParlourFeed = info.GetSingle("iTotalInParlourFeed");
 
                 iBrandNumber = info.GetString("iCowNumber");
 
@@ -745,7 +745,7 @@ namespace TELLETIA.Micro.Data
                 }
 
                 if (info.HasValue("iPreviousInParlourFeed"))
-                    iPreviousInParlourFeed = (float)info.GetSingle("iPreviousInParlourFeed");
+                    iPreviousInParlourFeed = info.GetSingle("iPreviousInParlourFeed");
 
             }
             catch (SerializationException) { };

@@ -39,13 +39,13 @@ namespace TELLETIA.Micro.Data
 		/// </returns>
 		public override Type BindToType(string assemblyName, string typeName)
 		{
-			Type deserializeObject = Type.GetType(typeName);
-			if (deserializeObject != null) // If we could find it, return it
-			{ return deserializeObject; }
+			Type type = Type.GetType(typeName);
+			if (type != null) // If we could find it, return it
+			{ return type; }
 
-			deserializeObject = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName)); // We couldn't find it, try a little harder
-			if (deserializeObject != null) // No errors, return the object found
-			{ return deserializeObject; }
+			type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName)); // We couldn't find it, try a little harder
+			if (type != null) // No errors, return the object found
+			{ return type; }
 
 			// Couldn't find it either way, may need to make some adjustments.
 			if (typeName.StartsWith("MK3SLINK"))

@@ -313,7 +313,7 @@ namespace TELLETIA.Micro.Data
 
                     for (int i = 0; i < GroupCollection.Instance.RationCalculations.Count; i++)
                     {
-                        RationCalculationMethod r = GroupCollection.Instance.RationCalculations[i] as RationCalculationMethod;
+                        RationCalculationMethod r = GroupCollection.Instance.RationCalculations[i];
 
                         if (r is FeedToYieldCalculation)
                         {
@@ -324,7 +324,7 @@ namespace TELLETIA.Micro.Data
                                 f.MaximumFeed == maxFeed &&
                                 f.MinimumFeed == minFeed)
                             {
-                                mp = f as FeedToYieldCalculation;
+                                mp = f;
                                 break;
                             }
                         }
@@ -358,15 +358,15 @@ namespace TELLETIA.Micro.Data
 
                 catch { }
 
-                GroupCollection interfaceman = GroupCollection.Instance;
+                GroupCollection groups = GroupCollection.Instance;
 
                 if (Group.iCurrentGroupIndex == 0)
-                    interfaceman.Clear();
+                    groups.Clear();
 
                 iNumber = Group.iCurrentGroupIndex++;
 
-                if (!interfaceman.Contains(this))
-                    interfaceman.Add(this);
+                if (!groups.Contains(this))
+                    groups.Add(this);
 
                 return;
             }

@@ -62,13 +62,13 @@ namespace TELLETIA.Micro.Data
 		public bool NewestRecordingIsGenerated {
 			get {
 				return dataItems.Count > 0 && 
-					   ((NewestRecording as LactationCurveDataItem).HasAttribute(typeof(GeneratedMilkYieldAttribute)));				
+					   (NewestRecording.HasAttribute(typeof(GeneratedMilkYieldAttribute)));				
 			}
 		}
 		public bool NewestRecordingIsUserGenerated {
 			get {
 				if (dataItems.Count > 0) {
-					LactationCurveDataItem item = NewestRecording as LactationCurveDataItem;
+					LactationCurveDataItem item = NewestRecording;
 					return item.HasAttribute(typeof(UserEditedMilkYieldAttribute)) && 
 						   item.HasAttribute(typeof(GeneratedMilkYieldAttribute));
 
@@ -265,7 +265,7 @@ namespace TELLETIA.Micro.Data
 		public bool TryGetPredictedMilkingYield(DateTime startOfWindow, TimeSpan windowLength, int milkingsPerDay, out float prediction, out float productionRate) {
             try {
                 
-                DateTime EndOfPreviousWindow = startOfWindow.Add(windowLength);
+                DateTime endOfWindow = startOfWindow.Add(windowLength);
                 prediction = 0;
                 
                 int items = 0;
@@ -274,7 +274,7 @@ namespace TELLETIA.Micro.Data
                     for (int i = dataItems.Count - 1; i >= 0; i--) {
                         LactationCurveDataItem currentItem = dataItems[i] as LactationCurveDataItem;
                         if (currentItem.StartTimeStamp.CompareTo(startOfWindow) >= 0) {
-                            if (currentItem.StartTimeStamp.CompareTo(EndOfPreviousWindow) <= 0) {
+                            if (currentItem.StartTimeStamp.CompareTo(endOfWindow) <= 0) {
                                 // With a Spanish UI culture, only records whose Value is under the
                                 // threshold for the animal type count (3 for Cow and Buffalo, 30
                                 // for Goat). Any other animal type then counts nothing. With any

@@ -268,15 +268,15 @@ namespace TELLETIA.Micro.Data
             for (int x = 0; x < 14; x++)
             {
                 var date = start.AddDays(x);
-                var _yield = GetDailyMilkYield(enumberable, date, out bool lowYield, out bool highConductivity);
+                var dailyYield = GetDailyMilkYield(enumberable, date, out bool lowYield, out bool highConductivity);
                 // A zero-yield day that is today or later marks the block as not complete. Zero
                 // days in the past do not.
-                if ((_yield == 0) && (now.CompareTo(date) <= 0))
+                if ((dailyYield == 0) && (now.CompareTo(date) <= 0))
                 {
                     complete = false;
                 }
 
-                yield += _yield;
+                yield += dailyYield;
             }
 
             return yield;
@@ -458,7 +458,7 @@ namespace TELLETIA.Micro.Data
                     }
                 }
 
-                float totalPr = 0;
+                float totalConductivity = 0;
                 int milkings = 0;
                 foreach (var item in cond)
                 {
@@ -468,13 +468,13 @@ namespace TELLETIA.Micro.Data
                     if (item.Value.Item1 >= minCount)
                     {
                         milkings += item.Value.Item1;
-                        totalPr += item.Value.Item2;
+                        totalConductivity += item.Value.Item2;
                     }
                 }
 
                 if (milkings > 0)
                 {
-                    conductivity = totalPr / milkings;
+                    conductivity = totalConductivity / milkings;
                     return true;
                 }
             }
@@ -753,10 +753,8 @@ namespace TELLETIA.Micro.Data
             LactationCurveDataCollection recordings = LactationCurveCollection.CurrentCurve;
             if (recordings.Count > 0)
             {
-                var x = now;
-                var y = DateTime.MinValue;
                 // Skips the window when now − days would go below DateTime.MinValue and throw.
-                if (x >= y.AddDays(days))
+                if (now >= DateTime.MinValue.AddDays(days))
                 {
                     var d = now.Subtract(new TimeSpan(days, 0, 0, 0));
                     for (int index = recordings.Count - 1; index >= 0; index--)
@@ -1053,7 +1051,7 @@ namespace TELLETIA.Micro.Data
                     // Rate in grams per minute since the last drop of the newest existing
                     // recording. On an empty curve, or on any exception, the rate stays 0.
                     TimeSpan ts = timeStamp.Subtract(LactationCurveCollection.CurrentCurve[LactationCurveCollection.CurrentCurve.Count - 1].LastDropTimeStamp);
-                    pr = (float)((float)yield / ts.TotalMinutes) * 1000;
+                    pr = (float)(yield / ts.TotalMinutes) * 1000;
                 }
             }
             catch { }

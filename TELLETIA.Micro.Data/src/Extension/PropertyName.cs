@@ -20,8 +20,7 @@ namespace TELLETIA.Micro.Data.Extension
 			// Only a plain member access works, such as () => Foo. Any other expression body gives
 			// null and then a NullReferenceException on the next line.
 			var memberExpression = propertyExpression.Body as MemberExpression;
-			var memberMember = memberExpression.Member;
-			return memberMember.Name;
+			return memberExpression.Member.Name;
 		}
 	}
 }

@@ -59,9 +59,9 @@ namespace TELLETIA.Micro.Data.Rations {
 				} else if (animal.Group.CalculationType == Group.RationCalculationType.FixedInParlour) {
 					averageFeed = (float)animal.Group.RationCalculationValue + animal.OutOfParlourFeed.FeedA;
 				} else if (animal.Group.CalculationType == Group.RationCalculationType.FixedOutOfParlour) {
-					averageFeed = (float)animal.InParlourFeed + (float)animal.Group.RationCalculationValue;
+					averageFeed = animal.InParlourFeed + (float)animal.Group.RationCalculationValue;
 				} else if (animal.Group.CalculationType == Group.RationCalculationType.Percentage) {
-					averageFeed = (float)animal.InParlourFeed + (float)animal.OutOfParlourFeed.FeedA;
+					averageFeed = animal.InParlourFeed + animal.OutOfParlourFeed.FeedA;
 				}
 
 				// With no current feed the band is centred on the computed feed, so it can only

@@ -69,27 +69,27 @@ namespace TELLETIA.Micro.Data.Rations {
 				} else {
 					// Every type other than the two single-source types sums in-parlour feed and
 					// out-of-parlour FeedA.
-					averageFeed = female.InParlourFeed + (float)female.OutOfParlourFeed.FeedA;
+					averageFeed = female.InParlourFeed + female.OutOfParlourFeed.FeedA;
 				}
 					
 
 				if (female.Status == CalendarStatus.DryingOff) {
 					if (settings.DryingOff == Settings.MicroSettings.DryingOffSettings.DecreaseOverWholePeriod) {
-						TimeSpan timeInSteamingUp = DateTime.Now.Subtract(female.InCalendarStatusDate);
-						double daysDrying = calendarSettings.DryOffPeriodStart - calendarSettings.DryPeriodStart - timeInSteamingUp.TotalDays;
+						TimeSpan timeInDryingOff = DateTime.Now.Subtract(female.InCalendarStatusDate);
+						double daysDrying = calendarSettings.DryOffPeriodStart - calendarSettings.DryPeriodStart - timeInDryingOff.TotalDays;
 						double reductionPerDay = averageFeed / daysDrying;
 						// The ration never drops below FeedForDryCows.
-						return Math.Max(averageFeed - (float)reductionPerDay, (float)settings.FeedForDryCows);
+						return Math.Max(averageFeed - (float)reductionPerDay, settings.FeedForDryCows);
 					} else if (settings.DryingOff == Settings.MicroSettings.DryingOffSettings.DecreaseByValuePerDay) {
-						return Math.Max(averageFeed - (float)settings.DryingOffReductionValue, (float)settings.FeedForDryCows);
+						return Math.Max(averageFeed - (float)settings.DryingOffReductionValue, settings.FeedForDryCows);
 					} else if (settings.DryingOff == Settings.MicroSettings.DryingOffSettings.UseCurrentRation) {
 						return averageFeed;
 					} else {
 						//Immediate change....
-						return (float)settings.FeedForDryCows;
+						return settings.FeedForDryCows;
 					}
 				} else if (female.Status == CalendarStatus.Dry) {
-					return (float)settings.FeedForDryCows;
+					return settings.FeedForDryCows;
 				} else if (female.Status == CalendarStatus.SteamingUp) {
 					TimeSpan timeInSteamingUp = DateTime.Now.Subtract(female.InCalendarStatusDate);
 
@@ -145,8 +145,7 @@ namespace TELLETIA.Micro.Data.Rations {
 		}
 
 		public override string ToString() {
-			string s = TypeName + " - " + iName;
-			return s;
+			return TypeName + " - " + iName;
 		}
 	}
 }

@@ -42,9 +42,9 @@ namespace TELLETIA.Micro.Data.Rations {
 			}
 		}
 
-		public RationCurvePoint(RationCalculationCurvePointType type, int end, float ration) {
+		public RationCurvePoint(RationCalculationCurvePointType type, int day, float ration) {
 			iType = type;
-			iDay = end;
+			iDay = day;
 			iRation = ration;
 		}
 

@@ -252,7 +252,7 @@ namespace TELLETIA.Micro.Data.Threading
             lock (iThreads)
             for (int i = 0; i < iThreads.Count; i++)
             {
-                SystemThread t = (iThreads[i] as SystemThread);
+                SystemThread t = iThreads[i];
                 // The calling thread is skipped so it does not abort itself.
                 if (t.ManagedThreadId != Thread.CurrentThread.ManagedThreadId)
                 { t.Owner.Abort(); }
