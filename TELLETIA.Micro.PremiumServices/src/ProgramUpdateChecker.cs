@@ -150,8 +150,7 @@ namespace TELLETIA.Micro.PremiumServices
 			try
 			{
 				Version currentVersion = GetInstalledVersion();
-				System.Text.ASCIIEncoding conv = new System.Text.ASCIIEncoding();
-				Version newVersion = new Version(conv.GetString(e.Result));
+				Version newVersion = new Version(new System.Text.ASCIIEncoding().GetString(e.Result));
 
 				if (newVersion > currentVersion)
 				{

@@ -66,14 +66,12 @@ namespace TELLETIA.Micro.PremiumServices
 			try {
 				var uri = ApiRoot + "/" + method;
 				var content = new StringContent( payload, Encoding.UTF8, "application/json");
-				string responceString=string.Empty;
 				using (var response = await( await GetHttpClient()).PostAsync(uri, content, ct)) {
 
 					if ( !ct.IsCancellationRequested)
 					{
 						using (var responseContent = response.Content) {
-							responceString = await responseContent.ReadAsStringAsync();
-							return new TELLETIACloudDataServiceResult { Responce = responceString, Result = response.IsSuccessStatusCode , StatusCode = response.StatusCode };
+							return new TELLETIACloudDataServiceResult { Responce = await responseContent.ReadAsStringAsync(), Result = response.IsSuccessStatusCode , StatusCode = response.StatusCode };
 						}
 					}
 
@@ -87,9 +85,8 @@ namespace TELLETIA.Micro.PremiumServices
 		async private Task<TELLETIACloudDataServiceResult> TryPost(string method, string payload)
 		{
 			var tokenSource = new CancellationTokenSource();
-			var ct = tokenSource.Token;
 
-			return await TryPost(method, payload, ct);
+			return await TryPost(method, payload, tokenSource.Token);
 		}
 
 		async private Task<TELLETIACloudDataServiceResult> TryGet(string method, CancellationToken ct)
@@ -97,14 +94,12 @@ namespace TELLETIA.Micro.PremiumServices
 			try {
 				var uri = ApiRoot + "/" + method;
 
-				string responceString=string.Empty;
 				using (var response = await (await GetHttpClient()).GetAsync(uri, ct)) {
 
 					if (!ct.IsCancellationRequested)
 					{
 						using (var responseContent = response.Content) {
-							responceString = await responseContent.ReadAsStringAsync();
-							return new TELLETIACloudDataServiceResult { Responce = responceString, Result = response.IsSuccessStatusCode, StatusCode = response.StatusCode };
+							return new TELLETIACloudDataServiceResult { Responce = await responseContent.ReadAsStringAsync(), Result = response.IsSuccessStatusCode, StatusCode = response.StatusCode };
 						}
 					}
 
@@ -118,9 +113,8 @@ namespace TELLETIA.Micro.PremiumServices
 		async private Task<TELLETIACloudDataServiceResult> TryGet(string method)
 		{
 			var tokenSource = new CancellationTokenSource();
-			var ct = tokenSource.Token;
 
-			return await TryGet(method, ct);
+			return await TryGet(method, tokenSource.Token);
 		}
 
 		private string SHA256Hash(string value)
@@ -129,8 +123,7 @@ namespace TELLETIA.Micro.PremiumServices
 
 			using (SHA256 hash = SHA256.Create())
 			{
-				Encoding enc = Encoding.UTF8;
-				Byte[] result = hash.ComputeHash(enc.GetBytes(value));
+				Byte[] result = hash.ComputeHash(Encoding.UTF8.GetBytes(value));
 
 				foreach (Byte b in result)
 					Sb.Append(b.ToString("x2"));

@@ -65,8 +65,7 @@ namespace TELLETIA.Micro.Settings
 
         public static int Count(EventLogWriterSources log)
         {
-            EventLogEntryCollection entries = GetEventLog(log).Entries;
-            return entries.Count;
+            return GetEventLog(log).Entries.Count;
         }
 
         public static void WriteEntry(string s, EventLogEntryType type, EventLogWriterSources source = EventLogWriterSources.Default)

@@ -129,7 +129,7 @@ namespace TELLETIA.Micro.Settings
 					// Older files store the yield source as a short. Zero maps to Current and
 					// every other value maps to Average, so Predicted and Newest can never come
 					// out of this branch.
-					iMilkYieldSource      = (FeedToYieldSource)(info.GetInt16("MilkYieldSource") == 0 ? (int)FeedToYieldSource.Current : (int)FeedToYieldSource.Average);
+					iMilkYieldSource      = info.GetInt16("MilkYieldSource") == 0 ? FeedToYieldSource.Current : FeedToYieldSource.Average;
 					iFarmer               = info.GetString("Farmer");
 					iActivation           = info.GetString("Activation");
 

@@ -37,7 +37,7 @@ namespace TELLETIA.Micro.Setup.Installers
             // This call is required by the Designer.
             InitializeComponent();
 
-            // Create an instance of a InstallerEventLog.
+            // Create an instance of an EventLogInstaller.
             iEventLogInstaller = new EventLogInstaller();
 
             // Set the source of the event log, to be created.
@@ -50,7 +50,7 @@ namespace TELLETIA.Micro.Setup.Installers
             // Add the event log installer to the Installer collection.
             Installers.Add(iEventLogInstaller);
             
-            // Create an instance of a InstallerEventLog.
+            // Create an instance of an EventLogInstaller.
             iLiveLinkLogInstaller = new EventLogInstaller();
 
             // Set the source of the event log, to be created.
@@ -63,7 +63,7 @@ namespace TELLETIA.Micro.Setup.Installers
             // Add the event log installer to the Installer collection.
             Installers.Add(iLiveLinkLogInstaller);
             
-            // Create an instance of a InstallerEventLog.
+            // Create an instance of an EventLogInstaller.
             iTaskSchedulerLogInstaller = new EventLogInstaller();
 
             // Set the source of the event log, to be created.
@@ -76,7 +76,7 @@ namespace TELLETIA.Micro.Setup.Installers
             // Add the event log installer to the Installer collection.
             Installers.Add(iTaskSchedulerLogInstaller);
 
-            // Create an instance of a InstallerEventLog.
+            // Create an instance of an EventLogInstaller.
             iMovementServicesLogInstaller = new EventLogInstaller();
 
             // Set the source of the event log, to be created.
