@@ -23,5 +23,20 @@ namespace TELLETIA.Micro.Data
 			}
 			return false;
 		}
+
+		/// <summary>
+		/// Gives the named value, or the fallback when the value is missing or can't be read as T.
+		/// </summary>
+		public static T GetValueOrDefault<T>(this SerializationInfo info, string name, T fallback)
+		{
+			try
+			{
+				return info.HasValue(name) ? (T)info.GetValue(name, typeof(T)) : fallback;
+			}
+			catch
+			{
+				return fallback;
+			}
+		}
     }
 }

@@ -123,26 +123,14 @@ namespace TELLETIA.Micro.Data.AnimalHistory
 			// the remaining keys are still read.
 			try 
 			{
-                iStatusChangedTimeStamp = (DateTime)GetOptional(info, "iStatusChangedTimeStamp", typeof(DateTime), iStatusChangedTimeStamp);
-                iIsPredicted = (bool)GetOptional(info, "iIsPredicted", typeof(bool), iIsPredicted);
-				iBirthEase = (TELLETIA.Micro.Data.AnimalHistory.AnimalBirthEase) GetOptional(info, "iBirthEase", typeof(TELLETIA.Micro.Data.AnimalHistory.AnimalBirthEase), iBirthEase);
-				iOffspring = (OffspringInfo []) GetOptional(info, "iOffspring", typeof(OffspringInfo []), new OffspringInfo[0]);
-				iMother = (Guid)GetOptional(info, "iMother", typeof(Guid), iMother);
-				iFather = (Guid)GetOptional(info, "iFather", typeof(Guid), iFather);
+                iStatusChangedTimeStamp = info.GetValueOrDefault("iStatusChangedTimeStamp", iStatusChangedTimeStamp);
+                iIsPredicted = info.GetValueOrDefault("iIsPredicted", iIsPredicted);
+				iBirthEase = info.GetValueOrDefault("iBirthEase", iBirthEase);
+				iOffspring = info.GetValueOrDefault("iOffspring", new OffspringInfo[0]);
+				iMother = info.GetValueOrDefault("iMother", iMother);
+				iFather = info.GetValueOrDefault("iFather", iFather);
 			} 
 			catch (SerializationException) {}
-		}
-
-		private static object GetOptional(SerializationInfo info, string name, Type type, object fallback)
-		{
-			try
-			{
-				return info.GetValue(name, type);
-			}
-			catch (SerializationException)
-			{
-				return fallback;
-			}
 		}
 
 		#endregion

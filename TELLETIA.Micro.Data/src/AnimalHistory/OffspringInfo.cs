@@ -180,15 +180,15 @@ namespace TELLETIA.Micro.Data.AnimalHistory
 			// at its initial value.
 			try 
 			{
-				iTimeStamp = ReadValue(info, "iTimeStamp", iTimeStamp);				
-				iIsPredicted = ReadValue(info, "iIsPredicted", iIsPredicted);
-				iOffspringSex = ReadValue(info, "iOffspringSex", iOffspringSex);
-				iAlive = ReadValue(info, "iAlive", iAlive);
-				iKeptInHerd = ReadValue(info, "iKeptInHerd", iKeptInHerd);
-				iBrand = ReadValue(info, "iBrand", iBrand);
-				iNationalCode = ReadValue(info, "iNationalCode", iNationalCode);						
-				iName = ReadValue(info, "iName", iName);
-				iIdentifier = ReadValue(info, "iIdentifier", iIdentifier);
+				iTimeStamp = info.GetValueOrDefault("iTimeStamp", iTimeStamp);				
+				iIsPredicted = info.GetValueOrDefault("iIsPredicted", iIsPredicted);
+				iOffspringSex = info.GetValueOrDefault("iOffspringSex", iOffspringSex);
+				iAlive = info.GetValueOrDefault("iAlive", iAlive);
+				iKeptInHerd = info.GetValueOrDefault("iKeptInHerd", iKeptInHerd);
+				iBrand = info.GetValueOrDefault("iBrand", iBrand);
+				iNationalCode = info.GetValueOrDefault("iNationalCode", iNationalCode);						
+				iName = info.GetValueOrDefault("iName", iName);
+				iIdentifier = info.GetValueOrDefault("iIdentifier", iIdentifier);
 			    // These keys were added later; HasValue lets older data load with not sent and
 			    // MinValue as the date.
 			    if (info.HasValue("iSentToSlaughterhouse"))
@@ -201,18 +201,6 @@ namespace TELLETIA.Micro.Data.AnimalHistory
 					iElectronicID = info.GetString("iElectronicID");
 			} 
 			catch {}
-		}
-
-		private static T ReadValue<T>(SerializationInfo info, String key, T fallback)
-		{
-			try
-			{
-				return info.HasValue(key) ? (T) info.GetValue(key, typeof(T)) : fallback;
-			}
-			catch
-			{
-				return fallback;
-			}
 		}
 
     }
