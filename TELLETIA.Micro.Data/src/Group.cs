@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using TELLETIA.Micro.Data.Rations;
+using TELLETIA.Micro.Data.Serialization;
 using TELLETIA.Localization;
 
 namespace TELLETIA.Micro.Data
@@ -755,7 +756,13 @@ namespace TELLETIA.Micro.Data
             {
                 MemoryStream m = new MemoryStream(Encoding.UTF8.GetBytes(s));
 
+                // Only the types a group collection holds are read; any other type name makes
+                // deserialization fail, which surfaces as a FormatException.
                 SoapFormatter sf = new SoapFormatter();
+                sf.Binder = new PacketTypeBinder(typeof(GroupCollection), typeof(Group), typeof(Group.RationCalculationType),
+                    typeof(GroupSorting), typeof(RationCalculationCollection), typeof(DisabledRationCalculation),
+                    typeof(FeedToYieldCalculation), typeof(RationCurve), typeof(RationCurvePoint),
+                    typeof(RationCalculationCurvePointType), typeof(ArrayList), typeof(object[]), typeof(Guid));
 
                 GroupCollection gc = (GroupCollection)(sf.Deserialize(m));
 

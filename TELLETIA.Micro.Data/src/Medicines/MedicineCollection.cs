@@ -4,6 +4,7 @@ using System.Text;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.IO;
+using TELLETIA.Micro.Data.Serialization;
 namespace TELLETIA.Micro.Data.Medicines
 {	
 	/// <summary>
@@ -150,7 +151,11 @@ namespace TELLETIA.Micro.Data.Medicines
 		public bool Parse(string s) {
 			try {
 				MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(s));
+				// Only the types a medicine collection holds are read; any other type name makes
+				// deserialization fail, which surfaces as a FormatException.
 				SoapFormatter sf = new SoapFormatter();
+				sf.Binder = new PacketTypeBinder(typeof(MedicineCollection), typeof(Medicine), typeof(MedicineDoseType),
+					typeof(ArrayList), typeof(object[]), typeof(Guid));
 				MedicineCollection mc = (MedicineCollection)sf.Deserialize(ms);
 				ms.Close();
 				bool addedNewMedicine = false;
