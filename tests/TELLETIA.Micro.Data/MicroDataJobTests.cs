@@ -409,10 +409,13 @@ namespace TELLETIA.Tests
             ManualResetEvent received = new ManualResetEvent(false);
             SystemThread thread = SystemThreadPool.QueueUserWorkItem(this, "006 test thread",
                 e => { Interlocked.Increment(ref passes); Thread.Sleep(5); },
-                (e, m) => { if (m.Message.MessageType == SystemThreadMessageTypes.SetAnimalInStall) received.Set(); });
+                (e, m) => { if (m.Message.MessageType == SystemThreadMessageTypes.SetAnimalInStall) received.Set(); else throw new InvalidOperationException(); });
 
+            // A message the handler fails on is logged, and the thread goes on to the next one.
+            Assert.True(SystemThreadPool.Instance.TryEnqueueMessage("006 test thread", new SystemThreadMessage(SystemThreadMessageTypes.StartScanning)));
             Assert.True(SystemThreadPool.Instance.TryEnqueueMessage("006 test thread", new SystemThreadMessage(SystemThreadMessageTypes.SetAnimalInStall, 3)));
             Assert.True(received.WaitOne(5000));
+            Assert.Equal(0, thread.CompareTo((object)"006 test thread"));
             thread.Stop();
             for (int i = 0; i < 100 && SystemThreadPool.Instance.ThreadIsMember("006 test thread"); i++)
                 Thread.Sleep(50);

@@ -74,9 +74,16 @@ namespace TELLETIA.Micro.Data.Threading
                     SystemThreadMessageMethodArgs args = new SystemThreadMessageMethodArgs(m);
                     if (iThread_MessageMethod != null)
                     {
-                        // An exception from the message handler is not caught here and ends the
-                        // thread without removing it from the pool.
-                        iThread_MessageMethod(e, args);
+                        // An exception from the message handler is logged like one from the main
+                        // method, and the message is removed unless the handler cleared Remove.
+                        try
+                        { iThread_MessageMethod(e, args); }
+                        catch (Exception o)
+                        {
+                            String t = String.Format("Thread {0} : {1} Exception: {2}", (iNames.Count > 0
+                                ? iNames[0] : "Unknown"), iThread.ManagedThreadId, o.ToString());
+                            EventLogWriter.WriteEntry(t, EventLogEntryType.Error);
+                        }
                     }
 
                     // If the message was not removed we need to do something, it could be a submessage posted deliberately
@@ -406,9 +413,8 @@ namespace TELLETIA.Micro.Data.Threading
             }
             else if (obj.GetType() == typeof(string))
             {
-                // This compares the string with the name list object itself, not with the names in
-                // it.
-                return ((string)obj).CompareTo(iNames);
+                // A string is compared with the thread's first name, the name ToString shows.
+                return String.Compare(iNames.Count > 0 ? iNames[0] : "Unknown", (string)obj);
             }
 
             // Any other type sorts before this thread.
