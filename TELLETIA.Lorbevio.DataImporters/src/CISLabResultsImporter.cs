@@ -30,14 +30,16 @@ namespace TELLETIA.Lorbevio.DataImporters
             {
                 throw new FileNotFoundException();
             }
-            iAnimalCollection.DisableSaves();
-
             //Read Results in CSV to objects
             using (StreamReader results = new StreamReader(File.OpenRead(path), true))
             {
                 //Read CIS csv file format
                 try
                 {
+                    // Saves are disabled once the file is open, so a file that can't be opened
+                    // leaves them on.
+                    iAnimalCollection.DisableSaves();
+
                     string line;
 
                     DateTime date = DateTime.Now;

@@ -73,10 +73,6 @@ namespace TELLETIA.Lorbevio.DataImporters
                 throw new FileNotFoundException();
             }
 
-            // Saves stay disabled while lines are read and are enabled again after the reader
-            // closes, or before a failed read is reported.
-            this.iAnimalCollection.DisableSaves();
-
             using(StreamReader sr = new StreamReader(File.OpenRead(path), Encoding.ASCII))
             {
                 // The first line is skipped as a header row.
@@ -84,6 +80,12 @@ namespace TELLETIA.Lorbevio.DataImporters
 
                 try
                 {
+                    // Saves stay disabled while lines are read and are enabled again after the
+                    // reader closes, or before a failed read is reported. They are disabled only
+                    // once the file is open and its header read, so a file that can't be read
+                    // leaves them on.
+                    this.iAnimalCollection.DisableSaves();
+
                     String line;
                     while((line = sr.ReadLine()) != null) 
                     {

@@ -84,16 +84,17 @@ namespace TELLETIA.Lorbevio.DataImporters
                 throw new FileNotFoundException();
             }
 
-            // Saves stay disabled for the whole import, and are enabled again after it or after
-            // a failed read.
-            this.iAnimalCollection.DisableSaves();
-
             using(StreamReader sr = new StreamReader(File.OpenRead(path), Encoding.ASCII))
             {
                 sr.ReadLine();
 
                 try
                 {
+                    // Saves stay disabled for the whole import, and are enabled again after it or
+                    // after a failed read. They are disabled only once the file is open and its
+                    // header read, so a file that can't be read leaves them on.
+                    this.iAnimalCollection.DisableSaves();
+
                     String line;
                     while((line = sr.ReadLine()) != null) 
                     {

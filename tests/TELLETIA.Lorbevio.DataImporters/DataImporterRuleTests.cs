@@ -3,7 +3,9 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.Windows.Forms;
 using TELLETIA.Lorbevio.DataImporters;
+using TELLETIA.Lorbevio.DataImporters.Taurus;
 using TELLETIA.Micro.Data;
 using Xunit;
 
@@ -64,6 +66,21 @@ namespace TELLETIA.Tests
             Assert.ThrowsAny<SerializationException>(() => new CCFCowDataImporter(herd).Import(notAHerd));
             Assert.Throws<FileFormatException>(() => new CISLabResultsImporter(herd).Import(empty));
             Assert.Equal(0, herd.Count);
+
+            // A file another program holds open can't be read, and the Taurus exchange shows that.
+            string locked = DataImporterJobTests.NewFile("locked.csv");
+            File.WriteAllText(locked, "Brand\n");
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer() { Interval = 50 };
+            closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")?.Close();
+            closer.Start();
+            using (File.Open(locked, FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                Assert.ThrowsAny<IOException>(() => new MilkYieldDataExporter(herd).Import(locked));
+                Assert.ThrowsAny<IOException>(() => new CattleEyeExporter(herd).Import(locked));
+                Assert.ThrowsAny<IOException>(() => new CISLabResultsImporter(herd).Import(locked));
+                new TaurusDataExchange(herd).Import(locked, DataImporterJobTests.NewFile("errors.2"));
+            }
+            closer.Dispose();
 
             // Saves are on again after each failed file.
             herd.Add(new FemaleAnimal("5"));

@@ -254,9 +254,6 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
             // Backup tau input file.
             BackupImportFile(path);
 
-            // disble saves.
-            iAnimalCollection.DisableSaves();
-
             // Reply blocks are reset on every import, and the reply header is always the first
             // entry. hasRequestedBlocks is not reset, so after one import with requests, later
             // exchanges still export replies.
@@ -270,6 +267,10 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                 {
                     try
                     {
+                        // disble saves, once the file is open, so a file that can't be opened
+                        // leaves them on.
+                        iAnimalCollection.DisableSaves();
+
                         TaurusBlock definition = null;
                         // Lines that fail before the first definition collect their errors in a
                         // block of no columns.
