@@ -149,11 +149,11 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 EventLogWriter.WriteEntry("FelixcanIdentificationFileImporter: Error could not import birth date " + date + " for " + national, EventLogEntryType.Error);
                             }
 
-                            if (national.Length > 0)
+                            // A number too short to give a five-character brand is skipped like
+                            // an empty one.
+                            if (national.Length >= 5)
                             {
                                 List<string> brands = new List<string>();
-                                // Numbers shorter than five characters throw here, and the catch
-                                // below turns that into FileFormatException for the whole file.
                                 brands.Add(national.Substring(national.Length - 5, 5).TrimStart('0'));
                                 for (char b = 'A'; b != 'Z'; b++)
                                 {

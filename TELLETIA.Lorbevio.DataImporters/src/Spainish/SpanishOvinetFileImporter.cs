@@ -103,7 +103,9 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                                 EventLogWriter.WriteEntry("SpanishOvinetFileImporter: Error could not import birth date " + date + " for " + national, EventLogEntryType.Error);
                             }
 
-                            if (national.Length > 0)
+                            // A number too short to give a five-character brand is skipped like
+                            // an empty one.
+                            if (national.Length >= 5)
                             {
                                 List<string> brands = new List<string>();
                                 // Candidate brands are the last five characters, then A through Y

@@ -83,7 +83,9 @@ namespace TELLETIA.Lorbevio.DataImporters.Spainish
                         for (int i = 2; i < sheetData.Rows.Count; i++)
                         {
                             string national = sheetData.Rows[i].ItemArray[result.BrandNumberColumn].ToString();
-                            if (national.Length > 0)
+                            // A cell too short to give a five-character brand is skipped like an
+                            // empty one.
+                            if (national.Length >= 5)
                             {
                                 // Unlike the other importers, there is no bare five-character
                                 // brand; only A through Y prefixes are tried, 25 in all.
