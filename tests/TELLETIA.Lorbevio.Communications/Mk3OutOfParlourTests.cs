@@ -59,6 +59,25 @@ namespace TELLETIA.Tests
         }
 
         /// <summary>
+        /// A feeder older than firmware 207 gets a new cow as the main window sends it, with leave
+        /// to delete, and the cow stays in the herd.
+        /// </summary>
+        [Fact]
+        public void SendANewCowToAnOldFeeder()
+        {
+            AnimalCollection herd = AnimalCollection.Load(null);
+            FemaleAnimal daisy = new FemaleAnimal("42") { DataStatus = AnimalDataStatus.Added };
+            herd.Add(daisy);
+            using (SerialBus bus = StandIn(new JObject { ["version"] = 206 }))
+            {
+                SerialBus.RunDialog(new Mk3OutOfParlourConnectionForm(CommunicationDirections.Send, herd, false, true), out _);
+                Assert.NotNull(bus.State["cows"]["0042"]);
+            }
+            Assert.Same(daisy, herd.Single());
+            Assert.Equal(AnimalDataStatus.Current, daisy.DataStatusOnOutOfParlour);
+        }
+
+        /// <summary>
         /// Deleted cows leave the feeder; without leave to delete, a cow stays in the herd until the
         /// in-parlour control has deleted it too.
         /// </summary>

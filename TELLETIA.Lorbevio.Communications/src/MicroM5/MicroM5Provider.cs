@@ -4462,7 +4462,9 @@ namespace TELLETIA.Lorbevio.Communications.MicroM5
                     }
                 }
 
-                return true;
+                ErrorInformation = LocaleManager.GetUIString("MicroM5Provider_Error_Failed");
+                OnProgressChanged(new CommunicationsProgressChangedEventArgs(ErrorInformation, 0, 0));
+                return false;
             }
             catch (Exception e)
             {

@@ -137,8 +137,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
         /// same 400 to 499 range as the Software Version entry. Subroutine 996 appears twice with
         /// version ranges that do not overlap, 428 to 452 and 453 onward, so each firmware version
         /// matches only one of them. Op code '=' is shared by 440 and 993, and code 28 is shared by
-        /// 700 and 980; each pair has disjoint version ranges, 463 onward against up to 462. The
-        /// "R" close time allows 0 to 600 yet declares only 2 digits.
+        /// 700 and 980; each pair has disjoint version ranges, 463 onward against up to 462.
         /// </summary>
         public static List<MicroMarque3sSetting> BuildSubroutineList()
         {
@@ -174,7 +173,7 @@ namespace TELLETIA.Lorbevio.Communications.MicroMarque3s
                 new MicroMarque3sSetting(408, 320, (byte)':', "Pegasus Drafting Gate", typeof(bool)),
                 new MicroMarque3sSetting(420, 322, (byte)'N', "Pegasus Drafting Gate Terminal", typeof(bool)),
                 new MicroMarque3sSetting(424, 323, (byte)'Q', "Pegasus Drafting Gate close timer enable", typeof(bool)),
-                new MicroMarque3sSetting(424, 324, (byte)'R', "Pegasus Drafting Gate close time", 2, 0, 600),
+                new MicroMarque3sSetting(424, 324, (byte)'R', "Pegasus Drafting Gate close time", 3, 0, 600),
                 new MicroMarque3sSetting(428, 325, (byte)'W', "Pegasus Drafting Gate close sensor", typeof(bool)),
                 new MicroMarque3sSetting(448, 327, (byte)'d', "Pegasus Drafting Gate Information Display", typeof(MicroMarque3sGateInformationSetting)),
                 new MicroMarque3sSetting(436, 329, (byte)'`', "Pegasus Drafting Gate sensor warnings", typeof(MicroMarque3sFlagsSetting)),

@@ -893,12 +893,13 @@ namespace TELLETIA.Lorbevio.Communications.Mk3OutOfParlour
                                 SendAnimal(animal);
                                 reset = false;
 
-                                // On firmware older than 207, deleted or added animals are handled
-                                // as soon as they are sent, without waiting for an ack. The later
-                                // ack then applies to whichever cow sits at the same index.
+                                // On firmware older than 207, deleted animals are handled as soon
+                                // as they are sent, without waiting for an ack. The later ack then
+                                // applies to whichever cow sits at the same index; an added animal
+                                // stays in the herd and is marked current by that ack.
                                 if(iOutOfParlourVersion < 207)
                                 {
-                                    if (animal.DataStatus == AnimalDataStatus.Deleted || animal.DataStatus == AnimalDataStatus.Added)
+                                    if (animal.DataStatus == AnimalDataStatus.Deleted)
                                     {
                                         animal.DataStatusOnOutOfParlour = AnimalDataStatus.Deleted;
 
