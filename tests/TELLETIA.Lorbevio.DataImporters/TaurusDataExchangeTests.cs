@@ -140,16 +140,21 @@ namespace TELLETIA.Tests
             AnimalCollection herd = AnimalCollection.Load(null);
             herd.Add(new FemaleAnimal("42", "0964000012345678"));
             herd.Add(new FemaleAnimal("43", "0964000012345679"));
+            herd.Add(new FemaleAnimal("45", "0964000012345680"));
             string definition = "DN201862002018980100020189606000201812150002018500600020185115000201695080";
 
             ImportLines(herd, definition,
                 "VN2018623    42964000012345678    42964000099999999" + "20230115",
-                "VN2018623    43964000012345679    44964000012345679" + "20230116");
+                "VN2018623    43964000012345679    44964000012345679" + "20230116",
+                // A new number the herd already holds leaves the cow as it was.
+                "VN2018623    45964000012345680    42964000012345680" + "20230117");
 
             Assert.Equal("0964000099999999", DataImporterJobTests.Cow(herd, "42").TagCode);
             Assert.Equal(AnimalDataStatus.Deleted, DataImporterJobTests.Cow(herd, "43").DataStatus);
             Assert.Equal(AnimalDataStatus.Current, DataImporterJobTests.Cow(herd, "44").DataStatus);
             Assert.Equal("0964000012345679", DataImporterJobTests.Cow(herd, "44").TagCode);
+            Assert.NotEqual(AnimalDataStatus.Deleted, DataImporterJobTests.Cow(herd, "45").DataStatus);
+            Assert.Equal("0964000012345680", DataImporterJobTests.Cow(herd, "45").TagCode);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Packaging;
@@ -407,8 +408,10 @@ namespace TELLETIA.Tests
         {
             int passes = 0;
             ManualResetEvent received = new ManualResetEvent(false);
+            ManualResetEvent hold = new ManualResetEvent(true);
+            ConcurrentDictionary<int, int> runners = new ConcurrentDictionary<int, int>();
             SystemThread thread = SystemThreadPool.QueueUserWorkItem(this, "006 test thread",
-                e => { Interlocked.Increment(ref passes); Thread.Sleep(5); },
+                e => { hold.WaitOne(); runners[Thread.CurrentThread.ManagedThreadId] = 0; Interlocked.Increment(ref passes); Thread.Sleep(5); },
                 (e, m) => { if (m.Message.MessageType == SystemThreadMessageTypes.SetAnimalInStall) received.Set(); else throw new InvalidOperationException(); });
 
             // A message the handler fails on is logged, and the thread goes on to the next one.
@@ -416,6 +419,19 @@ namespace TELLETIA.Tests
             Assert.True(SystemThreadPool.Instance.TryEnqueueMessage("006 test thread", new SystemThreadMessage(SystemThreadMessageTypes.SetAnimalInStall, 3)));
             Assert.True(received.WaitOne(5000));
             Assert.Equal(0, thread.CompareTo((object)"006 test thread"));
+
+            // A Continue that comes before the loop has reached a Stop cancels it: the one thread
+            // runs on, and no second one starts.
+            hold.Reset();
+            Thread.Sleep(50);
+            thread.Stop();
+            thread.Continue();
+            runners.Clear();
+            hold.Set();
+            Thread.Sleep(100);
+            Assert.Single(runners);
+            Assert.True(thread.IsBusy());
+
             thread.Stop();
             for (int i = 0; i < 100 && SystemThreadPool.Instance.ThreadIsMember("006 test thread"); i++)
                 Thread.Sleep(50);

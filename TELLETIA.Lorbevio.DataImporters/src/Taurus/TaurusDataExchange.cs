@@ -368,8 +368,8 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                                 {
                                     Log.Error("TaurusImport: Error in processing ({line}) {error}", line, ex.Message);
                                     // The first two characters of the line are dropped when it is
-                                    // stored as error text. A line shorter than two characters
-                                    // throws here.
+                                    // stored as error text. TaurusBlock.Parse has already refused
+                                    // a line shorter than two characters.
                                     errorBlock.Errors.Add(new TaurusInputError(TaurusErrorType.GeneralError, line.Substring(2, line.Length - 2)));
                                 }
                             }

@@ -231,6 +231,14 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                     // and its tag cleared, then a clone takes the new number and tag.
                     if (CowNumber != NewCowNumber)
                     {
+                        // Look for the new Cow, it should not be present
+                        index = this.Animals.IndexOf(this.NewCowNumber);
+                        if (index != -1)
+                        {
+                            Serilog.Log.Error("TaurusImport: Animal: " + this.NewCowNumber + " is known, Synchronisation Change is not possible.");
+                            throw new TaurusInputException(TaurusErrorType.GeneralError, this.Payload);
+                        }
+
                         // Find the cow in the current list
                         index = this.Animals.IndexOf(this.CowNumber);
                         if (index != -1)
@@ -251,16 +259,6 @@ namespace TELLETIA.Lorbevio.DataImporters.Taurus
                         else
                         {
                             Serilog.Log.Error("TaurusImport: Animal: " + this.CowNumber + " is unknown, Synchronisation Change is not possible.");
-                            throw new TaurusInputException(TaurusErrorType.GeneralError, this.Payload);
-                        }
-
-                        // Look for the new Cow, it should not be present
-                        index = this.Animals.IndexOf(this.NewCowNumber);
-                        // This check runs after the old cow has already been flagged, so a clash
-                        // here throws with the old cow left marked for deletion.
-                        if (index != -1)
-                        {
-                            Serilog.Log.Error("TaurusImport: Animal: " + this.NewCowNumber + " is known, Synchronisation Change is not possible.");
                             throw new TaurusInputException(TaurusErrorType.GeneralError, this.Payload);
                         }
 

@@ -205,9 +205,10 @@ namespace TELLETIA.Micro.Data.Threading
         // as the thread being resumed has suspended processing
         public void Continue()
         {
-            // Continue from SuspendRequested cancels the pause before the target thread reaches
-            // its pause point.
-            if (iThreadState == ThreadState.Suspended || iThreadState == ThreadState.SuspendRequested)
+            // Continue from SuspendRequested or StopRequested cancels the pause or stop before the
+            // target thread reaches it, so no second thread starts beside the one still running.
+            if (iThreadState == ThreadState.Suspended || iThreadState == ThreadState.SuspendRequested ||
+                iThreadState == ThreadState.StopRequested)
             {
                 iThreadState = ThreadState.Running;
                 String s = String.Format("Thread {0} : {1} Continue Requested", (iNames.Count > 0
